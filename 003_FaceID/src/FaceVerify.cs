@@ -2,7 +2,7 @@ using System;
 
 using System.Runtime.InteropServices;
 
-using NetLogger;
+using NETLogger;
 
 namespace FaceID {
     /// <example>

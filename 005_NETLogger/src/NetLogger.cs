@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 
 
 namespace NETLogger
@@ -13,6 +17,8 @@ namespace NETLogger
         ///  Singleton pattern used to create global private logger
         /// </summary>
         private static NetLogger _instance = null;
+        private TcpListener _listener;
+        private readonly List<TcpClient> _clients = new List<TcpClient>();
         public static NetLogger Instance
         {
             get
@@ -38,14 +44,38 @@ namespace NETLogger
 
         private void serverThread()
         {
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = _listener.AcceptTcpClient();
+                    lock (_clients) _clients.Add(client);
+                }
+            }
+            catch (SocketException)
+            {
+                // the listener was stopped
+            }
+            catch (System.ObjectDisposedException)
+            {
+            }
         }
 
         public void Init(int port)
         {
+            _listener = new TcpListener(IPAddress.Any, port);
+            _listener.Start();
+            new Thread(serverThread) { IsBackground = true }.Start();
         }
 
         public void Stop()
         {
+            if (_listener != null) _listener.Stop();
+            lock (_clients)
+            {
+                foreach (TcpClient client in _clients) client.Close();
+                _clients.Clear();
+            }
         }
 
         /// <summary>
@@ -54,6 +84,7 @@ namespace NETLogger
         /// <param name="s">string</param>
         public void WriteLine(string s)
         {
+            Write(s + "\r\n");
         }
         /// <summary>
         /// Write a string with no carriage return
@@ -61,6 +92,22 @@ namespace NETLogger
         /// <param name="s">string</param>
         public void Write(string s)
         {
+            byte[] data = Encoding.UTF8.GetBytes(s);
+            lock (_clients)
+            {
+                foreach (TcpClient client in _clients.ToArray())
+                {
+                    try
+                    {
+                        client.GetStream().Write(data, 0, data.Length);
+                    }
+                    catch (System.IO.IOException)
+                    {
+                        _clients.Remove(client);
+                        client.Close();
+                    }
+                }
+            }
         }
     }
 }
