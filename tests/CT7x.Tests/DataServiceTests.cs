@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using PC600.DAL.BusinessLogic;
+using PC600.Infrastructure.BusinessEntities;
+using PC600.Infrastructure.Constants;
+using Xunit;
+
+namespace CT7x.Tests
+{
+    public class DataServiceTests
+    {
+        private static readonly DateTime Morning = new DateTime(2024, 3, 4, 8, 0, 0);
+
+        private static string NewStoreFile()
+        {
+            return Path.Combine(Path.GetTempPath(), "store-" + Guid.NewGuid().ToString("N") + ".xml");
+        }
+
+        private static IEmployee AddEmployee(DataService store, string pin, string badge)
+        {
+            IEmployee employee = EntityService.CreateEmployee();
+            employee.EmployeeID = store.GetNextEmployeeID();
+            employee.GUID = Guid.NewGuid();
+            employee.LastName = "Employee" + employee.EmployeeID;
+            employee.EmployeePIN = pin;
+            employee.BadgeNumber = badge;
+            string storedBadge, storedPin;
+            Assert.Equal(EmployeeErrorType.Success, store.AddEmployee(employee, null, out storedBadge, out storedPin));
+            return employee;
+        }
+
+        private static RealtimeEmployeeInquiry Punch(DataService store, IEmployee employee, DateTime time)
+        {
+            return store.AddPunch(store.CreateRegistrationForEmployee(employee, time, 0, TransactionTypes.PunchClock));
+        }
+
+        [Fact]
+        public void FirstPunchIsInNextIsOutAndARepeatWithinAMinuteIsDuplicate()
+        {
+            var store = new DataService(NewStoreFile());
+            IEmployee employee = AddEmployee(store, "1111", "");
+
+            Assert.Equal(PunchStatus.In, Punch(store, employee, Morning).LastPunchType);
+            RealtimeEmployeeInquiry repeat = Punch(store, employee, Morning.AddSeconds(30));
+            Assert.True(repeat.LastPunchDupe);
+            Assert.Equal(Morning, repeat.LastPunchTime);
+
+            RealtimeEmployeeInquiry outPunch = Punch(store, employee, Morning.AddHours(4));
+            Assert.False(outPunch.LastPunchDupe);
+            Assert.Equal(PunchStatus.Out, outPunch.LastPunchType);
+            Assert.Equal(4m, outPunch.WorkedHours.HoursThisPeriod);
+            Assert.Equal(2, store.GetPunchesByIDAndDate(employee.GetID(), Morning).Length);
+        }
+
+        [Fact]
+        public void FindsEmployeesByPINAndBadgeOnly()
+        {
+            var store = new DataService(NewStoreFile());
+            AddEmployee(store, "1111", "900");
+            IEmployee second = AddEmployee(store, "2222", "901");
+
+            Assert.Equal(second.EmployeeID, store.GetEmployeeByPIN("2222").Single().EmployeeID);
+            Assert.Equal(second.EmployeeID, store.GetEmployeeByBadgeNumber("901").Single().EmployeeID);
+            Assert.Empty(store.GetEmployeeByPIN("3333"));
+            Assert.Empty(store.GetEmployeeByBadgeNumber("902"));
+        }
+
+        [Fact]
+        public void RefusesAPINAnotherEmployeeHas()
+        {
+            var store = new DataService(NewStoreFile());
+            AddEmployee(store, "1111", "");
+            IEmployee second = AddEmployee(store, "2222", "");
+
+            second.EmployeePIN = "1111";
+            Assert.Equal(EmployeeErrorType.PINAlreadyAssigned, store.UpdateEmployee(second));
+            Assert.Equal("2222", store.GetEmployeeByID(second.EmployeeID).EmployeePIN);
+        }
+
+        [Fact]
+        public void CustomMessageWithOnePunchLeftIsGoneAfterThePunch()
+        {
+            var store = new DataService(NewStoreFile());
+            IEmployee employee = AddEmployee(store, "1111", "");
+            ICustomMessage message = EntityService.CreateCustomMessage();
+            message.EmployeeID = employee.GetID();
+            message.Message = "See your supervisor";
+            message.Remaining = 1;
+            store.AddOrUpdateCustomMessage(message);
+
+            ICustomMessage stored = store.GetCustomMessagesByID(employee.GetID(), false, null).Single();
+            stored.Remaining = stored.Remaining.Value - 1;
+            store.UpdateOrDeleteCustomMessage(stored, stored.Remaining.Value);
+
+            Assert.Empty(store.GetCustomMessagesByID(employee.GetID(), false, null));
+        }
+
+        [Fact]
+        public void ANewStoreOverTheSameFileReloadsWhatWasSaved()
+        {
+            string file = NewStoreFile();
+            var store = new DataService(file);
+            IEmployee employee = AddEmployee(store, "1111", "");
+            Punch(store, employee, Morning);
+            store.UpdateDatabaseTimeZone("Eastern Standard Time");
+
+            var reloaded = new DataService(file);
+            IEmployee again = reloaded.GetEmployeeByPIN("1111").Single();
+            Assert.Equal(PunchStatus.In, again.PunchStatus);
+            Assert.Equal(Morning, again.RealtimeEmployeeInfo.LastPunchTime);
+            Assert.Equal("Eastern Standard Time", reloaded.GetSystemInfo().TimeZone);
+            Assert.Equal("1234", reloaded.GetSystemInfo().AdminPassword);
+        }
+    }
+}
