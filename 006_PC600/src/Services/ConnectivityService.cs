@@ -1,0 +1,190 @@
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using OpenNETCF;
+using PC600.Infrastructure;
+using PC600.Infrastructure.BusinessEntities;
+using PC600.Infrastructure.Constants;
+using PC600.Infrastructure.Services;
+
+namespace PC600.Services
+{
+	/// <summary>
+	/// The terminal's connection to the host at the address of the appSettings key "HostAddress" (a
+	/// URL). RefreshConnectionState reaches the host (GET {host}/ping answers when the host is up,
+	/// GET {host}/terminals/{serial number} when it knows this terminal) and raises the events of what
+	/// changed (state, hosted mode and terminal on the first refresh), on the caller's thread.
+	/// </summary>
+	public class ConnectivityService : IConnectivityService
+	{
+		private const string HostAddressKey = "HostAddress";
+
+		private readonly object m_lock = new object();
+		private readonly IDataService m_dataService;
+		private string m_hostAddress;
+		private ConnectionMode m_connectionMode;
+		private int m_storedMode;
+		private ConnectionState? m_connectionState;
+		private bool? m_terminalInDb;
+		private bool? m_hostedMode;
+
+		public event EventHandler<GenericEventArgs<ConnectionMode>> ConnectionModeChanged;
+		public event EventHandler<GenericEventArgs<ConnectionState>> ConnectionStateChanged;
+		public event EventHandler<GenericEventArgs<bool>> HostedModeChanged;
+		public event EventHandler<GenericEventArgs<bool>> TerminalInDbChanged;
+
+		public ConnectivityService(IDataService dataService)
+		{
+			m_dataService = dataService;
+			m_hostAddress = ConfigurationManager.AppSettings[HostAddressKey] ?? string.Empty;
+			m_storedMode = dataService.GetSystemInfo().CommunicationMode;
+			m_connectionMode = (ConnectionMode)m_storedMode;
+		}
+
+		public ConnectionMode ConnectionMode
+		{
+			get { lock (m_lock) return m_connectionMode; }
+			set
+			{
+				lock (m_lock)
+				{
+					if (m_connectionMode == value) return;
+					m_connectionMode = value;
+				}
+				ConnectionModeChanged.Fire(this, new GenericEventArgs<ConnectionMode>(value));
+			}
+		}
+
+		public ConnectionState ConnectionState
+		{
+			get { lock (m_lock) return m_connectionState ?? ConnectionState.Disconnected; }
+		}
+
+		public bool IsTerminalInDatabase
+		{
+			get { lock (m_lock) return m_terminalInDb ?? false; }
+		}
+
+		public bool IsHostedMode
+		{
+			get { return m_dataService.GetSystemInfo().IsHostedMode; }
+		}
+
+		/// <summary>
+		/// The host's address, or null when none is set. A new address replaces the host in the
+		/// host address, which is saved as the "HostAddress" setting of the program's configuration
+		/// file, and is tried at once.
+		/// </summary>
+		public IPAddress HostIP
+		{
+			get
+			{
+				Uri address;
+				if (!Uri.TryCreate(m_hostAddress, UriKind.Absolute, out address))
+				{
+					return null;
+				}
+				IPAddress ip;
+				if (IPAddress.TryParse(address.DnsSafeHost, out ip))
+				{
+					return ip;
+				}
+				try
+				{
+					return Dns.GetHostAddresses(address.DnsSafeHost).FirstOrDefault();
+				}
+				catch (SocketException)
+				{
+					return null;
+				}
+			}
+			set
+			{
+				Uri address;
+				UriBuilder builder = Uri.TryCreate(m_hostAddress, UriKind.Absolute, out address)
+					                     ? new UriBuilder(address)
+					                     : new UriBuilder(Uri.UriSchemeHttp, string.Empty);
+				builder.Host = value.ToString();
+				m_hostAddress = builder.Uri.ToString();
+
+				Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+				config.AppSettings.Settings.Remove(HostAddressKey);
+				config.AppSettings.Settings.Add(HostAddressKey, m_hostAddress);
+				config.Save(ConfigurationSaveMode.Modified);
+
+				RefreshConnectionState();
+			}
+		}
+
+		public void RefreshConnectionState()
+		{
+			ISystemInfo info = m_dataService.GetSystemInfo();
+
+			// A mode saved since the last look (live sync switched on or off) replaces the current one.
+			bool modeSaved;
+			lock (m_lock)
+			{
+				modeSaved = info.CommunicationMode != m_storedMode;
+				m_storedMode = info.CommunicationMode;
+			}
+			if (modeSaved)
+			{
+				ConnectionMode = (ConnectionMode)info.CommunicationMode;
+			}
+
+			int timeout = Math.Max(1000, info.IsAvailableTimeout);
+			ConnectionState state = HostAnswers("ping", timeout) ? ConnectionState.Connected : ConnectionState.Disconnected;
+			bool terminalInDb = state == ConnectionState.Connected
+			                    && HostAnswers("terminals/" + Uri.EscapeDataString(info.DeviceSerialNumber ?? string.Empty), timeout);
+			// This was the reconnection that a change of hosted mode asks for.
+			HostedModeHelper.HostedModeChanged = false;
+
+			bool hostedChanged, stateChanged, terminalChanged;
+			lock (m_lock)
+			{
+				hostedChanged = m_hostedMode != info.IsHostedMode;
+				stateChanged = m_connectionState != state;
+				terminalChanged = m_terminalInDb != terminalInDb;
+				m_hostedMode = info.IsHostedMode;
+				m_connectionState = state;
+				m_terminalInDb = terminalInDb;
+			}
+			if (hostedChanged)
+			{
+				HostedModeChanged.Fire(this, new GenericEventArgs<bool>(info.IsHostedMode));
+			}
+			if (stateChanged)
+			{
+				ConnectionStateChanged.Fire(this, new GenericEventArgs<ConnectionState>(state));
+			}
+			if (terminalChanged)
+			{
+				TerminalInDbChanged.Fire(this, new GenericEventArgs<bool>(terminalInDb));
+			}
+		}
+
+		private bool HostAnswers(string relativeUrl, int timeout)
+		{
+			Uri address;
+			if (!Uri.TryCreate(m_hostAddress, UriKind.Absolute, out address) || !address.Scheme.StartsWith(Uri.UriSchemeHttp))
+			{
+				return false;
+			}
+			try
+			{
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(address.ToString().TrimEnd('/') + "/"), relativeUrl));
+				request.Timeout = timeout;
+				using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+				{
+					return response.StatusCode == HttpStatusCode.OK;
+				}
+			}
+			catch (WebException)
+			{
+				return false;
+			}
+		}
+	}
+}
