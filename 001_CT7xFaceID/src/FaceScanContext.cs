@@ -5,7 +5,7 @@ using FaceID;
 namespace CT7x.FaceID
 {
     public enum FaceIDMode { Disabled, DetectFace, Scanning, Enroll }
-    public enum FaceStatus { FaceNotFound, FaceNotFoundTimeout, FaceDetected, FaceOK, MoveCloser, MoveBack, Featureless, ViolentChange, LittleChange, EnrollAdvance, EnrollDone }
+    public enum FaceStatus { FaceNotFound, FaceNotFoundTimeout, FaceDetected, FaceOK, MoveCloser, MoveBack, Featureless, ViolentChange, LittleChange, EnrollAdvance, EnrollDone, EnrollStartSufficient = EnrollAdvance, EnrollNextSufficient = EnrollDone }
 
     /// <summary>
     /// Tracks one scan session. Detection and identification are held off after a success, or after

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using PC600.Infrastructure.Constants;
 using OpenNETCF.IoC;
-using OpenNETCF.ComponentModel;
 
 namespace CT7x.Shell
 {

@@ -8,8 +8,6 @@ using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using CT7x.Fingerprint.Module;
-using OpenNETCF.Extensions;
 using OpenNETCF.IoC;
 using OpenNETCF.Net;
 using OpenNETCF.Net.NetworkInformation;
@@ -230,7 +228,7 @@ namespace CT7x.Shell
             }
         }
 
-        public EventObject SelectedEvent { get; set; }
+        public RecurringEvent SelectedEvent { get; set; }
 
         public int RelayDurationSeconds
         {

@@ -1,4 +1,5 @@
 using CT7x.Shell.Controls;
+using OpenNETCF.IoC;
 using OpenNETCF.Windows.Forms;
 using PC600.Infrastructure.Services;
 using PC600.Infrastructure.Shared.Support;

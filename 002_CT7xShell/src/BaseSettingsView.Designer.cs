@@ -28,10 +28,10 @@ namespace CT7x.Shell
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private CT7x.Shell.Controls.MetroButton edit;
-        private CT7x.Shell.Controls.MetroButton delete;
-        private CT7x.Shell.Controls.MetroButton disable;
-        private CT7x.Shell.Controls.MetroLabel currentValue;
+        protected CT7x.Shell.Controls.MetroButton edit;
+        protected CT7x.Shell.Controls.MetroButton delete;
+        protected CT7x.Shell.Controls.MetroButton disable;
+        protected CT7x.Shell.Controls.MetroLabel currentValue;
         private System.Windows.Forms.Label currentValueLabel;
 
         protected override void InitializeControls()
@@ -96,6 +96,28 @@ namespace CT7x.Shell
             this.delete.ForeColor = base.GraphicsService.Colors.TextColor;
         }
 
+        protected void DisableEdit()
+        {
+            this.edit.Enabled = false;
+            this.edit.ForeColor = base.GraphicsService.Colors.SettingsDisabledText;
+        }
+
+        protected void EnableEdit()
+        {
+            this.edit.Enabled = true;
+            this.edit.ForeColor = base.GraphicsService.Colors.TextColor;
+        }
+
+        /// <summary>
+        /// A fixed caption for the disable button, kept instead of "Disable"/"Enable".
+        /// </summary>
+        protected string DisableText
+        {
+            get { return m_disableText; }
+            set { m_disableText = value; this.disable.Text = value; }
+        }
+        private string m_disableText;
+
         public bool CurrentlyEnabled
         {
             get { return m_currentlyEnabled; }
@@ -107,13 +129,13 @@ namespace CT7x.Shell
                 {
                     this.disable.UpImage = base.GraphicsService.Images.Settings.DisableUp;
                     this.disable.DownImage = base.GraphicsService.Images.Settings.DisableDown;
-                    this.disable.Text = "Disable";
+                    this.disable.Text = DisableText ?? "Disable";
                 }
                 else
                 {
                     this.disable.UpImage = base.GraphicsService.Images.Settings.EnableUp;
                     this.disable.DownImage = base.GraphicsService.Images.Settings.EnableDown;
-                    this.disable.Text = "Enable";
+                    this.disable.Text = DisableText ?? "Enable";
                 }
 
             }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PC600.Infrastructure.Constants;
 using OpenNETCF.IoC;
-using PC600.Infrastructure.Presenters;
 
 namespace CT7x.Shell
 {

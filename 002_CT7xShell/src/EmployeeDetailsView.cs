@@ -5,7 +5,6 @@ namespace CT7x.Shell
     using System.Drawing;
     using System.Windows.Forms;
     using CT7x.Shell.Controls;
-    using OpenNETCF.ComponentModel;
     using OpenNETCF.IoC;
     using PC600.Infrastructure.Constants;
 

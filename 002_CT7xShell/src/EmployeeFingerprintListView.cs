@@ -7,8 +7,6 @@ using OpenNETCF.IoC;
 using CT7x.Shell.Controls;
 
 using PC600.Infrastructure.BusinessEntities;
-using PC600.Infrastructure.Interface.Module;
-using OpenNETCF.Extensions;
 using System.Drawing;
 using CT7x.Fingerprint;
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CT7x.Shell.Controls;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Shared;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

@@ -6,7 +6,6 @@ using System.Threading;
 using OpenNETCF;
 using OpenNETCF.IoC;
 
-using Microsoft.WindowsCE.Forms;
 
 using PC600.Infrastructure;
 using CT7x.Shell.Controls;

@@ -30,6 +30,10 @@ namespace CT7x.Shell
       PINButtonSecondary = new Font(FontNormal, 12, FontStyle.Regular);
       PinEntryTime = new Font(FontSemiLight, 96, FontStyle.Regular);
       PinEntryAMPM = new Font(FontNormal, 20, FontStyle.Regular);
+      // The small pair fits the clock beside the face-scan picture (a 200x180 time label and a
+      // 38x32 AM/PM label).
+      PinEntryTimeSmall = new Font(FontSemiLight, 54, FontStyle.Regular);
+      PinEntryAMPMSmall = new Font(FontNormal, 16, FontStyle.Regular);
       // PinDisplay8 and PinDisplay10 differ only in size, 64 against 36, presumably so a longer
       // entry fits the same width.
       PinDisplay8 = new Font(FontLight, 64, FontStyle.Regular);
@@ -112,6 +116,8 @@ namespace CT7x.Shell
     public Font PINButtonSecondary { get; set; }
     public Font PinEntryTime { get; set; }
     public Font PinEntryAMPM { get; set; }
+    public Font PinEntryTimeSmall { get; set; }
+    public Font PinEntryAMPMSmall { get; set; }
     public Font PinDisplay8 { get; set; }
     public Font PinDisplay10 { get; set; }
     public Font PinCredentialPrompt { get; set; }

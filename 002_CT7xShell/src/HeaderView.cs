@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using PC600.Infrastructure.Constants;
 using OpenNETCF.IoC;
-using PC600.Infrastructure.Presenters;
 
 namespace CT7x.Shell
 {

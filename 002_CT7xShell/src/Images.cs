@@ -27,6 +27,7 @@ namespace CT7x.Shell
             Alerts = new AlertImages();
             Connection = new ConnectionImages();
             Fingerprints = new FingerprintImages();            
+            FaceIds = new FaceIdImages();
         }
 
         public GeneralImages General { get; private set; }
@@ -40,6 +41,7 @@ namespace CT7x.Shell
         public AlertImages Alerts { get; private set; }
         public ConnectionImages Connection { get; private set; }
         public FingerprintImages Fingerprints { get; private set; }
+        public FaceIdImages FaceIds { get; private set; }
 
     }
 

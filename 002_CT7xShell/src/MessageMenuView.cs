@@ -2,12 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using OpenNETCF.Windows.Forms.Badges;
-using OpenNETCF.Drawing.Imaging;
 using OpenNETCF;
 
 using CT7x.Shell.Controls;
 using PC600.Infrastructure;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

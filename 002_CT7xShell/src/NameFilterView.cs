@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using CT7x.Shell.Controls;
 using PC600.Infrastructure.Constants;
 using OpenNETCF.IoC;
-using PC600.Infrastructure.Module;
-using PC600.Infrastructure.Shared.Model;
-using PC600.Infrastructure.Shared.Services;
 
-using CT7x.Fingerprint.Module.Model;
 
 namespace CT7x.Shell
 {

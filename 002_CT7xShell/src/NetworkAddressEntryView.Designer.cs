@@ -1,4 +1,3 @@
-using OpenNETCF.ComponentModel;
 using CT7x.Shell.Controls;
 using System;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using OpenNETCF.ComponentModel;
 using OpenNETCF.IoC;
 using System.Drawing;
 using System.ComponentModel;

@@ -2,8 +2,6 @@ using System;
 using OpenNETCF.Net;
 using System.Windows.Forms;
 using OpenNETCF.Net.NetworkInformation;
-using Window = Microsoft.WindowsCE.Forms.Window;
-using OpenNETCF.Win32;
 using OpenNETCF.IoC;
 using OpenNETCF;
 using System.Windows.Forms.Design;

@@ -9,8 +9,6 @@ using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
-using PC600.Infrastructure.Server.BusinessEntities;
-using CT7x.Fingerprint.Module;
 
 namespace CT7x.Shell
 {
@@ -869,5 +867,100 @@ namespace CT7x.Shell
 			this.NavigationService.ShowAuthError("ERROR", string.Empty, string.Format("Badge {0} Not Found", pin), "NOT FOUND", this.GraphicsService.Images.General.ErrorPortrait134, watermark);
 		}
 
+		#region Sample data
+
+		private const string SampleSupervisorPIN = "9000";
+		private const int SampleDepartmentFirstID = 901;
+		private static readonly string[] SampleDepartmentNames = { "Assembly", "Bakery", "Cashier", "Delivery", "Kitchen", "Maintenance", "Office", "Shipping" };
+		private static readonly string[] SampleFirstNames = { "Anna", "Ben", "Carla", "David", "Elena", "Frank", "Grace", "Henry", "Irene", "Jack", "Karen", "Leo" };
+		private static readonly string[] SampleLastNames = { "Adams", "Baker", "Clark", "Davis", "Evans", "Foster", "Green", "Hill", "Irwin", "Jones", "King", "Lewis" };
+
+		/// <summary>
+		/// Debug PIN: fills the store with sample departments, a supervisor (PIN 9000) and twelve
+		/// employees he supervises (PINs 9001-9012); a badge number is the PIN followed by 0. The
+		/// employees may transfer to every sample department and have punched in and out on each of
+		/// the last three days. Sample employees already in the store (PIN taken) are left as they are.
+		/// </summary>
+		public void PopulateSampleData()
+		{
+			int[] departmentIDs = new int[SampleDepartmentNames.Length];
+			for (int i = 0; i < SampleDepartmentNames.Length; i++)
+			{
+				departmentIDs[i] = SampleDepartmentFirstID + i;
+				this.DataService.AddOrUpdateDepartment(new Department { DepartmentID = departmentIDs[i], DepartmentName = SampleDepartmentNames[i] });
+			}
+
+			IEmployee supervisor = this.DataService.GetEmployeeByPIN(SampleSupervisorPIN).FirstOrDefault()
+				?? AddSampleEmployee("Sam", "Sample", SampleSupervisorPIN, EntityService.SupervisorClass, departmentIDs, null);
+			if (supervisor == null)
+				return;
+
+			DateTime today = this.TimeService.CurrentTime.Date;
+			for (int i = 0; i < SampleFirstNames.Length; i++)
+			{
+				string pin = (int.Parse(SampleSupervisorPIN) + i + 1).ToString();
+				if (this.DataService.GetEmployeeByPIN(pin).Any())
+					continue;
+
+				IEmployee employee = AddSampleEmployee(SampleFirstNames[i], SampleLastNames[i], pin, EntityService.RegularClass, departmentIDs, supervisor);
+				if (employee == null)
+					continue;
+
+				// One shift a day, starting a minute later for each employee.
+				for (int day = 3; day >= 1; day--)
+				{
+					DateTime shiftStart = today.AddDays(-day).AddHours(8).AddMinutes(i);
+					AddSamplePunch(employee, shiftStart);
+					AddSamplePunch(employee, shiftStart.AddHours(8.5));
+				}
+			}
+
+			this.EmployeeService.RefreshEmployeeList();
+		}
+
+		private IEmployee AddSampleEmployee(string firstName, string lastName, string pin, IEmployeeClass employeeClass, int[] departmentIDs, IEmployee supervisor)
+		{
+			ISystemInfo sysInfo = this.DataService.GetSystemInfo();
+
+			Employee row = new Employee();
+			row.DepartmentIDs = departmentIDs;
+			IEmployee employee = row;
+			employee.EmployeeID = this.DataService.GetNextEmployeeID();
+			employee.EmployeeNumber = employee.EmployeeID.ToString();
+			employee.GUID = Guid.NewGuid();
+			employee.EmployeePIN = pin;
+			employee.BadgeNumber = pin + "0";
+			employee.FirstName = firstName;
+			employee.LastName = lastName;
+			employee.EmployeeClass = employeeClass;
+			employee.EmployeeStatus = EmployeeStatus.Active;
+			employee.PayClass = this.DataService.GetPayClassesByID(1).FirstOrDefault();
+			employee.Department = this.DataService.GetDepartmentsByID(departmentIDs[0]).FirstOrDefault();
+			employee.EmployeeType = this.DataService.GetEmployeeTypesByID(1).FirstOrDefault();
+			employee.Environment = this.DataService.GetEnvironmentsByID(sysInfo.GlobalEnvironmentID).FirstOrDefault();
+			employee.SupportedUserValidationTypes = UserValidationTypes.PIN | UserValidationTypes.Badge | UserValidationTypes.Fingerprint;
+
+			ISupervisedEmployee supervision = null;
+			if (supervisor != null)
+			{
+				supervision = EntityService.CreateSupervisedEmployee();
+				supervision.EmployeeId = employee.GUID;
+				supervision.SupervisorId = supervisor.GUID;
+			}
+
+			string badgeNumber;
+			string storedPIN;
+			if (this.DataService.AddEmployee(employee, supervision, out badgeNumber, out storedPIN) != EmployeeErrorType.Success)
+				return null;
+			return employee;
+		}
+
+		private void AddSamplePunch(IEmployee employee, DateTime recordedOn)
+		{
+			IPunch punch = this.DataService.CreateRegistrationForEmployee(employee, recordedOn, 0, TransactionTypes.PunchClock);
+			this.DataService.AddPunch(punch);
+		}
+
+		#endregion
 	}
 }

@@ -10,19 +10,15 @@ using CT7x.Shell.Controls;
 using CT7x.Shell.Properties;
 
 using PC600.Infrastructure.Constants;
-using Logger;
 
 using Ralnenex.FaceReader;
 
 using OpenNETCF;
-using OpenNETCF.Drawing.Imaging;
 using OpenNETCF.Windows.Forms;
 using OpenNETCF.IoC;
 
 using CT7x.Shell;
 using CT7x.Shell.Services;
-using PC600.Infrastructure.Module;
-using OpenNETCF.Windows.Presentation;
 
 namespace CT7x.Shell
 {

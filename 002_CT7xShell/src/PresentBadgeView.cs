@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using CT7x.Shell.Controls;
 using System.Drawing;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CT7x.Shell.Controls;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

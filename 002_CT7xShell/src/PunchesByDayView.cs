@@ -7,7 +7,6 @@ using CT7x.Shell.Controls;
 using OpenNETCF.IoC;
 using OpenNETCF.Windows.Forms;
 using PC600.Infrastructure.BusinessEntities;
-using PC600.Infrastructure.Service;
 
 namespace CT7x.Shell
 {

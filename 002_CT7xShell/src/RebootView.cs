@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using CT7x.Shell.Controls;
 
-using PC600.Infrastructure.Interface.Services;
 
 using OpenNETCF.IoC;
 

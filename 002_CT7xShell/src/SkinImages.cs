@@ -142,6 +142,8 @@ namespace CT7x.Shell
         public Image Settings { get { return Resources.menu_gear; } }
         public Image Supervisor { get { return Resources.menu_supervisor; } }
         public Image Enroll { get { return Resources.Enroll_Icon; } }
+        public Image FaceEnrollOff { get { return Resources.menu_face_enroll_off; } }
+        public Image PinEntryOff { get { return Resources.menu_pin_entry_off; } }
     }
 
     /// <summary>

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OpenNETCF.Extensions;
 using CT7x.Shell.Services;
 using OpenNETCF;
 using PC600.Infrastructure;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
-using PC600.Infrastructure.Constants.Shell.Constants;
 using OpenNETCF.IoC;
 using OpenNETCF.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
-using CT7x.Shell.Modules.Fingerprint;
 
 namespace CT7x.Shell
 {

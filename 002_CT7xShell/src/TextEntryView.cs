@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using System.Windows.Forms;
 using CT7x.Shell.Controls;
-using OpenNETCF.WindowsCE.Forms;
 using OpenNETCF;
 
 namespace CT7x.Shell

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using OpenNETCF;
-using OpenNETCF.Windows.Forms.Badges;
-using OpenNETCF.Drawing.Imaging;
 
 using CT7x.Shell.Controls;
 using PC600.Infrastructure;

@@ -1,9 +1,9 @@
 using CT7x.Shell.Controls;
-using Microsoft.WindowsCE.Forms;
 using PC600.Infrastructure.Services;
 using PC600.Infrastructure.Shared;
 using System;
 using System.Windows.Forms;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using CT7x.Shell.Controls;
 using OpenNETCF.Windows.Forms;
 using PC600.Infrastructure.BusinessEntities;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

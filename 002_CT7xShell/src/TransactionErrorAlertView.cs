@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.BusinessEntities;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

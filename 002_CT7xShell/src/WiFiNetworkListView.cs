@@ -4,11 +4,10 @@ using System.Drawing;
 using System.Threading;
 
 using OpenNETCF.Net.NetworkInformation;
-using OpenNETCF.Windows.Forms.Badges;
-using OpenNETCF.Drawing.Imaging;
 
 using CT7x.Shell.Controls;
 using PC600.Infrastructure;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {

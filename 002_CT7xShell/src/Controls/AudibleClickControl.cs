@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System;
 using OpenNETCF.Windows.Forms;
-using OpenNETCF.IO;
 using OpenNETCF.Threading;
 
 namespace CT7x.Shell.Controls

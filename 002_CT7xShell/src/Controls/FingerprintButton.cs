@@ -17,7 +17,10 @@ namespace CT7x.Shell.Controls
 		{
 			Empty,
 			Add,
-			Fingerprint
+			Fingerprint,
+			FaceScan,
+			FaceScanLocked,
+			AddFaceScan
 		}
 
 		private ButtonContent m_buttonContent;
@@ -118,6 +121,13 @@ namespace CT7x.Shell.Controls
 				case ButtonContent.Fingerprint:
 					BuildFingerprintContent();
 					break;
+				case ButtonContent.FaceScan:
+				case ButtonContent.FaceScanLocked:
+					BuildFaceScanContent();
+					break;
+				case ButtonContent.AddFaceScan:
+					BuildAddFaceScanContent();
+					break;
 			}
 		}
 
@@ -214,6 +224,63 @@ namespace CT7x.Shell.Controls
 						new Rectangle(0, 0, Width, Height),
 						GraphicsUnit.Pixel);
 				}
+			}
+		}
+
+		/// <summary>
+		/// An enrolled face: green tile with the face icon and "Face Scan", plus "(Locked)" when
+		/// the template stays on this clock. It keeps the green look when disabled, since the face
+		/// settings view disables it to show the state only.
+		/// </summary>
+		private void BuildFaceScanContent()
+		{
+			using (var sBrush = new SolidBrush(ForeColor))
+			{
+				m_upBuffer = new Bitmap(Width, Height);
+				using (var g = Graphics.FromImage(m_upBuffer))
+				{
+					g.Clear(Color.FromArgb(89, 204, 47));
+					g.DrawImage(Resources.face_icon_green, 0, 0);
+					var text = (Content == ButtonContent.FaceScanLocked) ? "Face Scan (Locked)" : "Face Scan";
+					var textSize = g.MeasureString(text, Font);
+					g.DrawString(text, Font, sBrush, TextLeft, (Height - textSize.Height) / 2);
+				}
+
+				m_downBuffer = new Bitmap(Width, Height);
+				using (var g = Graphics.FromImage(m_downBuffer))
+				{
+					g.Clear(Color.Black);
+					g.DrawImage(m_upBuffer,
+						new Rectangle(2, 2, Width - 4, Height - 4),
+						new Rectangle(0, 0, Width, Height),
+						GraphicsUnit.Pixel);
+				}
+			}
+		}
+
+		/// <summary>
+		/// No face enrolled: the Add layout with the face add icons in the icon column.
+		/// </summary>
+		private void BuildAddFaceScanContent()
+		{
+			m_upBuffer = new Bitmap(Width, Height);
+			using (var g = Graphics.FromImage(m_upBuffer))
+			{
+				g.Clear(Color.FromArgb(163, 163, 163));
+				g.DrawImage(Resources.face_add_up, 0, 0);
+				var plusImage = Resources.add_on_grey;
+				g.DrawImage(plusImage, 65 + (Size.Width - 65) / 2 - plusImage.Width / 2,
+					Height / 2 - plusImage.Height / 2);
+			}
+
+			m_downBuffer = new Bitmap(Width, Height);
+			using (var g = Graphics.FromImage(m_downBuffer))
+			{
+				g.Clear(Color.FromArgb(22, 178, 255));
+				g.DrawImage(Resources.face_add_down, 0, 0);
+				var plusImage = Resources.add_fingerprint_icon_on;
+				g.DrawImage(plusImage, 65 + (Size.Width - 65) / 2 - plusImage.Width / 2,
+					Height / 2 - plusImage.Height / 2);
 			}
 		}
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Windows.Forms.Design;
 using OpenNETCF.Windows.Forms;
-using OpenNETCF.IO;
 
 namespace CT7x.Shell.Controls
 {
@@ -28,6 +27,12 @@ namespace CT7x.Shell.Controls
         public int BorderWidth { get; set; }
         public int PressedTickPeriod { get; set; }
         public HorizontalAlignment TextAlign { get; set; }
+
+        /// <summary>
+        /// Draws the image at the left edge with the text beside it, as a check box and its label,
+        /// instead of the text under the image.
+        /// </summary>
+        public bool CheckOnLeft { get; set; }
         public int TextOffset { get; set; }
         #endregion
 
@@ -343,6 +348,10 @@ namespace CT7x.Shell.Controls
                             upGraphics.DrawString(txt, Font, textBrush, x,
                                 (Height - size.Height) / 2 + TextOffset);
                         }
+                        else if (CheckOnLeft)
+                        {
+                            DrawCheckOnLeft(upGraphics, img, textBrush, size);
+                        }
                         else
                         {
                             // draw image and text
@@ -397,6 +406,10 @@ namespace CT7x.Shell.Controls
                             downGraphics.DrawString(Text, Font, textBrush, x,
                                 (Height - textSize.Height) / 2 + TextOffset);
                         }
+                        else if (CheckOnLeft)
+                        {
+                            DrawCheckOnLeft(downGraphics, (DownImage != null) ? DownImage : UpImage, textBrush, size);
+                        }
                         else
                         {
                             Image img = (DownImage != null) ? DownImage : UpImage;
@@ -417,6 +430,13 @@ namespace CT7x.Shell.Controls
             {
                 // do nothing
             }
+        }
+
+        private void DrawCheckOnLeft(Graphics g, Image img, Brush textBrush, SizeF textSize)
+        {
+            int left = BorderWidth + 10;
+            g.DrawImage(img, left, (Height - img.Height) / 2);
+            g.DrawString(Text ?? string.Empty, Font, textBrush, left + img.Width + 10, (Height - textSize.Height) / 2 + TextOffset);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using OpenNETCF.IoC;
-using CT7x.Infrastructure.Shared.SystemSounds;
 
 namespace CT7x.Shell.Controls
 {

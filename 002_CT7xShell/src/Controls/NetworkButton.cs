@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using OpenNETCF.Net.NetworkInformation;
 using OpenNETCF.IoC;
 using CT7x.Shell.Properties;
-using CT7x.Infrastructure.Shared.SystemSounds;
 
 namespace CT7x.Shell.Controls
 {

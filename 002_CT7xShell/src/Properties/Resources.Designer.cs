@@ -1082,5 +1082,117 @@ namespace CT7x.Shell.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap face_add_down {
+            get {
+                object obj = ResourceManager.GetObject("face_add_down", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_add_up {
+            get {
+                object obj = ResourceManager.GetObject("face_add_up", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_icon_green {
+            get {
+                object obj = ResourceManager.GetObject("face_icon_green", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_icon_green_large {
+            get {
+                object obj = ResourceManager.GetObject("face_icon_green_large", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_pin_entry_on {
+            get {
+                object obj = ResourceManager.GetObject("face_pin_entry_on", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_scan_on {
+            get {
+                object obj = ResourceManager.GetObject("face_scan_on", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_settings_on {
+            get {
+                object obj = ResourceManager.GetObject("face_settings_on", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap face_supervisor_on {
+            get {
+                object obj = ResourceManager.GetObject("face_supervisor_on", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap menu_face_enroll_off {
+            get {
+                object obj = ResourceManager.GetObject("menu_face_enroll_off", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap menu_pin_entry_off {
+            get {
+                object obj = ResourceManager.GetObject("menu_pin_entry_off", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap select_trans_1sec {
+            get {
+                object obj = ResourceManager.GetObject("select_trans_1sec", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap select_trans_2sec {
+            get {
+                object obj = ResourceManager.GetObject("select_trans_2sec", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap select_trans_amount {
+            get {
+                object obj = ResourceManager.GetObject("select_trans_amount", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap select_trans_clockin {
+            get {
+                object obj = ResourceManager.GetObject("select_trans_clockin", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap select_trans_transfer {
+            get {
+                object obj = ResourceManager.GetObject("select_trans_transfer", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap select_trans_vtotals {
+            get {
+                object obj = ResourceManager.GetObject("select_trans_vtotals", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
