@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using CT7x.Device;
 using CT7x.FaceID;
+using CT7x.Fingerprint;
 using CT7x.Shell.Services;
 using OpenNETCF;
 using OpenNETCF.IoC;
@@ -25,7 +26,16 @@ namespace CT7x.Shell
         {
             Form shell = Start();
             Application.Run(shell);
+            Stop();
+        }
+
+        /// <summary>
+        /// Stops the readers that Start set watching on threads of their own.
+        /// </summary>
+        public static void Stop()
+        {
             RootWorkItem.Services.Get<BadgeService>().Dispose();
+            RootWorkItem.Services.Get<FingerprintService>().Dispose();
         }
 
         /// <summary>

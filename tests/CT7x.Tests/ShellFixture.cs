@@ -63,6 +63,7 @@ namespace CT7x.Tests
         {
             Shell.Invoke(new MethodInvoker(Shell.Close));
             m_ui.Join(10000);
+            Program.Stop();
         }
     }
 
