@@ -13,7 +13,6 @@ namespace CT7x.Shell
     /// </summary>
     public class StringService
     {
-        private static ResourceManager s_table;
         private static readonly DateTimeFormatInfo s_format = CultureInfo.InvariantCulture.DateTimeFormat;
 
         /// <summary>
@@ -21,24 +20,7 @@ namespace CT7x.Shell
         /// </summary>
         private const string ZoneOffsetPrefix = "(GMT";
 
-        private const string TableName = "StringService";
-
-        private static ResourceManager Table
-        {
-            get
-            {
-                if (s_table == null)
-                {
-                    // The table is embedded as "<folder path>.StringService.resources"; the
-                    // folder part depends on where the file sits in the project.
-                    Assembly assembly = typeof(StringService).Assembly;
-                    string name = assembly.GetManifestResourceNames()
-                        .First(n => n.EndsWith("." + TableName + ".resources", StringComparison.Ordinal));
-                    s_table = new ResourceManager(name.Substring(0, name.Length - ".resources".Length), assembly);
-                }
-                return s_table;
-            }
-        }
+        private static readonly ResourceManager Table = new ResourceManager("CT7x.Shell.StringService", typeof(StringService).Assembly);
 
         /// <summary>
         /// The text stored under key. A key missing from the table comes back as the key itself,
