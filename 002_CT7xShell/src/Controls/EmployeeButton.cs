@@ -1,23 +1,18 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Windows.Forms;
 
 namespace CT7x.Shell.Controls
 {
     /// <summary>
     /// Employee tile of the employee grids: the portrait or enrollment icon in the left column and
-    /// the first and last name beside it. A RightImage (the add-user plus) replaces the names. The
-    /// released and pressed looks are drawn once into bitmaps; any visual change drops them.
+    /// the first and last name beside it. A RightImage (the add-user plus) replaces the names.
     /// </summary>
-    public class EmployeeButton : AudibleClickControl
+    public class EmployeeButton : BufferedControl
     {
         const int ImageColumnWidth = 65;
         const int TextLeft = 75;
 
-        private Bitmap m_downBuffer;
-        private Bitmap m_upBuffer;
         private ImageAttributes m_transparency;
 
         private Color m_backColor;
@@ -35,6 +30,8 @@ namespace CT7x.Shell.Controls
         public EmployeeButton()
         {
             InitializeComponent();
+            ShowsPress = true;
+            RepeatTapClicks = true;
 
             // Magenta pixels of the icons are drawn transparent, as in MetroTile.
             m_transparency = new ImageAttributes();
@@ -45,28 +42,21 @@ namespace CT7x.Shell.Controls
             m_borderColor = Color.Black;
         }
 
-        public ButtonState ButtonState { get; private set; }
+        public ButtonState ButtonState
+        {
+            get { return Pressed ? ButtonState.Down : ButtonState.Up; }
+        }
 
         public override Color BackColor
         {
             get { return m_backColor; }
-            set
-            {
-                if (value == m_backColor) return;
-                m_backColor = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_backColor, value); }
         }
 
         public override Color ForeColor
         {
             get { return m_foreColor; }
-            set
-            {
-                if (value == m_foreColor) return;
-                m_foreColor = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_foreColor, value); }
         }
 
         /// <summary>
@@ -75,34 +65,19 @@ namespace CT7x.Shell.Controls
         public Color BorderColor
         {
             get { return m_borderColor; }
-            set
-            {
-                if (value == m_borderColor) return;
-                m_borderColor = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_borderColor, value); }
         }
 
         public string FirstName
         {
             get { return m_firstName; }
-            set
-            {
-                if (value == m_firstName) return;
-                m_firstName = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_firstName, value); }
         }
 
         public string LastName
         {
             get { return m_lastName; }
-            set
-            {
-                if (value == m_lastName) return;
-                m_lastName = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_lastName, value); }
         }
 
         public Font FirstNameFont
@@ -170,85 +145,35 @@ namespace CT7x.Shell.Controls
         public bool ShowLock
         {
             get { return m_showLock; }
-            set
-            {
-                if (value == m_showLock) return;
-                m_showLock = value;
-                ResetBuffers();
-            }
-        }
-
-        protected override void OnResize(EventArgs e)
-        {
-            ResetBuffers();
-        }
-
-        protected override void OnFontChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnFontChanged(e);
-        }
-
-        private void ResetBuffers()
-        {
-            ResetBuffers(true);
-        }
-
-        /// <summary>
-        /// Frees both bitmaps; the next paint rebuilds them. Invalidate runs only on the UI thread.
-        /// </summary>
-        private void ResetBuffers(bool invalidate)
-        {
-            lock (this)
-            {
-                if (m_upBuffer != null)
-                {
-                    m_upBuffer.Dispose();
-                    m_upBuffer = null;
-                }
-                if (m_downBuffer != null)
-                {
-                    m_downBuffer.Dispose();
-                    m_downBuffer = null;
-                }
-            }
-
-            if (invalidate && !InvokeRequired)
-            {
-                Invalidate();
-            }
+            set { SetVisual(ref m_showLock, value); }
         }
 
         /// <summary>
         /// The pressed look is the content with the selected image, shrunk by 2 pixels on each
         /// side over BorderColor.
         /// </summary>
-        private void BuildBuffers()
+        protected override void DrawContent(Graphics g)
         {
-            m_upBuffer = new Bitmap(Width, Height);
-            using (var g = Graphics.FromImage(m_upBuffer))
+            if (!Pressed)
             {
-                DrawContent(g, EmployeeImage);
+                DrawTile(g, EmployeeImage);
+                return;
             }
 
-            m_downBuffer = new Bitmap(Width, Height);
             using (var content = new Bitmap(Width, Height))
             {
-                using (var g = Graphics.FromImage(content))
+                using (var contentGraphics = Graphics.FromImage(content))
                 {
-                    DrawContent(g, EmployeeImageSelected ?? EmployeeImage);
+                    DrawTile(contentGraphics, EmployeeImageSelected ?? EmployeeImage);
                 }
 
-                using (var g = Graphics.FromImage(m_downBuffer))
-                {
-                    g.Clear(BorderColor);
-                    g.DrawImage(content, new Rectangle(2, 2, Width - 4, Height - 4),
-                        new Rectangle(0, 0, Width, Height), GraphicsUnit.Pixel);
-                }
+                g.Clear(BorderColor);
+                g.DrawImage(content, new Rectangle(2, 2, Width - 4, Height - 4),
+                    new Rectangle(0, 0, Width, Height), GraphicsUnit.Pixel);
             }
         }
 
-        private void DrawContent(Graphics g, Image employeeImage)
+        private void DrawTile(Graphics g, Image employeeImage)
         {
             g.Clear(BackColor);
 
@@ -326,77 +251,6 @@ namespace CT7x.Shell.Controls
             }
             g.FillRectangle(brush, left, top + 8, 12, 9);
         }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (m_upBuffer == null)
-            {
-                // A paint can arrive while the control is being disposed; that frame is skipped.
-                try
-                {
-                    BuildBuffers();
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-            }
-
-            if (ButtonState == ButtonState.Up)
-            {
-                e.Graphics.DrawImage(m_upBuffer, 0, 0);
-            }
-            else
-            {
-                e.Graphics.DrawImage(m_downBuffer, 0, 0);
-            }
-        }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            // the buffers cover the whole control
-        }
-
-        /// <summary>
-        /// A quick second tap is another click, not a double click.
-        /// </summary>
-        protected override void OnDoubleClick(EventArgs e)
-        {
-            base.OnClick(e);
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            ButtonState = ButtonState.Down;
-            Refresh();
-            base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            ButtonState = ButtonState.Up;
-            Refresh();
-            base.OnMouseUp(e);
-        }
-
-        protected override void OnLostFocus(EventArgs e)
-        {
-            ButtonState = ButtonState.Up;
-            Refresh();
-            base.OnLostFocus(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            ResetBuffers(false);
-            base.Dispose(disposing);
-        }
-
-        private IContainer components = null;
 
         private void InitializeComponent()
         {

@@ -1,20 +1,16 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace CT7x.Shell.Controls
 {
     /// <summary>
     /// Totals tile: HoursLabel at the top, TotalHours in large digits in the middle and, once AsOf
-    /// is set, "as of" with its time and date at the bottom. Drawn once into a bitmap and rebuilt
-    /// after any change.
+    /// is set, "as of" with its time and date at the bottom. A touch makes no click sound.
     /// </summary>
-    public class HoursTotalTile : UserControl
+    public class HoursTotalTile : BufferedControl
     {
         const int TextMargin = 10;
 
-        private Bitmap m_buffer;
         private string m_hoursLabel;
         private double m_totalHours;
         private DateTime m_asOf = DateTime.MinValue;
@@ -26,6 +22,7 @@ namespace CT7x.Shell.Controls
         public HoursTotalTile()
         {
             InitializeComponent();
+            AudibleClickEnabled = false;
         }
 
         /// <summary>
@@ -36,12 +33,7 @@ namespace CT7x.Shell.Controls
         public string HoursLabel
         {
             get { return m_hoursLabel; }
-            set
-            {
-                if (value == m_hoursLabel) return;
-                m_hoursLabel = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_hoursLabel, value); }
         }
 
         /// <summary>
@@ -111,45 +103,6 @@ namespace CT7x.Shell.Controls
             }
         }
 
-        protected override void OnResize(EventArgs e)
-        {
-            ResetBuffers();
-        }
-
-        protected override void OnForeColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnForeColorChanged(e);
-        }
-
-        protected override void OnBackColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnBackColorChanged(e);
-        }
-
-        private void ResetBuffers()
-        {
-            ResetBuffers(true);
-        }
-
-        private void ResetBuffers(bool invalidate)
-        {
-            lock (this)
-            {
-                if (m_buffer != null)
-                {
-                    m_buffer.Dispose();
-                    m_buffer = null;
-                }
-            }
-
-            if (invalidate && !InvokeRequired)
-            {
-                Invalidate();
-            }
-        }
-
         /// <summary>
         /// The time follows UseAMPM through StringService.GetFormattedTime, e.g. "as of 2:05pm"
         /// with "03/14/2016" on the next line.
@@ -165,11 +118,8 @@ namespace CT7x.Shell.Controls
             }
         }
 
-        private void BuildBuffers()
+        protected override void DrawContent(Graphics g)
         {
-            m_buffer = new Bitmap(Width, Height);
-
-            using (var g = Graphics.FromImage(m_buffer))
             using (var textBrush = new SolidBrush(ForeColor))
             {
                 g.Clear(BackColor);
@@ -196,40 +146,6 @@ namespace CT7x.Shell.Controls
                 }
             }
         }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (m_buffer == null)
-            {
-                try
-                {
-                    BuildBuffers();
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-            }
-
-            e.Graphics.DrawImage(m_buffer, 0, 0);
-        }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            // the buffer covers the whole control
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            ResetBuffers(false);
-            base.Dispose(disposing);
-        }
-
-        private IContainer components = null;
 
         private void InitializeComponent()
         {

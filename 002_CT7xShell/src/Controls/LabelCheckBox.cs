@@ -1,7 +1,5 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace CT7x.Shell.Controls
 {
@@ -9,15 +7,15 @@ namespace CT7x.Shell.Controls
     /// Check box drawn as a square with a tick, followed by its text. A touch only raises Click;
     /// the owner toggles Checked, which redraws the box.
     /// </summary>
-    public class LabelCheckBox : AudibleClickControl
+    public class LabelCheckBox : BufferedControl
     {
-        private Bitmap m_buffer;
         private string m_text;
         private bool m_checked;
 
         public LabelCheckBox()
         {
             InitializeComponent();
+            RepeatTapClicks = true;
 
             this.ForeColor = Color.White;
             this.BackColor = Color.Black;
@@ -26,68 +24,13 @@ namespace CT7x.Shell.Controls
         public bool Checked
         {
             get { return m_checked; }
-            set
-            {
-                if (value == m_checked) return;
-                m_checked = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_checked, value); }
         }
 
         public override string Text
         {
             get { return m_text; }
-            set
-            {
-                if (value == m_text) return;
-                m_text = value;
-                ResetBuffers();
-            }
-        }
-
-        protected override void OnResize(EventArgs e)
-        {
-            ResetBuffers();
-        }
-
-        protected override void OnFontChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnFontChanged(e);
-        }
-
-        protected override void OnForeColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnForeColorChanged(e);
-        }
-
-        protected override void OnBackColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnBackColorChanged(e);
-        }
-
-        private void ResetBuffers()
-        {
-            ResetBuffers(true);
-        }
-
-        private void ResetBuffers(bool invalidate)
-        {
-            lock (this)
-            {
-                if (m_buffer != null)
-                {
-                    m_buffer.Dispose();
-                    m_buffer = null;
-                }
-            }
-
-            if (invalidate && !InvokeRequired)
-            {
-                Invalidate();
-            }
+            set { SetVisual(ref m_text, value); }
         }
 
         /// <summary>
@@ -95,11 +38,8 @@ namespace CT7x.Shell.Controls
         /// ForeColor at the left; a checked box gets a tick inside. The text follows 12 pixels
         /// after the box, centred vertically.
         /// </summary>
-        private void BuildBuffers()
+        protected override void DrawContent(Graphics g)
         {
-            m_buffer = new Bitmap(Width, Height);
-
-            using (var g = Graphics.FromImage(m_buffer))
             using (var textBrush = new SolidBrush(ForeColor))
             using (var pen = new Pen(ForeColor, 2))
             {
@@ -129,48 +69,6 @@ namespace CT7x.Shell.Controls
                 }
             }
         }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (m_buffer == null)
-            {
-                try
-                {
-                    BuildBuffers();
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-            }
-
-            e.Graphics.DrawImage(m_buffer, 0, 0);
-        }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            // the buffer covers the whole control
-        }
-
-        /// <summary>
-        /// A quick second tap is another click, not a double click.
-        /// </summary>
-        protected override void OnDoubleClick(EventArgs e)
-        {
-            base.OnClick(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            ResetBuffers(false);
-            base.Dispose(disposing);
-        }
-
-        private IContainer components = null;
 
         private void InitializeComponent()
         {

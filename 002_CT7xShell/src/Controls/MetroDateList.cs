@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -20,21 +19,21 @@ namespace CT7x.Shell.Controls
     /// row; a touched row becomes SelectedIndex (relative to TopIndex) and is drawn in
     /// SelectedColor while pressed, then Click is raised.
     /// </summary>
-    public class MetroDateList : AudibleClickControl
+    public class MetroDateList : BufferedControl
     {
         const int VisibleRows = 4;
         const int BorderWidth = 2;
         const int TextMargin = 12;
 
-        private Bitmap m_buffer;
         private DateInfo[] m_dates = new DateInfo[0];
         private Color m_borderColor;
         private Color m_selectedColor;
-        private bool m_pressed;
 
         public MetroDateList()
         {
             InitializeComponent();
+            ShowsPress = true;
+            RepeatTapClicks = true;
             SelectedIndex = -1;
         }
 
@@ -76,23 +75,13 @@ namespace CT7x.Shell.Controls
         public Color BorderColor
         {
             get { return m_borderColor; }
-            set
-            {
-                if (value == m_borderColor) return;
-                m_borderColor = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_borderColor, value); }
         }
 
         public Color SelectedColor
         {
             get { return m_selectedColor; }
-            set
-            {
-                if (value == m_selectedColor) return;
-                m_selectedColor = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_selectedColor, value); }
         }
 
         public void ScrollUp()
@@ -114,66 +103,16 @@ namespace CT7x.Shell.Controls
             get { return (Height - (2 * BorderWidth)) / VisibleRows; }
         }
 
-        protected override void OnResize(EventArgs e)
-        {
-            ResetBuffers();
-        }
-
-        protected override void OnFontChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnFontChanged(e);
-        }
-
-        protected override void OnForeColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnForeColorChanged(e);
-        }
-
-        protected override void OnBackColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnBackColorChanged(e);
-        }
-
-        private void ResetBuffers()
-        {
-            ResetBuffers(true);
-        }
-
-        private void ResetBuffers(bool invalidate)
-        {
-            lock (this)
-            {
-                if (m_buffer != null)
-                {
-                    m_buffer.Dispose();
-                    m_buffer = null;
-                }
-            }
-
-            if (invalidate && !InvokeRequired)
-            {
-                Invalidate();
-            }
-        }
-
         /// <summary>
         /// Each row shows the time in the program's English form ("2:05 PM"); a transfer
         /// gets a small arrow at the right end. The pressed row is filled with SelectedColor.
         /// </summary>
-        private void BuildBuffers()
+        protected override void DrawContent(Graphics g)
         {
-            m_buffer = new Bitmap(Width, Height);
-
-            using (var g = Graphics.FromImage(m_buffer))
-            using (var backBrush = new SolidBrush(BackColor))
             using (var selectedBrush = new SolidBrush(SelectedColor))
             using (var textBrush = new SolidBrush(ForeColor))
             {
-                g.Clear(BorderColor);
-                g.FillRectangle(backBrush, BorderWidth, BorderWidth, Width - (2 * BorderWidth), Height - (2 * BorderWidth));
+                DrawFrame(g, BorderColor, BorderWidth);
 
                 int rowHeight = RowHeight;
                 for (int row = 0; row < VisibleRows && TopIndex + row < m_dates.Length; row++)
@@ -181,7 +120,7 @@ namespace CT7x.Shell.Controls
                     var entry = m_dates[TopIndex + row];
                     int top = BorderWidth + (row * rowHeight);
 
-                    if (m_pressed && row == SelectedIndex)
+                    if (Pressed && row == SelectedIndex)
                     {
                         g.FillRectangle(selectedBrush, BorderWidth, top, Width - (2 * BorderWidth), rowHeight);
                     }
@@ -205,28 +144,6 @@ namespace CT7x.Shell.Controls
             }
         }
 
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (m_buffer == null)
-            {
-                try
-                {
-                    BuildBuffers();
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-            }
-
-            e.Graphics.DrawImage(m_buffer, 0, 0);
-        }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            // the buffer covers the whole control
-        }
-
         /// <summary>
         /// The touched row is recorded before the click, so Click handlers can read SelectedIndex.
         /// </summary>
@@ -234,46 +151,8 @@ namespace CT7x.Shell.Controls
         {
             int rowHeight = RowHeight;
             SelectedIndex = (rowHeight > 0) ? Math.Min(VisibleRows - 1, Math.Max(0, (e.Y - BorderWidth) / rowHeight)) : 0;
-            m_pressed = true;
-            ResetBuffers(false);
-            Refresh();
             base.OnMouseDown(e);
         }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            m_pressed = false;
-            ResetBuffers(false);
-            Refresh();
-            base.OnMouseUp(e);
-        }
-
-        protected override void OnLostFocus(EventArgs e)
-        {
-            m_pressed = false;
-            ResetBuffers();
-            base.OnLostFocus(e);
-        }
-
-        /// <summary>
-        /// A quick second tap is another click, not a double click.
-        /// </summary>
-        protected override void OnDoubleClick(EventArgs e)
-        {
-            base.OnClick(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            ResetBuffers(false);
-            base.Dispose(disposing);
-        }
-
-        private IContainer components = null;
 
         private void InitializeComponent()
         {

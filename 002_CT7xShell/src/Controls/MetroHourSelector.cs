@@ -27,12 +27,7 @@ namespace CT7x.Shell.Controls
         public bool UseAMPM
         {
             get { return m_useAMPM; }
-            set
-            {
-                if (value == m_useAMPM) return;
-                m_useAMPM = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_useAMPM, value); }
         }
 
         public Font AMPMFont

@@ -1,18 +1,14 @@
-using System;
-using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace CT7x.Shell.Controls
 {
     /// <summary>
     /// Bordered box showing one number between MinValue and MaxValue. The view's up and down
     /// buttons step it with ScrollUp and ScrollDown; with AllowRollover a step past one end goes to
-    /// the other end. The face is drawn once into a bitmap and rebuilt after any change.
+    /// the other end.
     /// </summary>
-    public class MetroNumberSelector : AudibleClickControl
+    public class MetroNumberSelector : BufferedControl
     {
-        private Bitmap m_buffer;
         private int m_currentValue;
         private int m_minValue;
         private int m_maxValue;
@@ -93,12 +89,7 @@ namespace CT7x.Shell.Controls
         public Color BorderColor
         {
             get { return m_borderColor; }
-            set
-            {
-                if (value == m_borderColor) return;
-                m_borderColor = value;
-                ResetBuffers();
-            }
+            set { SetVisual(ref m_borderColor, value); }
         }
 
         public void ScrollUp()
@@ -141,66 +132,14 @@ namespace CT7x.Shell.Controls
             return (FormatString == null) ? CurrentValue.ToString() : CurrentValue.ToString(FormatString);
         }
 
-        protected override void OnResize(EventArgs e)
-        {
-            ResetBuffers();
-        }
-
-        protected override void OnFontChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnFontChanged(e);
-        }
-
-        protected override void OnForeColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnForeColorChanged(e);
-        }
-
-        protected override void OnBackColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnBackColorChanged(e);
-        }
-
-        protected void ResetBuffers()
-        {
-            ResetBuffers(true);
-        }
-
-        private void ResetBuffers(bool invalidate)
-        {
-            lock (this)
-            {
-                if (m_buffer != null)
-                {
-                    m_buffer.Dispose();
-                    m_buffer = null;
-                }
-            }
-
-            if (invalidate && !InvokeRequired)
-            {
-                Invalidate();
-            }
-        }
-
         /// <summary>
-        /// Clears to BorderColor and fills the inside with BackColor, leaving a BorderWidth frame,
-        /// then lets DrawFace draw the content.
+        /// A BorderWidth frame in BorderColor around BackColor, then DrawFace draws the content.
         /// </summary>
-        private void BuildBuffers()
+        protected override void DrawContent(Graphics g)
         {
-            m_buffer = new Bitmap(Width, Height);
-
-            using (var g = Graphics.FromImage(m_buffer))
-            using (var backBrush = new SolidBrush(BackColor))
             using (var textBrush = new SolidBrush(ForeColor))
             {
-                g.Clear(BorderColor);
-                g.FillRectangle(backBrush, BorderWidth, BorderWidth, Width - (2 * BorderWidth), Height - (2 * BorderWidth));
-
+                DrawFrame(g, BorderColor, BorderWidth);
                 DrawFace(g, textBrush);
             }
         }
@@ -234,40 +173,6 @@ namespace CT7x.Shell.Controls
                 g.DrawString(text, Font, textBrush, (Width - size.Width) / 2, (areaHeight - size.Height) / 2);
             }
         }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (m_buffer == null)
-            {
-                try
-                {
-                    BuildBuffers();
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-            }
-
-            e.Graphics.DrawImage(m_buffer, 0, 0);
-        }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            // the buffer covers the whole control
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            ResetBuffers(false);
-            base.Dispose(disposing);
-        }
-
-        private IContainer components = null;
 
         private void InitializeComponent()
         {

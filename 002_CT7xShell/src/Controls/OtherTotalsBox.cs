@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Windows.Forms;
 using PC600.Infrastructure.BusinessEntities;
 
 namespace CT7x.Shell.Controls
@@ -11,19 +8,19 @@ namespace CT7x.Shell.Controls
     /// <summary>
     /// Box listing the employee's other totals (benefits): each one's name, with its hours under
     /// it on the right, inside a 2-pixel frame in ForeColor. Entries that do not fit are cut off
-    /// at the bottom. Drawn once into a bitmap and rebuilt after any change.
+    /// at the bottom. A touch makes no click sound.
     /// </summary>
-    public class OtherTotalsBox : UserControl
+    public class OtherTotalsBox : BufferedControl
     {
         const int TextMargin = 10;
         const int BorderWidth = 2;
 
-        private Bitmap m_buffer;
         private IEmployeeBenefit[] m_benefits = new IEmployeeBenefit[0];
 
         public OtherTotalsBox()
         {
             InitializeComponent();
+            AudibleClickEnabled = false;
         }
 
         /// <summary>
@@ -44,65 +41,15 @@ namespace CT7x.Shell.Controls
             }
         }
 
-        protected override void OnResize(EventArgs e)
-        {
-            ResetBuffers();
-        }
-
-        protected override void OnFontChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnFontChanged(e);
-        }
-
-        protected override void OnForeColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnForeColorChanged(e);
-        }
-
-        protected override void OnBackColorChanged(EventArgs e)
-        {
-            ResetBuffers();
-            base.OnBackColorChanged(e);
-        }
-
-        private void ResetBuffers()
-        {
-            ResetBuffers(true);
-        }
-
-        private void ResetBuffers(bool invalidate)
-        {
-            lock (this)
-            {
-                if (m_buffer != null)
-                {
-                    m_buffer.Dispose();
-                    m_buffer = null;
-                }
-            }
-
-            if (invalidate && !InvokeRequired)
-            {
-                Invalidate();
-            }
-        }
-
         /// <summary>
         /// Hours are shown with two decimals, e.g. "40.00"; with no benefits the box shows the
         /// "NotFound" string.
         /// </summary>
-        private void BuildBuffers()
+        protected override void DrawContent(Graphics g)
         {
-            m_buffer = new Bitmap(Width, Height);
-
-            using (var g = Graphics.FromImage(m_buffer))
-            using (var backBrush = new SolidBrush(BackColor))
             using (var textBrush = new SolidBrush(ForeColor))
             {
-                g.Clear(ForeColor);
-                g.FillRectangle(backBrush, BorderWidth, BorderWidth, Width - (2 * BorderWidth), Height - (2 * BorderWidth));
+                DrawFrame(g, ForeColor, BorderWidth);
 
                 float y = TextMargin;
 
@@ -130,40 +77,6 @@ namespace CT7x.Shell.Controls
                 }
             }
         }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (m_buffer == null)
-            {
-                try
-                {
-                    BuildBuffers();
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-            }
-
-            e.Graphics.DrawImage(m_buffer, 0, 0);
-        }
-
-        protected override void OnPaintBackground(PaintEventArgs e)
-        {
-            // the buffer covers the whole control
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            ResetBuffers(false);
-            base.Dispose(disposing);
-        }
-
-        private IContainer components = null;
 
         private void InitializeComponent()
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Net;
 using OpenNETCF.Net.NetworkInformation;
@@ -21,109 +22,105 @@ namespace PC600.Services
 			get { return NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n => n is WirelessZeroConfigNetworkInterface); }
 		}
 
+		/// <summary>
+		/// The setting read from the adapter, or missing when there is no such adapter.
+		/// </summary>
+		private static T Read<T>(INetworkInterface adapter, Func<INetworkInterface, T> setting, T missing)
+		{
+			return adapter == null ? missing : setting(adapter);
+		}
+
+		/// <summary>
+		/// Applies the change to the adapter; a missing adapter ignores it.
+		/// </summary>
+		private static void Change(INetworkInterface adapter, Action<INetworkInterface> change)
+		{
+			if (adapter != null) change(adapter);
+		}
+
 		public string WiFiAdapterName
 		{
-			get
-			{
-				INetworkInterface adapter = WLAN;
-				return adapter == null ? string.Empty : adapter.Name;
-			}
+			get { return Read(WLAN, a => a.Name, string.Empty); }
 		}
 
 		public IPAddress GetLANAddress()
 		{
-			INetworkInterface adapter = LAN;
-			return adapter == null ? IPAddress.Any : adapter.CurrentIpAddress;
+			return Read(LAN, a => a.CurrentIpAddress, IPAddress.Any);
 		}
 
 		public IPAddress GetWLANAddress()
 		{
-			INetworkInterface adapter = WLAN;
-			return adapter == null ? IPAddress.Any : adapter.CurrentIpAddress;
+			return Read(WLAN, a => a.CurrentIpAddress, IPAddress.Any);
 		}
 
 		public IPAddress GetLANSubnet()
 		{
-			INetworkInterface adapter = LAN;
-			return adapter == null ? IPAddress.Any : adapter.CurrentSubnetMask;
+			return Read(LAN, a => a.CurrentSubnetMask, IPAddress.Any);
 		}
 
 		public IPAddress GetWLANSubnet()
 		{
-			INetworkInterface adapter = WLAN;
-			return adapter == null ? IPAddress.Any : adapter.CurrentSubnetMask;
+			return Read(WLAN, a => a.CurrentSubnetMask, IPAddress.Any);
 		}
 
 		public IPAddress GetLANGateway()
 		{
-			INetworkInterface adapter = LAN;
-			return adapter == null ? IPAddress.Any : adapter.DefaultGateway;
+			return Read(LAN, a => a.DefaultGateway, IPAddress.Any);
 		}
 
 		public IPAddress GetWLANGateway()
 		{
-			INetworkInterface adapter = WLAN;
-			return adapter == null ? IPAddress.Any : adapter.DefaultGateway;
+			return Read(WLAN, a => a.DefaultGateway, IPAddress.Any);
 		}
 
 		public bool GetLANDHCP()
 		{
-			INetworkInterface adapter = LAN;
-			return adapter != null && adapter.DhcpEnabled;
+			return Read(LAN, a => a.DhcpEnabled, false);
 		}
 
 		public bool GetWLANDHCP()
 		{
-			INetworkInterface adapter = WLAN;
-			return adapter != null && adapter.DhcpEnabled;
+			return Read(WLAN, a => a.DhcpEnabled, false);
 		}
 
 		public void SetLANAddress(IPAddress address)
 		{
-			INetworkInterface adapter = LAN;
-			if (adapter != null) adapter.CurrentIpAddress = address;
+			Change(LAN, a => a.CurrentIpAddress = address);
 		}
 
 		public void SetWLANAddress(IPAddress address)
 		{
-			INetworkInterface adapter = WLAN;
-			if (adapter != null) adapter.CurrentIpAddress = address;
+			Change(WLAN, a => a.CurrentIpAddress = address);
 		}
 
 		public void SetLANSubnet(IPAddress subnet)
 		{
-			INetworkInterface adapter = LAN;
-			if (adapter != null) adapter.CurrentSubnetMask = subnet;
+			Change(LAN, a => a.CurrentSubnetMask = subnet);
 		}
 
 		public void SetWLANSubnet(IPAddress subnet)
 		{
-			INetworkInterface adapter = WLAN;
-			if (adapter != null) adapter.CurrentSubnetMask = subnet;
+			Change(WLAN, a => a.CurrentSubnetMask = subnet);
 		}
 
 		public void SetLANGateway(IPAddress gateway)
 		{
-			INetworkInterface adapter = LAN;
-			if (adapter != null) adapter.DefaultGateway = gateway;
+			Change(LAN, a => a.DefaultGateway = gateway);
 		}
 
 		public void SetWLANGateway(IPAddress gateway)
 		{
-			INetworkInterface adapter = WLAN;
-			if (adapter != null) adapter.DefaultGateway = gateway;
+			Change(WLAN, a => a.DefaultGateway = gateway);
 		}
 
 		public void SetLANDHCP(bool enabled)
 		{
-			INetworkInterface adapter = LAN;
-			if (adapter != null) adapter.DhcpEnabled = enabled;
+			Change(LAN, a => a.DhcpEnabled = enabled);
 		}
 
 		public void SetWLANDHCP(bool enabled)
 		{
-			INetworkInterface adapter = WLAN;
-			if (adapter != null) adapter.DhcpEnabled = enabled;
+			Change(WLAN, a => a.DhcpEnabled = enabled);
 		}
 	}
 }
