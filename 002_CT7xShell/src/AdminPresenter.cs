@@ -252,10 +252,10 @@ namespace CT7x.Shell
                 // schedule are in milliseconds: 5 seconds is stored as 5000.
                 foreach (RecurringEvent e in ScheduleService.GetAllEvents<RecurringEvent>())
                 {
-                    e.Duration = RelayDurationSeconds*1000;
+                    e.Duration = value*1000;
                 }
 
-                DataService.SetScheduleDuration(RelayDurationSeconds*1000);
+                DataService.SetScheduleDuration(value*1000);
                 var info = DataService.GetSystemInfo();
                 info.SignalDuration = value;
                 DataService.UpdateSystemInfo(info);

@@ -89,10 +89,10 @@ namespace CT7x.Shell
             date.ActiveColor = time.ActiveColor = timezone.ActiveColor =
                 this.GraphicsService.Colors.ThemeColor;
 
-            // This is synchronized.
-            date.Enabled = time.Enabled = false;
-            // Only the time zone button gets a click handler; date and time are disabled above.
+            // Each button opens its picker; the date and time pickers move the terminal clock.
             timezone.Click += new EventHandler(timezone_Click);
+            date.Click += new EventHandler(date_Click);
+            time.Click += new EventHandler(time_Click);
 
             // DST Auto ------------------------------------ //
             dstLabel.ForeColor = this.GraphicsService.Colors.TextColor;

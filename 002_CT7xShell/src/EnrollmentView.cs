@@ -1,15 +1,18 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using CT7x.Fingerprint;
 using CT7x.Shell.Constants;
 using CT7x.Shell.Controls;
 using OpenNETCF;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {
     /// <summary>
     /// Takes the finger chosen on the selection screen through enrollment: the picture fills one
-    /// step per accepted sample, then the same finger is placed once more to verify the new print.
+    /// step per accepted sample and the touches taken are counted against the reader's
+    /// SamplesPerEnrollment, then the same finger is placed once more to verify the new print.
     /// A verified print is saved and "done" returns to the fingerprint list; a failed enrollment or
     /// a print that does not verify offers "retry", which starts the enrollment over.
     /// The reader's events arrive on its own thread and are handled on the UI thread.
@@ -73,6 +76,11 @@ namespace CT7x.Shell
             base.OnDeactivated();
         }
 
+        private int SamplesPerEnrollment
+        {
+            get { return RootWorkItem.Services.Get<FingerprintService>().SamplesPerEnrollment; }
+        }
+
         private string FingerName
         {
             get
@@ -89,10 +97,15 @@ namespace CT7x.Shell
         private void ShowEnrolling()
         {
             m_state = EnrollState.Enrolling;
-            DisplayState = EnrollImage(Presenter.EnrollStep);
-            ShowText(string.Format("Place your {0}\r\non the reader", FingerName),
-                "Lift and place it again\r\neach time the picture fills");
             btnAction.Visible = false;
+            ShowStep();
+        }
+
+        private void ShowStep()
+        {
+            DisplayState = EnrollImage(Presenter.EnrollStep);
+            ShowText(string.Format("Place your\r\n{0}\r\non the reader", FingerName),
+                string.Format("{0} of {1} touches taken\r\nLift it and place it again", Presenter.EnrollStep, SamplesPerEnrollment));
         }
 
         private static FingerprintDisplayState EnrollImage(int step)
@@ -118,7 +131,7 @@ namespace CT7x.Shell
             {
                 if (m_state == EnrollState.Enrolling)
                 {
-                    DisplayState = EnrollImage(Presenter.EnrollStep);
+                    ShowStep();
                 }
             });
         }
@@ -210,7 +223,7 @@ namespace CT7x.Shell
                 }
                 if (!string.IsNullOrEmpty(m_detail))
                 {
-                    e.Graphics.DrawString(m_detail, GraphicsService.Fonts.Normal20pt, sb, 330, 230);
+                    e.Graphics.DrawString(m_detail, GraphicsService.Fonts.Normal20pt, sb, 330, 260);
                 }
             }
         }

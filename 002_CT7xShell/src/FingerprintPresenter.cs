@@ -92,6 +92,12 @@ namespace CT7x.Shell
         [EventPublication("event:HostSyncRequired")]
         public event EventHandler<EventArgs> DoHostSyncRequired;
 
+        /// <summary>
+        /// Raised after a template is saved or an employee's templates are deleted.
+        /// </summary>
+        [EventPublication("event:FingerTemplatesChanged")]
+        public event EventHandler FingerTemplatesChanged;
+
         public void SaveVerifiedEnrollment()
         {
             if (EmployeeBeingManaged == null)
@@ -118,6 +124,7 @@ namespace CT7x.Shell
                 // The verified sample is dropped once saved, so a repeated call cannot store the
                 // same FMD twice.
                 m_FmdToVerify = null;
+                FingerTemplatesChanged.Fire(this, EventArgs.Empty);
                 // Fired only after the store call returns, so a sync is requested only for a print
                 // that was saved.
                 DoHostSyncRequired.Fire(this, EventArgs.Empty);
@@ -286,6 +293,7 @@ namespace CT7x.Shell
             var userId = EmployeeBeingManaged.EmployeeID;
 
             m_store.DeleteFingerprintsForUser(userId);
+            FingerTemplatesChanged.Fire(this, EventArgs.Empty);
 
             NavigationService.NavigatePopAndNavigate<FingerprintListView>(1);
         }

@@ -390,8 +390,9 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// The punch icon takes the place of the portrait; a tap or back goes backCount views
-        /// back. noAudio only says that no audio cue played with the punch.
+        /// The view shows the employee's portrait (the unknown-employee portrait when there is no
+        /// photo) and says IN or OUT in words, so the punch icon is not drawn; a tap or back goes
+        /// backCount views back. noAudio only says that no audio cue played with the punch.
         /// </summary>
         public void ShowPunchConfirmationView(IEmployee employee, Image punchIcon, DateTime punchTime,
             RealtimeEmployeeInquiry status, string message, bool noAudio, int backCount)
@@ -399,7 +400,8 @@ namespace CT7x.Shell
             OnUIThread(() =>
             {
                 var view = new PunchConfirmationView();
-                view.UpdateFields(employee, punchIcon, punchTime, status, message);
+                Image portrait = employee.GetEmployeePortrait() ?? RootWorkItem.Services.GetOrAdd<GraphicsService>().Images.General.UnknownPortrait134;
+                view.UpdateFields(employee, portrait, punchTime, status, message);
                 view.NavBackCount = backCount;
                 Push(view);
             });
@@ -619,6 +621,13 @@ namespace CT7x.Shell
         /// </summary>
         private void WaitWhile(BaseView view, Func<bool> waiting)
         {
+            // The button whose click opened the view still holds the mouse; taking the capture
+            // and letting it go sends the next touches to the view.
+            if (m_host != null)
+            {
+                m_host.Capture = true;
+                m_host.Capture = false;
+            }
             while (waiting() && m_stack.Contains(view))
             {
                 Application.DoEvents();

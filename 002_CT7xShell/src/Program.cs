@@ -11,6 +11,7 @@ using OpenNETCF.IoC;
 using OpenNETCF.Schedule;
 using PC600.DAL.BusinessLogic;
 using PC600.Infrastructure;
+using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
 using PC600.Services;
 
@@ -84,12 +85,17 @@ namespace CT7x.Shell
             {
                 device.ActivateRelay(e.Value.Duration / 1000);
             };
+            // As AdminPresenter switches it: the schedule runs only in Signal mode.
+            schedule.Enabled = data.GetSystemInfo().RelayMode == RelayMode.Both;
             services.Add<IScheduleService>(schedule);
 
             services.Add(new BadgeService(new BadgeReader()));
 
             new CT7x.Fingerprint.Module().AddServices();
             services.Add(new FaceIdStorageService());
+            // At the home view a badge or a finger clocks in or out through the PIN presenter, so
+            // it takes them from the start.
+            services.GetOrAdd<PINPresenter>();
 
             // Views are shown in a panel filling the window.
             var host = new Panel();

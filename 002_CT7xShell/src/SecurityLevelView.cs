@@ -17,6 +17,7 @@ namespace CT7x.Shell
 
         private System.ComponentModel.IContainer components = null;
         private MetroRadioButton[] levelButtons = new MetroRadioButton[5];
+        private int m_level;
 
         private FingerprintPresenter Presenter { get; set; }
 
@@ -59,6 +60,8 @@ namespace CT7x.Shell
 
         private void ShowLevel(int level)
         {
+            m_level = level;
+            Invalidate();
             for (int i = 0; i < levelButtons.Length; i++)
             {
                 levelButtons[i].Checked = (i + 1 == level);
@@ -93,8 +96,14 @@ namespace CT7x.Shell
             using (SolidBrush sb = new SolidBrush(GraphicsService.Colors.TextColor))
             {
                 e.Graphics.DrawString("Fingerprint security level", GraphicsService.Fonts.Bold24pt, sb, 78, 72);
-                e.Graphics.DrawString("A higher level needs a closer match\r\nwhen this employee scans a finger.",
-                    GraphicsService.Fonts.Normal16pt, sb, 420, 150);
+                e.Graphics.DrawString("A higher level needs a closer match when this employee scans a finger.",
+                    GraphicsService.Fonts.Normal16pt, sb, new RectangleF(420, 140, 360, 100));
+                // The level is known once the view is activated.
+                if (m_level > 0)
+                {
+                    e.Graphics.DrawString("Current level\r\n" + LevelNames[m_level - 1],
+                        GraphicsService.Fonts.Bold24pt, sb, 420, 260);
+                }
             }
         }
 

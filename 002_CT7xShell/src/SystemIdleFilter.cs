@@ -7,7 +7,8 @@ namespace CT7x.Shell
     /// <summary>
     /// Watches the application's touch and key messages. After ViewTimeoutSeconds without one the
     /// view on screen times out (NavigationService.ScreenTimeout), and again after each further
-    /// such period; after ScreenSaverTimeoutSeconds the home view gives way to the screen saver.
+    /// such period (a new view on screen counts as a touch); after ScreenSaverTimeoutSeconds the
+    /// home view gives way to the screen saver.
     /// Views switch the filter off while a long job must not be interrupted (Enabled); the secret
     /// PIN switches idle detection off and on (event:ToggleIdleScreenEnabled).
     /// Made on the UI thread: it joins the application's message filters and checks the idle time
@@ -26,6 +27,7 @@ namespace CT7x.Shell
         private bool m_enabled = true;
         private bool m_detectionEnabled = true;
         private bool m_screenSaverShown;
+        private BaseView m_view;
 
         public SystemIdleFilter()
         {
@@ -112,6 +114,16 @@ namespace CT7x.Shell
             NavigationService navigation = RootWorkItem.Services.Get<NavigationService>();
             if (navigation == null)
             {
+                return;
+            }
+
+            // A view that has just come on screen (after a badge or a finger, say) starts the idle
+            // time afresh, as a touch would.
+            if (navigation.CurrentView != m_view)
+            {
+                m_view = navigation.CurrentView;
+                m_lastInputTicks = m_lastTimeoutTicks = now;
+                m_screenSaverShown = false;
                 return;
             }
 

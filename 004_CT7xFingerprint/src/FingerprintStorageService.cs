@@ -155,6 +155,13 @@ namespace CT7x.Fingerprint
 
         public void UpdateCacheBySecurityLevels()
         {
+            // A write or a sync may have dropped the cache; reloading it also splits it by level.
+            if (m_cacheAll == null)
+            {
+                UpdateCache();
+                return;
+            }
+
             m_cacheBySecurityLevel = new TemplateCollection[FingerprintService.FINGERPRINT_SECURITY_LEVELS];
             for (int i = 0; i < FingerprintService.FINGERPRINT_SECURITY_LEVELS; i++)
             {

@@ -65,7 +65,7 @@ namespace CT7x.Tests
         /// Puts one touch of a made finger in the reader folder: ridges at the finger's angle
         /// (degrees) and period (pixels), with a new phase, position, slight turn and noise.
         /// </summary>
-        private static void Touch(string reader, double angle, double period)
+        internal static void Touch(string reader, double angle, double period)
         {
             double turn = (angle + s_random.NextDouble() * 4 - 2) * Math.PI / 180;
             double phase = s_random.NextDouble() * 2 * Math.PI;

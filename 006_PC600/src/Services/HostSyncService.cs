@@ -134,7 +134,8 @@ namespace PC600.Services
 
 		/// <summary>
 		/// The host's departments, and its employees: a stored employee with the same GUID is updated
-		/// (keeping its ID on this terminal), another is added. An employee the store refuses (its PIN
+		/// (keeping its ID on this terminal, and its fingerprint security level when the host gives
+		/// none), another is added. An employee the store refuses (its PIN
 		/// is taken, the terminal is full) is logged and skipped. An employee without an environment gets
 		/// the global one.
 		/// </summary>
@@ -157,6 +158,11 @@ namespace PC600.Services
 				if (existing != null)
 				{
 					employee.EmployeeID = existing.EmployeeID;
+					// The fingerprint security level is set on this terminal; the host gives none (0).
+					if (employee.FingerprintValidationThreshold == 0)
+					{
+						employee.FingerprintValidationThreshold = existing.FingerprintValidationThreshold;
+					}
 					error = m_dataService.UpdateEmployee(employee);
 				}
 				else
