@@ -197,6 +197,8 @@ namespace CT7x.Shell
             // AutoDST is written to the presenter on each toggle change, not when the screen is
             // left.
             Presenter.AutoDST = dst.Checked;
+            dstOnOff.Text = dst.Checked ? "On" : "Off";
+            UpdateCurrentValues();
         }
         protected override void OnBackClick(object sender, EventArgs e)
         {

@@ -124,6 +124,11 @@ namespace CT7x.Shell
             return TerminalDevice.BatteryVoltage;
         }
 
+        public bool ACPowerPresent
+        {
+            get { return TerminalDevice.ACPowerPresent; }
+        }
+
         /// <summary>
         /// The adapter in use: the first one with an address, else the WiFi adapter that is joined
         /// to a network, else the first adapter (null when there is none).

@@ -4,6 +4,8 @@ using System.Drawing;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.BusinessEntities;
 using OpenNETCF;
+using OpenNETCF.IoC;
+using PC600.Services;
 
 namespace CT7x.Shell
 {
@@ -57,8 +59,15 @@ namespace CT7x.Shell
             // Cleared on every activation so a status from an earlier download is never shown
             // again.
             StatusMessage = null;
+            RootWorkItem.Services.Get<HostSyncService>().SyncStatusChanged += UpdateSyncMessage;
 
             base.OnActivated();
+        }
+
+        public override void OnDeactivated()
+        {
+            RootWorkItem.Services.Get<HostSyncService>().SyncStatusChanged -= UpdateSyncMessage;
+            base.OnDeactivated();
         }
 
         protected override void OnDrawAlert(System.Drawing.Graphics g)

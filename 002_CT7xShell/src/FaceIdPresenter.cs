@@ -105,7 +105,8 @@ namespace CT7x.Shell
         #region Scan state
 
         /// <summary>
-        /// The text for the status line under the preview, for the last frame handled.
+        /// The text for the status line under the preview, for the last frame handled (short: the
+        /// scan view gives it one line of 236 pixels).
         /// </summary>
         public string FaceIdentifyStatus { get; private set; }
 
@@ -131,7 +132,7 @@ namespace CT7x.Shell
         {
             Start(FaceIDMode.Scanning);
             m_identifiedEmployee = null;
-            Report(FaceStatus.FaceNotFound, "Look at the camera");
+            Report(FaceStatus.FaceNotFound, "Look here");
         }
 
         /// <summary>
@@ -145,7 +146,7 @@ namespace CT7x.Shell
             m_enrollCellInUse = true;
             m_enrollDone = false;
             EnrollStep = 0;
-            Report(FaceStatus.FaceNotFound, "Look at the camera");
+            Report(FaceStatus.FaceNotFound, "Look here");
         }
 
         /// <summary>
@@ -220,11 +221,11 @@ namespace CT7x.Shell
                 SetLatestFrame(frame, null);
                 if (detected == HWFR_ErrorCode.HW_NOTPERMIT)
                 {
-                    Report(FaceStatus.Featureless, "Face the camera, head straight");
+                    Report(FaceStatus.Featureless, "Head straight");
                 }
                 else
                 {
-                    Report(FaceStatus.FaceNotFound, "Look at the camera");
+                    Report(FaceStatus.FaceNotFound, "Look here");
                 }
                 return;
             }
@@ -269,7 +270,7 @@ namespace CT7x.Shell
             if (employee == null)
             {
                 m_scanContext.UpdateStatus(FaceIDMode.Scanning, FaceScanContext.ScanStatus.FaceNotFound);
-                Report(FaceStatus.FaceDetected, "Face not recognized");
+                Report(FaceStatus.FaceDetected, "Unknown face");
                 return;
             }
 
@@ -277,7 +278,7 @@ namespace CT7x.Shell
             m_identifiedEmployee = employee;
             m_identifiedTime = CurrentTime;
             m_frameTimer.Enabled = false;
-            Report(FaceStatus.FaceOK, "Face recognized");
+            Report(FaceStatus.FaceOK, "Recognized");
             EventFaceIdentified.Fire(this, EventArgs.Empty);
         }
 

@@ -34,6 +34,8 @@ namespace CT7x.Shell
 
             edit.Location = new System.Drawing.Point(231, edit.Location.Y);
             delete.Location = new System.Drawing.Point(485, delete.Location.Y);
+            // The check box goes between Edit and Delete, not over Delete.
+            disable.Bounds = new Rectangle(315, disable.Top, 170, disable.Height);
 
             btnFaceScan.ForeColor = Color.White;
             btnFaceScan.Font = GraphicsService.Fonts.Normal16pt;

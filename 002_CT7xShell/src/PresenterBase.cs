@@ -33,6 +33,9 @@ namespace CT7x.Shell
         private static event EventHandler s_clockChanged;
         private static event EventHandler s_clockTypeChanged;
         private static bool? s_use24HourClock;
+        private const int PowerCheckInterval = 3000;
+        private static System.Threading.Timer s_powerTimer;
+        private static event Action<bool> s_powerChecked;
 
         private static bool s_employeeFilterSet;
         private static Func<IDepartment, bool> s_currentDepartmentFilter = AllDepartments;
@@ -59,12 +62,15 @@ namespace CT7x.Shell
             s_clockChanged += OnClockChanged;
             s_clockTypeChanged += OnClockTypeChanged;
             StartClock();
+            s_powerChecked += OnPowerChecked;
+            StartPowerCheck();
         }
 
         protected override void ReleaseManagedResources()
         {
             s_clockChanged -= OnClockChanged;
             s_clockTypeChanged -= OnClockTypeChanged;
+            s_powerChecked -= OnPowerChecked;
             base.ReleaseManagedResources();
         }
 
@@ -177,8 +183,8 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// The terminal runs on mains power (it starts so); whoever learns of a change sets it, and
-        /// a change is announced as "ACPowerPresent".
+        /// The terminal runs on mains power (it starts so); the device's power check sets it, and a
+        /// change is announced as "ACPowerPresent".
         /// </summary>
         public virtual bool ACPowerPresent
         {
@@ -192,6 +198,36 @@ namespace CT7x.Shell
                 m_acPowerPresent = value;
                 RaisePropertyChanged("ACPowerPresent");
             }
+        }
+
+        /// <summary>
+        /// Every few seconds the device tells whether the terminal runs on mains power; every
+        /// presenter takes the answer on the UI thread.
+        /// </summary>
+        private static void StartPowerCheck()
+        {
+            lock (s_clockLock)
+            {
+                if (s_powerTimer == null)
+                {
+                    s_powerTimer = new System.Threading.Timer(CheckPower, null, 0, PowerCheckInterval);
+                }
+            }
+        }
+
+        private static void CheckPower(object state)
+        {
+            IDeviceService device = RootWorkItem.Services.Get<IDeviceService>();
+            Action<bool> handler = s_powerChecked;
+            if (device != null && handler != null)
+            {
+                handler(device.ACPowerPresent);
+            }
+        }
+
+        private void OnPowerChecked(bool present)
+        {
+            OnUIThread(() => ACPowerPresent = present);
         }
 
         /// <summary>
@@ -619,7 +655,7 @@ namespace CT7x.Shell
         /// Runs action on the UI thread (through the event invoker control of the container); from
         /// another thread it is queued there.
         /// </summary>
-        private static void OnUIThread(Action action)
+        protected static void OnUIThread(Action action)
         {
             Control invoker = RootWorkItem.Items.Get(RootWorkItem.EventInvokerID) as Control;
             if (invoker != null && invoker.IsHandleCreated && invoker.InvokeRequired)

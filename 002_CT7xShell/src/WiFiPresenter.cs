@@ -14,6 +14,7 @@ namespace CT7x.Shell
     internal class WiFiPresenter : PresenterBase
     {
         private const int ScanInterval = 3000;
+        private const int SuccessShownTime = 2000;
 
         private readonly object m_lock = new object();
         private System.Threading.Timer m_scanTimer;
@@ -167,18 +168,43 @@ namespace CT7x.Shell
             return accessPoint.Privacy != WEPStatus.Disabled && accessPoint.Privacy != WEPStatus.NoKeyMaterial;
         }
 
+        /// <summary>
+        /// The connecting alert shows while the adapter joins on a worker thread; the success or
+        /// error alert then takes its place.
+        /// </summary>
         private void ConnectToNetwork(string networkName, string passcode)
         {
-            IWiFiService wifi = WiFiService;
-            if (wifi != null && wifi.Connect(networkName, passcode))
+            NavigateForward(new ConnectingAlertView());
+            ThreadPool.QueueUserWorkItem(delegate
             {
-                NavigationService.ShowAlert(new WiFiSuccessAlertView(networkName), null, null);
-            }
-            else
-            {
-                NavigationService.ShowAlert(new WiFiErrorAlertView(networkName), null, null);
-            }
-            RaisePropertyChanged("VisibleNetworks");
+                IWiFiService wifi = WiFiService;
+                bool joined = wifi != null && wifi.Connect(networkName, passcode);
+                OnUIThread(() =>
+                {
+                    if (joined)
+                    {
+                        // The success alert has no buttons: it goes back to the list by itself.
+                        WiFiSuccessAlertView success = new WiFiSuccessAlertView(networkName);
+                        NavigationService.ShowAlert(success, null, null);
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                        timer.Interval = SuccessShownTime;
+                        timer.Tick += delegate
+                        {
+                            timer.Dispose();
+                            if (NavigationService.CurrentView == success)
+                            {
+                                NavigateBack();
+                            }
+                        };
+                        timer.Start();
+                    }
+                    else
+                    {
+                        NavigationService.ShowAlert(new WiFiErrorAlertView(networkName), null, null);
+                    }
+                });
+                RaisePropertyChanged("VisibleNetworks");
+            });
         }
     }
 }

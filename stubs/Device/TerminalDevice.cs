@@ -4,7 +4,8 @@
 // "time<TAB>action<TAB>detail", to the device log named by the appSettings key "DeviceLogPath"
 // (default DeviceLog.txt beside the program). A reset ends the program as the reboot would. The
 // battery values are read from the file named by "BatteryStatePath" (default Battery.txt; lines
-// "percent=NN" and "voltage=N.NN"), so they can be changed while the program runs.
+// "percent=NN", "voltage=N.NN" and "ac=0" while the terminal runs on its battery), so they can be
+// changed while the program runs.
 using System;
 using System.Configuration;
 using System.Globalization;
@@ -63,6 +64,12 @@ namespace CT7x.Device
                 }
                 return Math.Max(0, Math.Min(100, percent));
             }
+        }
+
+        /// <summary>The terminal runs on mains power (true unless the file says "ac=0").</summary>
+        public static bool ACPowerPresent
+        {
+            get { return ReadBatteryValue("ac") != "0"; }
         }
 
         /// <summary>Battery voltage in volts.</summary>

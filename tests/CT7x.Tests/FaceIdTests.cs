@@ -4,7 +4,9 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using CT7x.Shell;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
@@ -121,7 +123,7 @@ namespace CT7x.Tests
 
             m_shell.Ui(() => m_shell.Navigation.NavigateForward<PinEntryScanView>());
             // Frames until one is matched: for 5 s after an identification none is.
-            for (int i = 0; m_shell.Ui(() => Faces.FaceIdentifyStatus) != "Face not recognized"; i++)
+            for (int i = 0; m_shell.Ui(() => Faces.FaceIdentifyStatus) != "Unknown face"; i++)
             {
                 Assert.True(i < 100, "no frame matched");
                 if (Directory.GetFiles(CameraFolder).Length == 0)
@@ -129,6 +131,31 @@ namespace CT7x.Tests
                 Thread.Sleep(100);
             }
             Assert.IsType<PinEntryScanView>(m_shell.Ui(() => m_shell.Navigation.CurrentView));
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void TouchOnDeleteOfTheFaceSettingsDeletesTheFaceScan()
+        {
+            IEmployee employee = EnrollFace(1);
+            m_shell.Ui(() => Faces.EditEnrollEmployee(employee));
+            FaceSettingsView view = m_shell.WaitForView<FaceSettingsView>();
+
+            // A touch reaches the topmost control at the middle of the Delete button.
+            m_shell.Ui(() =>
+            {
+                Control delete = view.Controls.Find("delete", true)[0];
+                Click(view.GetChildAtPoint(new Point(delete.Left + delete.Width / 2, delete.Top + delete.Height / 2)));
+            });
+            AlertView alert = m_shell.WaitForView<AlertView>();
+            m_shell.Ui(() => Click(alert.Controls.Find("button2", true)[0]));
+
+            bool? locked;
+            Assert.False(m_shell.Ui(() => Faces.EmployeeHasEnrollments(employee, out locked)));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using OpenNETCF;
 using PC600.Infrastructure;
 using PC600.Infrastructure.BusinessEntities;
@@ -15,11 +16,13 @@ namespace PC600.Services
 	/// The terminal's connection to the host at the address of the appSettings key "HostAddress" (a
 	/// URL). RefreshConnectionState reaches the host (GET {host}/ping answers when the host is up,
 	/// GET {host}/terminals/{serial number} when it knows this terminal) and raises the events of what
-	/// changed (state, hosted mode and terminal on the first refresh), on the caller's thread.
+	/// changed (state, hosted mode and terminal on the first refresh), on the caller's thread. It runs
+	/// by itself every RefreshInterval, so the state follows the host coming and going.
 	/// </summary>
 	public class ConnectivityService : IConnectivityService
 	{
 		private const string HostAddressKey = "HostAddress";
+		private const int RefreshInterval = 15000;
 
 		private readonly object m_lock = new object();
 		private readonly IDataService m_dataService;
@@ -29,6 +32,7 @@ namespace PC600.Services
 		private ConnectionState? m_connectionState;
 		private bool? m_terminalInDb;
 		private bool? m_hostedMode;
+		private readonly Timer m_refreshTimer;
 
 		public event EventHandler<GenericEventArgs<ConnectionMode>> ConnectionModeChanged;
 		public event EventHandler<GenericEventArgs<ConnectionState>> ConnectionStateChanged;
@@ -41,6 +45,7 @@ namespace PC600.Services
 			m_hostAddress = ConfigurationManager.AppSettings[HostAddressKey] ?? string.Empty;
 			m_storedMode = dataService.GetSystemInfo().CommunicationMode;
 			m_connectionMode = (ConnectionMode)m_storedMode;
+			m_refreshTimer = new Timer(delegate { RefreshConnectionState(); }, null, RefreshInterval, RefreshInterval);
 		}
 
 		public ConnectionMode ConnectionMode

@@ -49,6 +49,8 @@ namespace PC600.Infrastructure.Services
 		void StartMemoryCheck(int threshold);
 		int BatteryPercent { get; }
 		double GetBatteryVoltage();
+		/// <summary>The terminal runs on mains power, not on its battery.</summary>
+		bool ACPowerPresent { get; }
 	}
 
 	public interface IAudioService
