@@ -23,6 +23,7 @@ namespace CT7x.Shell
         public NetworkSettingsView(AdapterType adapterType) : this()
         {
             m_adapterType = adapterType;
+            UpdateStrings();
             // Presenters are cached in RootWorkItem under one key per adapter. Every view for the
             // same adapter therefore shares one presenter, along with any addresses already
             // proposed on it. Any adapter type other than LAN uses the WiFi key.

@@ -28,9 +28,10 @@ namespace PC600.Infrastructure.BusinessEntities
 			return new SupervisorAssignment();
 		}
 
+		/// <summary>A message made at the terminal is for the employee's next punch only.</summary>
 		public static ICustomMessage CreateCustomMessage()
 		{
-			return new CustomMessage();
+			return new CustomMessage { Remaining = 1 };
 		}
 
 		public static IAudioCue CreateAudioCue()

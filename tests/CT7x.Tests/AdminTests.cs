@@ -1,0 +1,240 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using CT7x.Device;
+using CT7x.Fingerprint;
+using CT7x.Shell;
+using Host;
+using OpenNETCF.IoC;
+using OpenNETCF.Schedule;
+using PC600.Infrastructure.BusinessEntities;
+using PC600.Infrastructure.Constants;
+using PC600.Infrastructure.Services;
+using Xunit;
+
+namespace CT7x.Tests
+{
+    /// <summary>
+    /// The Settings menu through the running program: the admin password opens it as the home
+    /// view's Settings tile does, and its screens are driven through their buttons or the
+    /// presenter calls they make.
+    /// </summary>
+    [Collection("Shell")]
+    public class AdminTests : IDisposable
+    {
+        private readonly ShellFixture m_shell;
+
+        public AdminTests(ShellFixture shell)
+        {
+            m_shell = shell;
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+        }
+
+        public void Dispose()
+        {
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+        }
+
+        private static IDataService Store
+        {
+            get { return RootWorkItem.Services.Get<IDataService>(); }
+        }
+
+        private AdminPresenter Admin
+        {
+            get { return m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<AdminPresenter>()); }
+        }
+
+        private static string DeviceLog
+        {
+            get
+            {
+                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["DeviceLogPath"]);
+                return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+            }
+        }
+
+        private static void Until(Func<bool> condition, string what)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+                Thread.Sleep(50);
+            Assert.True(condition(), what);
+        }
+
+        private void Click(Control view, string name)
+        {
+            Click(m_shell.Ui(() => view.Controls.Find(name, true).Single()));
+        }
+
+        private void Click(Control control)
+        {
+            m_shell.Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty }));
+        }
+
+        // The Settings tile, then the admin password on the PIN view.
+        private AdminMenuView OpenAdminMenu()
+        {
+            m_shell.Ui(() =>
+            {
+                RootWorkItem.Services.GetOrAdd<Context>().CurrentNavigationType = NavigationType.AdminMenu;
+                m_shell.Navigation.NavigateForward<PINEntryView>();
+            });
+            m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(Store.GetSystemInfo().AdminPassword, UserValidationTypes.Individual));
+            return m_shell.WaitForView<AdminMenuView>();
+        }
+
+        private string CurrentAlertText()
+        {
+            return m_shell.Ui(() =>
+            {
+                AlertView alert = m_shell.Navigation.CurrentView as AlertView;
+                return alert == null ? null : alert.Title + "|" + alert.Text;
+            });
+        }
+
+        [Fact]
+        public void SettingTheTimeMovesTheTerminalClockAndTheHomeClockButNotTheMachineClock()
+        {
+            ITimeService time = RootWorkItem.Services.Get<ITimeService>();
+            Click(OpenAdminMenu(), "dateTime");
+            DateTime before = time.CurrentTime;
+            Click(m_shell.WaitForView<DateTimeView>(), "time");
+            TimeSelectView select = m_shell.WaitForView<TimeSelectView>();
+            DateTime machineBefore = DateTime.Now;
+            DateTime expected = before.Date + new TimeSpan((before.Hour + 2) % 24, before.Minute, 0);
+            try
+            {
+                Click(select, "hourUp");
+                Click(select, "hourUp");
+                Click(select, "done");
+                m_shell.WaitForView<DateTimeView>();
+
+                // The view took the time a moment after "before": a minute may have begun since.
+                Assert.InRange(time.CurrentTime - expected, TimeSpan.Zero, TimeSpan.FromSeconds(65));
+                Assert.InRange(DateTime.Now - machineBefore, TimeSpan.Zero, TimeSpan.FromSeconds(5));
+                m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+                HomeView home = m_shell.WaitForView<HomeView>();
+                string shown = m_shell.Ui(() => home.Controls.OfType<Label>().Select(l => l.Text).First(t => Regex.IsMatch(t, @"^\d{1,2}:\d\d$")));
+                Assert.Contains(shown, new[] { time.CurrentTime.ToString("h:mm"), time.CurrentTime.ToString("HH:mm") });
+            }
+            finally
+            {
+                time.CurrentTime = time.CurrentTime - (expected - before);
+            }
+        }
+
+        [Fact]
+        public void InSignalModeADueEventPulsesTheRelayForTheSetDurationAndInOffModeNoneFires()
+        {
+            AdminPresenter admin = Admin;
+            ITimeService time = RootWorkItem.Services.Get<ITimeService>();
+            int duration = m_shell.Ui(() => admin.RelayDurationSeconds);
+            RelayMode mode = m_shell.Ui(() => admin.RelayMode);
+            var signal = new RecurringEvent { Start = time.CurrentTime.AddSeconds(2), Days = (ScheduleDay)127 };
+            var off = new RecurringEvent { Start = time.CurrentTime.AddSeconds(6), Days = (ScheduleDay)127 };
+            try
+            {
+                m_shell.Ui(() =>
+                {
+                    admin.RelayMode = RelayMode.Signal;
+                    admin.AddRelayEvent(signal);
+                    // Set after the event exists: the existing events take the new length.
+                    admin.RelayDurationSeconds = 7;
+                });
+                Until(() => DeviceLog.Contains("relay\t7 s"), "the signal pulsed the relay for 7 s");
+
+                m_shell.Ui(() =>
+                {
+                    admin.RelayMode = RelayMode.Off;
+                    admin.DeleteRelayEvent(signal);
+                    admin.RelayDurationSeconds = 8;
+                    admin.AddRelayEvent(off);
+                });
+                Thread.Sleep(7000);
+                Assert.DoesNotContain("relay\t8 s", DeviceLog);
+            }
+            finally
+            {
+                m_shell.Ui(() =>
+                {
+                    admin.DeleteRelayEvent(signal);
+                    admin.DeleteRelayEvent(off);
+                    admin.RelayDurationSeconds = duration;
+                    admin.RelayMode = mode;
+                });
+            }
+        }
+
+        [Fact]
+        public void FactoryResetRemovesAllFingerprintTemplatesAndHardResetsTheDevice()
+        {
+            IEmployee employee = EntityService.CreateEmployee();
+            employee.EmployeeID = Store.GetNextEmployeeID();
+            employee.GUID = Guid.NewGuid();
+            employee.LastName = "Reset";
+            employee.EmployeeClass = EntityService.RegularClass;
+            employee.Environment = Store.GetEnvironmentsByID(Store.GetSystemInfo().GlobalEnvironmentID).First();
+            string badge, pin;
+            Store.AddEmployee(employee, null, out badge, out pin);
+            string blocks = string.Join(" ", Enumerable.Repeat("0.5", 256));
+            DPUruNet.Fmd fmd = DPUruNet.Fmd.DeserializeXml("<Fmd Format=\"ANSI\" Columns=\"16\" Rows=\"16\"><Cos2>" + blocks
+                + "</Cos2><Sin2>" + blocks + "</Sin2><Frequency>" + blocks + "</Frequency></Fmd>");
+            var storage = RootWorkItem.Services.Get<FingerprintStorageService>();
+            storage.StoreFingerprintFMD(employee.GetID(), 0, 2, fmd);
+            storage.StoreFingerprintFMD(employee.GetID(), 1, 7, fmd);
+            Assert.Equal(2, storage.Templates.Count());
+
+            Action restart = TerminalDevice.Restart;
+            int resets = Regex.Matches(DeviceLog, "reset\thard").Count;
+            TerminalDevice.Restart = delegate { };
+            try
+            {
+                AdminMenuView menu = OpenAdminMenu();
+                m_shell.Shell.BeginInvoke(new MethodInvoker(() => Click(menu, "reset")));
+                Click(m_shell.WaitForView<FactoryResetConfirmAlertView>(), "button2");
+
+                Until(() => Regex.Matches(DeviceLog, "reset\thard").Count == resets + 1, "the device was hard reset");
+                Assert.Empty(Store.GetAllFingerprintFMDs());
+                Assert.Empty(storage.Templates);
+            }
+            finally
+            {
+                TerminalDevice.Restart = restart;
+            }
+        }
+
+        [Fact]
+        public void TheUpdateCheckReportsANewerHostVersionAndNoUpdateForTheSameVersion()
+        {
+            Version version = typeof(AdminMenuView).Assembly.GetName().Version;
+            string dataFile = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N") + ".xml");
+            Action<Version> offer = v => File.WriteAllText(dataFile, "<Host><LatestVersion>" + v + "</LatestVersion></Host>");
+            offer(new Version(version.Major, version.Minor, version.Build, version.Revision + 1));
+            var host = new HostServer();
+            host.Start(8650, dataFile);
+            try
+            {
+                AdminMenuView menu = OpenAdminMenu();
+                m_shell.Shell.BeginInvoke(new MethodInvoker(() => Click(menu, "updates")));
+                Until(() => Regex.IsMatch(CurrentAlertText() ?? string.Empty, "(Critical update|Software update) available"), "an update is offered");
+                // A tap on the header counts as No: back to the menu.
+                Click(m_shell.Ui(() => m_shell.Navigation.CurrentView.HeaderBlock));
+                m_shell.WaitForView<AdminMenuView>();
+
+                offer(version);
+                m_shell.Shell.BeginInvoke(new MethodInvoker(() => Click(menu, "updates")));
+                Until(() => CurrentAlertText() == "|The software is up to date", "no update is offered");
+            }
+            finally
+            {
+                host.Stop();
+                File.Delete(dataFile);
+            }
+        }
+    }
+}
