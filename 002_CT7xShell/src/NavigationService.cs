@@ -310,12 +310,18 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// The restart button restarts at once instead of waiting for the countdown.
+        /// The restart button restarts at once instead of waiting for the countdown. The screen
+        /// saver asks for each clock property of a minute; one countdown is shown.
         /// </summary>
         public void ShowRebootForLowMemoryScreen()
         {
-            OnUIThread(() => ShowAlert(new RebootView(),
-                () => RootWorkItem.Services.GetOrAdd<AdminPresenter>().Reboot(), null));
+            OnUIThread(() =>
+            {
+                if (!(CurrentView is RebootView))
+                {
+                    ShowAlert(new RebootView(), () => RootWorkItem.Services.GetOrAdd<AdminPresenter>().Reboot(), null);
+                }
+            });
         }
 
         /// <summary>
