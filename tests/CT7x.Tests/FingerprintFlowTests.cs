@@ -111,6 +111,7 @@ namespace CT7x.Tests
             StartEnrollment(employee, angle, period);
             FingerprintTests.Touch(Reader, angle, period);
             Until(() => ReaderService.CurrentState == ReaderState.Identification, "verified");
+            Until(() => Store.GetAllFingerprintFMDs().Any(t => t.EmployeeID == employee.EmployeeID), "saved");
         }
 
         private static IPunch[] PunchesToday(IEmployee employee)
@@ -125,7 +126,6 @@ namespace CT7x.Tests
 
             Enroll(employee, 20, 8);
 
-            Until(() => Store.GetAllFingerprintFMDs().Any(t => t.EmployeeID == employee.EmployeeID), "saved");
             IFingerprintFMD template = Store.GetAllFingerprintFMDs().Single(t => t.EmployeeID == employee.EmployeeID);
             Assert.Equal((int)FingerID.RightIndex, template.FingerID);
             Assert.Equal(0, template.SavedIndex);

@@ -14,8 +14,8 @@ using PC600.Infrastructure.Services;
 namespace PC600.Services
 {
 	/// <summary>
-	/// Sync with the host, asked for by Sync Now ("HostSyncImmediate") and after a fingerprint
-	/// enrollment ("event:HostSyncRequired"). A sync downloads the host's departments and employees
+	/// Sync with the host, asked for by Sync Now ("HostSyncImmediate") and, in hosted mode, after a
+	/// fingerprint enrollment ("event:HostSyncRequired"). A sync downloads the host's departments and employees
 	/// (GET {HostAddress}/data, the tables in the shape of the store's file) into the store, an employee
 	/// being the stored one with the same GUID or a new one, then sends the punches the host has not
 	/// had (POST {HostAddress}/terminals/{serial}/punches). A failure is logged and published as
@@ -58,10 +58,14 @@ namespace PC600.Services
 			BeginSync();
 		}
 
+		/// <summary>A change the host should have (a new fingerprint) is synced when the terminal works with a host.</summary>
 		[EventSubscription("event:HostSyncRequired", ThreadOption.Caller)]
 		public void OnHostSyncRequired(object sender, EventArgs e)
 		{
-			BeginSync();
+			if (m_dataService.GetSystemInfo().IsHostedMode)
+			{
+				BeginSync();
+			}
 		}
 
 		/// <summary>Syncs on a worker thread.</summary>
