@@ -1,8 +1,6 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -25,24 +23,10 @@ namespace CT7x.Tests
     /// presenter calls they make.
     /// </summary>
     [Collection("Shell")]
-    public class AdminTests : IDisposable
+    public class AdminTests : ShellTest
     {
-        private readonly ShellFixture m_shell;
-
-        public AdminTests(ShellFixture shell)
+        public AdminTests(ShellFixture shell) : base(shell)
         {
-            m_shell = shell;
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-        }
-
-        public void Dispose()
-        {
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-        }
-
-        private static IDataService Store
-        {
-            get { return RootWorkItem.Services.Get<IDataService>(); }
         }
 
         private AdminPresenter Admin
@@ -54,38 +38,9 @@ namespace CT7x.Tests
         {
             get
             {
-                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["DeviceLogPath"]);
+                string path = Setting("DeviceLogPath");
                 return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
             }
-        }
-
-        private static void Until(Func<bool> condition, string what)
-        {
-            for (int i = 0; i < 200 && !condition(); i++)
-                Thread.Sleep(50);
-            Assert.True(condition(), what);
-        }
-
-        private void Click(Control view, string name)
-        {
-            Click(m_shell.Ui(() => view.Controls.Find(name, true).Single()));
-        }
-
-        private void Click(Control control)
-        {
-            m_shell.Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty }));
-        }
-
-        // The Settings tile, then the admin password on the PIN view.
-        private AdminMenuView OpenAdminMenu()
-        {
-            m_shell.Ui(() =>
-            {
-                RootWorkItem.Services.GetOrAdd<Context>().CurrentNavigationType = NavigationType.AdminMenu;
-                m_shell.Navigation.NavigateForward<PINEntryView>();
-            });
-            m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(Store.GetSystemInfo().AdminPassword, UserValidationTypes.Individual));
-            return m_shell.WaitForView<AdminMenuView>();
         }
 
         private string CurrentAlertText()
@@ -173,14 +128,7 @@ namespace CT7x.Tests
         [Fact]
         public void FactoryResetRemovesAllFingerprintTemplatesAndHardResetsTheDevice()
         {
-            IEmployee employee = EntityService.CreateEmployee();
-            employee.EmployeeID = Store.GetNextEmployeeID();
-            employee.GUID = Guid.NewGuid();
-            employee.LastName = "Reset";
-            employee.EmployeeClass = EntityService.RegularClass;
-            employee.Environment = Store.GetEnvironmentsByID(Store.GetSystemInfo().GlobalEnvironmentID).First();
-            string badge, pin;
-            Store.AddEmployee(employee, null, out badge, out pin);
+            IEmployee employee = AddEmployee("Reset", UserValidationTypes.None);
             string blocks = string.Join(" ", Enumerable.Repeat("0.5", 256));
             DPUruNet.Fmd fmd = DPUruNet.Fmd.DeserializeXml("<Fmd Format=\"ANSI\" Columns=\"16\" Rows=\"16\"><Cos2>" + blocks
                 + "</Cos2><Sin2>" + blocks + "</Sin2><Frequency>" + blocks + "</Frequency></Fmd>");
@@ -195,8 +143,8 @@ namespace CT7x.Tests
             try
             {
                 AdminMenuView menu = OpenAdminMenu();
-                m_shell.Shell.BeginInvoke(new MethodInvoker(() => Click(menu, "reset")));
-                Click(m_shell.WaitForView<FactoryResetConfirmAlertView>(), "button2");
+                ClickAndGoOn(menu, "reset");
+                Yes(m_shell.WaitForView<FactoryResetConfirmAlertView>());
 
                 Until(() => Regex.Matches(DeviceLog, "reset\thard").Count == resets + 1, "the device was hard reset");
                 Assert.Empty(Store.GetAllFingerprintFMDs());
@@ -215,19 +163,18 @@ namespace CT7x.Tests
             string dataFile = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N") + ".xml");
             Action<Version> offer = v => File.WriteAllText(dataFile, "<Host><LatestVersion>" + v + "</LatestVersion></Host>");
             offer(new Version(version.Major, version.Minor, version.Build, version.Revision + 1));
-            var host = new HostServer();
-            host.Start(8650, dataFile);
+            HostServer host = HostTests.StartHost(dataFile);
             try
             {
                 AdminMenuView menu = OpenAdminMenu();
-                m_shell.Shell.BeginInvoke(new MethodInvoker(() => Click(menu, "updates")));
+                ClickAndGoOn(menu, "updates");
                 Until(() => Regex.IsMatch(CurrentAlertText() ?? string.Empty, "(Critical update|Software update) available"), "an update is offered");
                 // A tap on the header counts as No: back to the menu.
                 Click(m_shell.Ui(() => m_shell.Navigation.CurrentView.HeaderBlock));
                 m_shell.WaitForView<AdminMenuView>();
 
                 offer(version);
-                m_shell.Shell.BeginInvoke(new MethodInvoker(() => Click(menu, "updates")));
+                ClickAndGoOn(menu, "updates");
                 Until(() => CurrentAlertText() == "|The software is up to date", "no update is offered");
             }
             finally

@@ -17,6 +17,12 @@ namespace CT7x.Tests
             return Path.Combine(Path.GetTempPath(), "store-" + Guid.NewGuid().ToString("N") + ".xml");
         }
 
+        /// <summary>A store of its own, in a new file made from the seed data.</summary>
+        internal static DataService NewStore()
+        {
+            return new DataService(NewStoreFile());
+        }
+
         private static IEmployee AddEmployee(DataService store, string pin, string badge)
         {
             IEmployee employee = EntityService.CreateEmployee();
@@ -38,7 +44,7 @@ namespace CT7x.Tests
         [Fact]
         public void FirstPunchIsInNextIsOutAndARepeatWithinAMinuteIsDuplicate()
         {
-            var store = new DataService(NewStoreFile());
+            DataService store = NewStore();
             IEmployee employee = AddEmployee(store, "1111", "");
 
             Assert.Equal(PunchStatus.In, Punch(store, employee, Morning).LastPunchType);
@@ -56,7 +62,7 @@ namespace CT7x.Tests
         [Fact]
         public void FindsEmployeesByPINAndBadgeOnly()
         {
-            var store = new DataService(NewStoreFile());
+            DataService store = NewStore();
             AddEmployee(store, "1111", "900");
             IEmployee second = AddEmployee(store, "2222", "901");
 
@@ -69,7 +75,7 @@ namespace CT7x.Tests
         [Fact]
         public void RefusesAPINAnotherEmployeeHas()
         {
-            var store = new DataService(NewStoreFile());
+            DataService store = NewStore();
             AddEmployee(store, "1111", "");
             IEmployee second = AddEmployee(store, "2222", "");
 
@@ -81,7 +87,7 @@ namespace CT7x.Tests
         [Fact]
         public void CustomMessageWithOnePunchLeftIsGoneAfterThePunch()
         {
-            var store = new DataService(NewStoreFile());
+            DataService store = NewStore();
             IEmployee employee = AddEmployee(store, "1111", "");
             ICustomMessage message = EntityService.CreateCustomMessage();
             message.EmployeeID = employee.GetID();

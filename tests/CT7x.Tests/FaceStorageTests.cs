@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using CT7x.FaceID;
 using OpenNETCF.IoC;
 using PC600.DAL.BusinessLogic;
@@ -14,7 +12,7 @@ namespace CT7x.Tests
         [Fact]
         public void KeepsOneActiveTemplatePerEmployeeLockedFirst()
         {
-            var store = new DataService(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+            DataService store = DataServiceTests.NewStore();
             RootWorkItem.Items.Add(store, "item:LOCAL_DATA_STORE");
             var faces = new FaceIdStorageService();
 

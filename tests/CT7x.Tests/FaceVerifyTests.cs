@@ -7,11 +7,10 @@ namespace CT7x.Tests
     public class FaceVerifyTests
     {
         // A made grey face, 240 x 200: an oval on a dark ground with eyes, brows, nose and mouth.
-        // Kind picks the features; dx, dy, scale and seed make another frame of the same face.
-        static byte[,] MakeFace(int kind, int dx = 0, int dy = 0, double scale = 1.0, int seed = 0)
+        // Kind picks the features; dx, dy, scale and noise make another frame of the same face.
+        internal static byte[,] MakeFace(int kind, int dx = 0, int dy = 0, double scale = 1.0, Random noise = null)
         {
             var img = new byte[200, 240];
-            var rnd = new Random(seed);
             double cx = 120 + dx, cy = 100 + dy, s = scale;
             for (int y = 0; y < 200; y++)
                 for (int x = 0; x < 240; x++)
@@ -29,7 +28,7 @@ namespace CT7x.Tests
                         if (Math.Abs(fx) < mw && Math.Abs(fy - my) < 3 + kind) v = 60;         // mouth
                         if ((Math.Abs(fx) - 18) * (Math.Abs(fx) - 18) + (fy + 15) * (fy + 15) < 36) v = 25; // eyes
                     }
-                    img[y, x] = (byte)Math.Max(0, Math.Min(255, v + (seed == 0 ? 0 : rnd.Next(-8, 9))));
+                    img[y, x] = (byte)Math.Max(0, Math.Min(255, v + (noise == null ? 0 : noise.Next(-8, 9))));
                 }
             return img;
         }
@@ -81,9 +80,9 @@ namespace CT7x.Tests
                 }
 
                 FaceComparisonResult answer;
-                Assert.Equal(HWFR_ErrorCode.HW_OK, verify.Recognize(MakeFace(0, 5, -4, 1.08, 7), cells, out answer));
+                Assert.Equal(HWFR_ErrorCode.HW_OK, verify.Recognize(MakeFace(0, 5, -4, 1.08, new Random(7)), cells, out answer));
                 Assert.Equal(0, answer.Owner);
-                Assert.Equal(HWFR_ErrorCode.HW_OK, verify.Recognize(MakeFace(1, -9, 6, 0.9, 3), cells, out answer));
+                Assert.Equal(HWFR_ErrorCode.HW_OK, verify.Recognize(MakeFace(1, -9, 6, 0.9, new Random(3)), cells, out answer));
                 Assert.Equal(1, answer.Owner);
                 // A face nobody enrolled is not recognised.
                 Assert.Equal(HWFR_ErrorCode.HW_FAIL, verify.Recognize(MakeFace(2), cells, out answer));

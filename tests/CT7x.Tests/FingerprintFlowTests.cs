@@ -1,10 +1,4 @@
-using System;
-using System.Configuration;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
-using System.Windows.Forms;
 using CT7x.Fingerprint;
 using CT7x.Shell;
 using CT7x.Shell.Constants;
@@ -12,7 +6,6 @@ using CT7x.Shell.Controls;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
-using PC600.Infrastructure.Services;
 using Xunit;
 
 namespace CT7x.Tests
@@ -22,59 +15,20 @@ namespace CT7x.Tests
     /// password, then touches at the home view; the reader is fed made fingers (FingerprintTests.Touch).
     /// </summary>
     [Collection("Shell")]
-    public class FingerprintFlowTests : IDisposable
+    public class FingerprintFlowTests : ShellTest
     {
-        private readonly ShellFixture m_shell;
-
-        public FingerprintFlowTests(ShellFixture shell)
+        public FingerprintFlowTests(ShellFixture shell) : base(shell, "FingerprintReaderFolder")
         {
-            m_shell = shell;
-            Directory.CreateDirectory(Reader);
-            foreach (string file in Directory.GetFiles(Reader))
-                File.Delete(file);
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-        }
-
-        public void Dispose()
-        {
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
         }
 
         private static string Reader
         {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["FingerprintReaderFolder"]); }
-        }
-
-        private static IDataService Store
-        {
-            get { return RootWorkItem.Services.Get<IDataService>(); }
+            get { return Setting("FingerprintReaderFolder"); }
         }
 
         private FingerprintPresenter Prints
         {
             get { return m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<FingerprintPresenter>()); }
-        }
-
-        private static IEmployee AddEmployee(string lastName)
-        {
-            IEmployee employee = EntityService.CreateEmployee();
-            employee.EmployeeID = Store.GetNextEmployeeID();
-            employee.GUID = Guid.NewGuid();
-            employee.FirstName = "Finger";
-            employee.LastName = lastName;
-            employee.EmployeeClass = EntityService.RegularClass;
-            employee.Environment = Store.GetEnvironmentsByID(Store.GetSystemInfo().GlobalEnvironmentID).First();
-            employee.SupportedUserValidationTypes = UserValidationTypes.Fingerprint;
-            string badge, pin;
-            Store.AddEmployee(employee, null, out badge, out pin);
-            return employee;
-        }
-
-        private static void Until(Func<bool> condition, string what)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-                Thread.Sleep(50);
-            Assert.True(condition(), what);
         }
 
         private static FingerprintService ReaderService
@@ -86,12 +40,7 @@ namespace CT7x.Tests
         // finger, and its four touches: the enrollment view then asks for the verifying touch.
         private EnrollmentView StartEnrollment(IEmployee employee, double angle, double period)
         {
-            m_shell.Ui(() =>
-            {
-                RootWorkItem.Services.GetOrAdd<Context>().CurrentNavigationType = NavigationType.FingerprintChange;
-                m_shell.Navigation.NavigateForward<PINEntryView>();
-            });
-            m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(Store.GetSystemInfo().AdminPassword, UserValidationTypes.Individual));
+            EnterPIN(NavigationType.FingerprintChange, Store.GetSystemInfo().AdminPassword);
             m_shell.WaitForView<EmployeeFingerprintListView>();
             m_shell.Ui(() => Prints.ShowFingerprintsForEmployee(employee));
             m_shell.WaitForView<FingerprintListView>();
@@ -102,7 +51,7 @@ namespace CT7x.Tests
 
             for (int i = 0; i < ReaderService.SamplesPerEnrollment; i++)
                 FingerprintTests.Touch(Reader, angle, period);
-            Until(() => ReaderService.CurrentState == ReaderState.Verification, "enrolled");
+            Until(() => ReaderService.CurrentState == ReaderState.Verification, "enrolled", 15);
             return view;
         }
 
@@ -110,19 +59,14 @@ namespace CT7x.Tests
         {
             StartEnrollment(employee, angle, period);
             FingerprintTests.Touch(Reader, angle, period);
-            Until(() => ReaderService.CurrentState == ReaderState.Identification, "verified");
-            Until(() => Store.GetAllFingerprintFMDs().Any(t => t.EmployeeID == employee.EmployeeID), "saved");
-        }
-
-        private static IPunch[] PunchesToday(IEmployee employee)
-        {
-            return Store.GetPunchesByIDAndDate(employee.GetID(), RootWorkItem.Services.Get<ITimeService>().GetCurrentTime());
+            Until(() => ReaderService.CurrentState == ReaderState.Identification, "verified", 15);
+            Until(() => Store.GetAllFingerprintFMDs().Any(t => t.EmployeeID == employee.EmployeeID), "saved", 15);
         }
 
         [Fact]
         public void EnrollingAFingerStoresOneTemplateForTheEmployee()
         {
-            IEmployee employee = AddEmployee("Enroll");
+            IEmployee employee = AddEmployee("Enroll", UserValidationTypes.Fingerprint);
 
             Enroll(employee, 20, 8);
 
@@ -134,22 +78,22 @@ namespace CT7x.Tests
         [Fact]
         public void AFailedVerificationSavesNothingAndOffersARetry()
         {
-            IEmployee employee = AddEmployee("Retry");
+            IEmployee employee = AddEmployee("Retry", UserValidationTypes.Fingerprint);
             EnrollmentView view = StartEnrollment(employee, 160, 9);
 
             FingerprintTests.Touch(Reader, 40, 7);
 
             MetroButton action = m_shell.Ui(() => view.Controls.OfType<MetroButton>().Single(b => b.Name == "btnAction"));
-            Until(() => m_shell.Ui(() => action.Visible && action.Text == "retry"), "retry offered");
+            Until(() => m_shell.Ui(() => action.Visible && action.Text == "retry"), "retry offered", 15);
             Assert.DoesNotContain(Store.GetAllFingerprintFMDs(), t => t.EmployeeID == employee.EmployeeID);
-            m_shell.Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(action, new object[] { EventArgs.Empty }));
+            Click(action);
             Assert.Equal(ReaderState.Enrollment, ReaderService.CurrentState);
         }
 
         [Fact]
         public void TouchOfAnEnrolledFingerAtHomeClocksTheEmployee()
         {
-            IEmployee employee = AddEmployee("Punch");
+            IEmployee employee = AddEmployee("Punch", UserValidationTypes.Fingerprint);
             Enroll(employee, 65, 10);
             m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
             m_shell.WaitForView<HomeView>();
@@ -163,7 +107,7 @@ namespace CT7x.Tests
         [Fact]
         public void AfterDeletingTheFingerprintsTheSameTouchIsNotAuthorized()
         {
-            IEmployee employee = AddEmployee("Delete");
+            IEmployee employee = AddEmployee("Delete", UserValidationTypes.Fingerprint);
             Enroll(employee, 115, 8);
             m_shell.Ui(() => Prints.DeleteFingerprintsForUser());
             m_shell.Ui(() => m_shell.Navigation.ShowHomeView());

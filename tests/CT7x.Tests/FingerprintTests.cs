@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -21,11 +20,8 @@ namespace CT7x.Tests
         [Fact]
         public void EnrolledFingerIsIdentifiedAndAnotherFingerIsNot()
         {
-            string reader = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["FingerprintReaderFolder"]);
-            Directory.CreateDirectory(reader);
-            foreach (string old in Directory.GetFiles(reader)) File.Delete(old);
-
-            var store = new DataService(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+            string reader = ShellTest.EmptyFolder("FingerprintReaderFolder");
+            DataService store = DataServiceTests.NewStore();
             var employee = new Employee { FirstName = "Ada", LastName = "Reader", EmployeePIN = "4141" };
             string badge, pin;
             store.AddEmployee(employee, null, out badge, out pin);
@@ -86,9 +82,7 @@ namespace CT7x.Tests
                         image.SetPixel(x, y, Color.FromArgb(grey, grey, grey));
                     }
                 }
-                string name = Path.Combine(reader, Guid.NewGuid().ToString("N"));
-                image.Save(name + ".tmp", ImageFormat.Png);
-                File.Move(name + ".tmp", name + ".png");
+                ShellTest.PutFile(Path.Combine(reader, Guid.NewGuid().ToString("N") + ".png"), f => image.Save(f, ImageFormat.Png));
             }
         }
     }

@@ -7,7 +7,6 @@ using CT7x.Shell.Controls;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
-using PC600.Infrastructure.Services;
 using Xunit;
 
 namespace CT7x.Tests
@@ -17,64 +16,16 @@ namespace CT7x.Tests
     /// and the screen saver of the idle filter.
     /// </summary>
     [Collection("Shell")]
-    public class HomeTransactionTests : IDisposable
+    public class HomeTransactionTests : ShellTest
     {
-        private static int s_lastPIN = 6600;
-        private readonly ShellFixture m_shell;
-
-        public HomeTransactionTests(ShellFixture shell)
+        public HomeTransactionTests(ShellFixture shell) : base(shell)
         {
-            m_shell = shell;
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-        }
-
-        public void Dispose()
-        {
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-        }
-
-        private static IDataService Store
-        {
-            get { return RootWorkItem.Services.Get<IDataService>(); }
-        }
-
-        private static DateTime Now
-        {
-            get { return RootWorkItem.Services.Get<ITimeService>().GetCurrentTime(); }
-        }
-
-        // A new employee who may use a PIN and transfer to the given departments.
-        private static IEmployee AddEmployee(params int[] departmentIDs)
-        {
-            IEmployee employee = EntityService.CreateEmployee();
-            ((Employee)employee).DepartmentIDs = departmentIDs;
-            employee.EmployeeID = Store.GetNextEmployeeID();
-            employee.GUID = Guid.NewGuid();
-            employee.LastName = "Home" + employee.EmployeeID;
-            employee.EmployeePIN = (++s_lastPIN).ToString();
-            employee.EmployeeClass = EntityService.RegularClass;
-            employee.Environment = Store.GetEnvironmentsByID(Store.GetSystemInfo().GlobalEnvironmentID).First();
-            employee.SupportedUserValidationTypes = UserValidationTypes.PIN;
-            string badge, pin;
-            Assert.Equal(EmployeeErrorType.Success, Store.AddEmployee(employee, null, out badge, out pin));
-            return employee;
-        }
-
-        // As the home tile of the transaction and the PIN view's OK key do.
-        private void EnterPIN(NavigationType tile, string pin)
-        {
-            m_shell.Ui(() =>
-            {
-                RootWorkItem.Services.GetOrAdd<Context>().CurrentNavigationType = tile;
-                m_shell.Navigation.NavigateForward<PINEntryView>();
-                RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(pin, UserValidationTypes.Individual);
-            });
         }
 
         [Fact]
         public void TotalsShowTheHoursTheStoreComputed()
         {
-            IEmployee employee = AddEmployee();
+            IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN);
             DateTime now = Now;
             Store.AddPunch(Store.CreateRegistrationForEmployee(employee, now.AddMinutes(-150), 0, TransactionTypes.PunchClock));
             Store.AddPunch(Store.CreateRegistrationForEmployee(employee, now.AddMinutes(-60), 0, TransactionTypes.PunchClock));
@@ -90,7 +41,7 @@ namespace CT7x.Tests
         [Fact]
         public void AnAmountEnteredIsReportedForTheEmployee()
         {
-            IEmployee employee = AddEmployee();
+            IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN);
 
             EnterPIN(NavigationType.Punchout, employee.EmployeePIN);
             TipEntryView entry = m_shell.WaitForView<TipEntryView>();
@@ -109,7 +60,7 @@ namespace CT7x.Tests
         {
             Store.AddOrUpdateDepartment(new Department { DepartmentID = 661, DepartmentName = "Packing" });
             Store.AddOrUpdateDepartment(new Department { DepartmentID = 662, DepartmentName = "Receiving" });
-            IEmployee employee = AddEmployee(661, 662);
+            IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN, departmentIDs: new[] { 661, 662 });
 
             EnterPIN(NavigationType.PunchInWithTips, employee.EmployeePIN);
             DepartmentListView list = m_shell.WaitForView<DepartmentListView>();
@@ -120,7 +71,7 @@ namespace CT7x.Tests
             });
 
             m_shell.WaitForView<TransferSuccessAlertView>();
-            IPunch punch = Store.GetPunchesByIDAndDate(employee.GetID(), Now).Single();
+            IPunch punch = PunchesToday(employee).Single();
             Assert.Equal(662, punch.Department.DepartmentID);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -16,16 +17,12 @@ namespace CT7x.Tests
 {
     public class HostTests
     {
-        private static DataService NewStore()
-        {
-            return new DataService(Path.Combine(Path.GetTempPath(), "store-" + Guid.NewGuid().ToString("N") + ".xml"));
-        }
-
-        /// <summary>The host stand-in with its sample data, at the test config's HostAddress.</summary>
-        private static HostServer StartHost()
+        /// <summary>The host stand-in with its sample data (or the given data file), at the test config's HostAddress.</summary>
+        internal static HostServer StartHost(string dataFile = null)
         {
             var host = new HostServer();
-            host.Start(8650, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HostData.xml"));
+            host.Start(new Uri(ConfigurationManager.AppSettings["HostAddress"]).Port,
+                dataFile ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HostData.xml"));
             return host;
         }
 
@@ -37,7 +34,7 @@ namespace CT7x.Tests
         [Fact]
         public void SyncAddsTheHostsEmployeesOnceAndSendsTheStoredPunches()
         {
-            DataService store = NewStore();
+            DataService store = DataServiceTests.NewStore();
             HostSyncService sync = NewSync(store);
             int finished = 0;
             sync.HostUpdateSyncFinished += (s, e) => finished++;
@@ -64,7 +61,7 @@ namespace CT7x.Tests
         [Fact]
         public void SyncWithoutTheHostPublishesTheConnectionError()
         {
-            DataService store = NewStore();
+            DataService store = DataServiceTests.NewStore();
             HostSyncService sync = NewSync(store);
             bool error = false;
             sync.HostConnectionError += (s, e) => error = true;
@@ -75,7 +72,7 @@ namespace CT7x.Tests
 
         private static TestConnectionResult TestConnection(List<string> steps)
         {
-            DataService store = NewStore();
+            DataService store = DataServiceTests.NewStore();
             var processor = new TestConnectionProcessor(store.GetWebServiceAddress(), store.TestHostedMode, store.DoesTerminalExist);
             TestConnectionResult result = null;
             var complete = new ManualResetEvent(false);

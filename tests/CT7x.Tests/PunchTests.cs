@@ -1,7 +1,4 @@
-using System;
-using System.Configuration;
 using System.IO;
-using System.Linq;
 using CT7x.Shell;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
@@ -12,63 +9,22 @@ using Xunit;
 namespace CT7x.Tests
 {
     [Collection("Shell")]
-    public class PunchTests : IDisposable
+    public class PunchTests : ShellTest
     {
-        private static int s_lastPIN = 6100;
-        private readonly ShellFixture m_shell;
-
-        public PunchTests(ShellFixture shell)
+        public PunchTests(ShellFixture shell) : base(shell)
         {
-            m_shell = shell;
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
         }
 
-        public void Dispose()
-        {
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-        }
-
-        private static IDataService Store
-        {
-            get { return RootWorkItem.Services.Get<IDataService>(); }
-        }
-
-        private static string Setting(string key)
-        {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings[key]);
-        }
-
-        // A new employee who may use PIN and badge; the badge number is the PIN followed by 5.
+        // A new employee who may use PIN and badge.
         private static IEmployee AddEmployee()
         {
-            IEmployee employee = EntityService.CreateEmployee();
-            employee.EmployeeID = Store.GetNextEmployeeID();
-            employee.GUID = Guid.NewGuid();
-            employee.LastName = "Punch" + employee.EmployeeID;
-            employee.EmployeePIN = (++s_lastPIN).ToString();
-            employee.BadgeNumber = employee.EmployeePIN + "5";
-            employee.EmployeeClass = EntityService.RegularClass;
-            employee.Environment = Store.GetEnvironmentsByID(Store.GetSystemInfo().GlobalEnvironmentID).First();
-            employee.SupportedUserValidationTypes = UserValidationTypes.PIN | UserValidationTypes.Badge;
-            string badge, pin;
-            Assert.Equal(EmployeeErrorType.Success, Store.AddEmployee(employee, null, out badge, out pin));
-            return employee;
+            return AddEmployee("Punch", UserValidationTypes.PIN | UserValidationTypes.Badge);
         }
 
         // As the Clock In/Out tile and the PIN view's OK key do.
         private void EnterPIN(string pin)
         {
-            m_shell.Ui(() =>
-            {
-                RootWorkItem.Services.GetOrAdd<Context>().CurrentNavigationType = NavigationType.NonIdOverride;
-                m_shell.Navigation.NavigateForward<PINEntryView>();
-                RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(pin, UserValidationTypes.Individual);
-            });
-        }
-
-        private static IPunch[] Punches(IEmployee employee)
-        {
-            return Store.GetPunchesByIDAndDate(employee.GetID(), RootWorkItem.Services.Get<ITimeService>().GetCurrentTime());
+            EnterPIN(NavigationType.NonIdOverride, pin);
         }
 
         private static PunchStatus LastPunchType(IEmployee employee)
@@ -113,7 +69,7 @@ namespace CT7x.Tests
 
             EnterPIN(employee.EmployeePIN);
             m_shell.WaitForView<TransactionErrorAlertView>();
-            Assert.Single(Punches(employee));
+            Assert.Single(PunchesToday(employee));
         }
 
         [Fact]
@@ -141,11 +97,10 @@ namespace CT7x.Tests
                 m_shell.WaitForView<HomeView>();
                 string folder = Setting("BadgeReaderFolder");
                 Directory.CreateDirectory(folder);
-                File.WriteAllText(Path.Combine(folder, "badge.tmp"), employee.BadgeNumber);
-                File.Move(Path.Combine(folder, "badge.tmp"), Path.Combine(folder, "badge.txt"));
+                PutFile(Path.Combine(folder, "badge.txt"), f => File.WriteAllText(f, employee.BadgeNumber));
 
                 m_shell.WaitForView<PunchConfirmationView>();
-                Assert.Single(Punches(employee));
+                Assert.Single(PunchesToday(employee));
                 Assert.Contains("relay\t" + info.SignalDuration + " s", File.ReadAllText(Setting("DeviceLogPath")));
             }
             finally

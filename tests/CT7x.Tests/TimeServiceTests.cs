@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using PC600.DAL.BusinessLogic;
 using PC600.Services;
 using Xunit;
@@ -8,15 +7,10 @@ namespace CT7x.Tests
 {
     public class TimeServiceTests
     {
-        private static DataService NewStore()
-        {
-            return new DataService(Path.Combine(Path.GetTempPath(), "store-" + Guid.NewGuid().ToString("N") + ".xml"));
-        }
-
         [Fact]
         public void SettingCurrentTimeMovesTheTerminalClockAndLeavesTheMachineClock()
         {
-            DataService store = NewStore();
+            DataService store = DataServiceTests.NewStore();
             var clock = new TimeService(store);
             DateTime machineBefore = DateTime.Now;
             DateTime terminalBefore = clock.CurrentTime;
@@ -38,7 +32,7 @@ namespace CT7x.Tests
         [Fact]
         public void LocalTimeFollowsDaylightSavingOnlyWithAutoDST()
         {
-            var clock = new TimeService(NewStore());
+            var clock = new TimeService(DataServiceTests.NewStore());
             clock.SetTimeZone(clock.FindTZI("America/New_York"));
             DateTime summerNoonUtc = new DateTime(2024, 7, 1, 12, 0, 0, DateTimeKind.Utc);
 
