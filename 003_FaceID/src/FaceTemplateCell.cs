@@ -39,13 +39,6 @@ namespace FaceID {
         }
 
         /// <summary>
-        ///     Owner reported when a face is recognised as this cell
-        /// </summary>
-        public int Index {
-            get { return index; }
-        }
-
-        /// <summary>
         ///     Templates held
         /// </summary>
         public int FaceNumber {

@@ -35,12 +35,6 @@ namespace CT7x.Device
             m_folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
         }
 
-        /// <summary>The folder watched for badges.</summary>
-        public string Folder
-        {
-            get { return m_folder; }
-        }
-
         /// <summary>Starts reading badges (creates the folder when it is missing).</summary>
         public void Start()
         {

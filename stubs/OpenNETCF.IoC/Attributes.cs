@@ -35,8 +35,6 @@ namespace OpenNETCF.IoC
 
     public abstract class ModuleInit
     {
-        public virtual void AddServices()
-        {
-        }
+        public abstract void AddServices();
     }
 }

@@ -27,11 +27,6 @@ namespace OpenNETCF.IoC
     {
         private readonly Dictionary<Type, object> m_services = new Dictionary<Type, object>();
 
-        public void Add(object instance)
-        {
-            Add(instance.GetType(), instance);
-        }
-
         public void Add<TService>(TService instance)
         {
             Add(typeof(TService), instance);

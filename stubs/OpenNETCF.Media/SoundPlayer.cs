@@ -31,11 +31,6 @@ namespace OpenNETCF.Media
             m_soundLocation = soundLocation;
         }
 
-        public string SoundLocation
-        {
-            get { return m_soundLocation; }
-        }
-
         /// <summary>Plays the sound file.</summary>
         public void Play()
         {

@@ -91,7 +91,6 @@ namespace OpenNETCF.Net.NetworkInformation
     public interface INetworkInterface
     {
         string Name { get; }
-        string Description { get; }
         IPAddress CurrentIpAddress { get; set; }
         IPAddress CurrentSubnetMask { get; set; }
         IPAddress DefaultGateway { get; set; }
@@ -101,10 +100,9 @@ namespace OpenNETCF.Net.NetworkInformation
     /// <summary>An adapter of the data file; each setting read or written goes to the file.</summary>
     public class NetworkInterface : INetworkInterface
     {
-        internal NetworkInterface(string name, string description)
+        internal NetworkInterface(string name)
         {
             Name = name;
-            Description = description;
         }
 
         /// <summary>The adapters of the data file, wireless ones as WirelessZeroConfigNetworkInterface.</summary>
@@ -114,22 +112,19 @@ namespace OpenNETCF.Net.NetworkInformation
             foreach (XElement adapter in NetworkData.Load().Root.Elements("adapter"))
             {
                 string name = (string)adapter.Attribute("name");
-                string description = (string)adapter.Attribute("description") ?? name;
                 if ((bool?)adapter.Attribute("wireless") ?? false)
                 {
-                    result.Add(new WirelessZeroConfigNetworkInterface(name, description));
+                    result.Add(new WirelessZeroConfigNetworkInterface(name));
                 }
                 else
                 {
-                    result.Add(new NetworkInterface(name, description));
+                    result.Add(new NetworkInterface(name));
                 }
             }
             return result.ToArray();
         }
 
         public string Name { get; private set; }
-
-        public string Description { get; private set; }
 
         public IPAddress CurrentIpAddress
         {
@@ -186,8 +181,8 @@ namespace OpenNETCF.Net.NetworkInformation
     /// <summary>A WiFi adapter: the access points in range and the network it is joined to.</summary>
     public class WirelessZeroConfigNetworkInterface : NetworkInterface
     {
-        internal WirelessZeroConfigNetworkInterface(string name, string description)
-            : base(name, description)
+        internal WirelessZeroConfigNetworkInterface(string name)
+            : base(name)
         {
         }
 

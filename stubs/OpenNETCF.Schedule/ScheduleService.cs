@@ -16,9 +16,6 @@ namespace OpenNETCF.Schedule
 {
     public interface IScheduleService
     {
-        /// <summary>Raised when an event's time comes while the service is enabled.</summary>
-        event EventHandler<GenericEventArgs<ScheduleEvent>> EventFired;
-
         bool Enabled { get; set; }
 
         T[] GetAllEvents<T>() where T : ScheduleEvent;
@@ -41,12 +38,6 @@ namespace OpenNETCF.Schedule
         private DateTime m_lastCheck;
 
         public event EventHandler<GenericEventArgs<ScheduleEvent>> EventFired;
-
-        /// <summary>A service on the machine clock.</summary>
-        public ScheduleService()
-            : this(() => DateTime.Now)
-        {
-        }
 
         /// <summary>A service whose events follow the given clock (the terminal's time).</summary>
         public ScheduleService(Func<DateTime> clock)

@@ -42,11 +42,6 @@ namespace CT7x.Shell.Controls
             m_borderColor = Color.Black;
         }
 
-        public ButtonState ButtonState
-        {
-            get { return Pressed ? ButtonState.Down : ButtonState.Up; }
-        }
-
         public override Color BackColor
         {
             get { return m_backColor; }

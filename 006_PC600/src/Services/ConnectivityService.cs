@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using OpenNETCF;
-using PC600.Infrastructure;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
@@ -143,9 +142,6 @@ namespace PC600.Services
 			ConnectionState state = HostAnswers("ping", timeout) ? ConnectionState.Connected : ConnectionState.Disconnected;
 			bool terminalInDb = state == ConnectionState.Connected
 			                    && HostAnswers("terminals/" + Uri.EscapeDataString(info.DeviceSerialNumber ?? string.Empty), timeout);
-			// This was the reconnection that a change of hosted mode asks for.
-			HostedModeHelper.HostedModeChanged = false;
-
 			bool hostedChanged, stateChanged, terminalChanged;
 			lock (m_lock)
 			{

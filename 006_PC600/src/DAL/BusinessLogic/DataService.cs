@@ -377,7 +377,7 @@ namespace PC600.DAL.BusinessLogic
 			lock (m_lock)
 			{
 				int id = m_data.Overrides.Count == 0 ? 1 : m_data.Overrides.Max(o => o.OverrideID) + 1;
-				m_data.Overrides.Add(new SupervisorOverride { OverrideID = id, SupervisorGUID = supervisor.GUID, EmployeeGUID = employee.GUID, ForNextPunch = forNextPunch });
+				m_data.Overrides.Add(new SupervisorOverride { OverrideID = id });
 				Employee row = EmployeeRow(employee.EmployeeID);
 				if (forNextPunch && row != null)
 				{
@@ -716,7 +716,7 @@ namespace PC600.DAL.BusinessLogic
 				{
 					return false;
 				}
-				m_data.Fingerprints.Add(new FingerprintFMD { ID = id, EmployeeID = employeeID.ID, SavedIndex = savedIndex, FingerID = fingerID, FMDString = fmdXml, CreatedUtc = createdUtc });
+				m_data.Fingerprints.Add(new FingerprintFMD { ID = id, EmployeeID = employeeID.ID, SavedIndex = savedIndex, FingerID = fingerID, FMDString = fmdXml });
 				Save();
 				return true;
 			}

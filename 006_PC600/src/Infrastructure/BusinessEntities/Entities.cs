@@ -48,7 +48,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	public class PayClass : EntityBase, IPayClass
 	{
 		public int PayClassID { get; set; }
-		public string Name { get; set; }
 	}
 
 	public class Department : EntityBase, IDepartment
@@ -60,7 +59,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	public class EmployeeType : EntityBase, IEmployeeType
 	{
 		public int EmployeeTypeID { get; set; }
-		public string Name { get; set; }
 	}
 
 	public class Company : EntityBase, ICompany
@@ -302,9 +300,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	public class SupervisorOverride : EntityBase
 	{
 		public int OverrideID { get; set; }
-		public Guid SupervisorGUID { get; set; }
-		public Guid EmployeeGUID { get; set; }
-		public bool ForNextPunch { get; set; }
 	}
 
 	public class CustomMessage : EntityBase, ICustomMessage
@@ -341,7 +336,6 @@ namespace PC600.Infrastructure.BusinessEntities
 
 	public class CannedMessage : EntityBase, IMessage
 	{
-		public int MessageID { get; set; }
 		public string MessageText { get; set; }
 	}
 
@@ -359,7 +353,6 @@ namespace PC600.Infrastructure.BusinessEntities
 		public int SavedIndex { get; set; }
 		public int FingerID { get; set; }
 		public string FMDString { get; set; }
-		public DateTime CreatedUtc { get; set; }
 		public bool IsDeleted { get; set; }
 
 		public bool IsPrimary

@@ -40,7 +40,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	public interface IEmployeeClass
 	{
 		int EmployeeClassID { get; }
-		string Name { get; }
 	}
 
 	public interface ISupervisedEmployee
@@ -52,7 +51,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	public interface IPayClass
 	{
 		int PayClassID { get; }
-		string Name { get; }
 	}
 
 	public interface IDepartment
@@ -64,7 +62,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	public interface IEmployeeType
 	{
 		int EmployeeTypeID { get; }
-		string Name { get; }
 	}
 
 	public interface ICompany
@@ -102,7 +99,6 @@ namespace PC600.Infrastructure.BusinessEntities
 		Guid PunchID { get; }
 		int EmployeeID { get; }
 		DateTime RecordedOn { get; }
-		PunchStatus PunchStatus { get; }
 		ITransactionType TransactionType { get; }
 		/// <summary>The department transferred to, or null for a plain punch.</summary>
 		IDepartment Department { get; set; }
@@ -138,7 +134,6 @@ namespace PC600.Infrastructure.BusinessEntities
 
 	public interface IMessageRange
 	{
-		int EnvironmentID { get; }
 		DateTime StartTime { get; }
 		DateTime StopTime { get; }
 		int AudioCueID { get; }
@@ -158,7 +153,6 @@ namespace PC600.Infrastructure.BusinessEntities
 	/// <summary>A canned text message a supervisor can send to an employee.</summary>
 	public interface IMessage
 	{
-		int MessageID { get; }
 		string MessageText { get; }
 	}
 
@@ -181,7 +175,6 @@ namespace PC600.Infrastructure.BusinessEntities
 		/// <summary>The same value as FingerID.</summary>
 		int FingerIndex { get; }
 		string FMDString { get; set; }
-		DateTime CreatedUtc { get; }
 		bool IsDeleted { get; set; }
 	}
 

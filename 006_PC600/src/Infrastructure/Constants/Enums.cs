@@ -8,7 +8,6 @@ namespace PC600.Infrastructure.Constants
 	/// </summary>
 	public enum NavigationType
 	{
-		None = 0,
 		AdminMenu = 1,
 		Settings = AdminMenu,
 		SupervisorOverride = 2,
