@@ -116,7 +116,7 @@ namespace CT7x.Shell.Controls
 					BuildEmptyContent();
 					break;
 				case ButtonContent.Add:
-					BuildAddContent();
+					BuildAddContent(Resources.Add_Employee_Icon1, Resources.Add_Employee_Icon1);
 					break;
 				case ButtonContent.Fingerprint:
 					BuildFingerprintContent();
@@ -126,7 +126,7 @@ namespace CT7x.Shell.Controls
 					BuildFaceScanContent();
 					break;
 				case ButtonContent.AddFaceScan:
-					BuildAddFaceScanContent();
+					BuildAddContent(Resources.face_add_up, Resources.face_add_down);
 					break;
 			}
 		}
@@ -147,13 +147,13 @@ namespace CT7x.Shell.Controls
 			m_downBuffer = null;
 		}
 
-		private void BuildAddContent()
+		private void BuildAddContent(Image upIcon, Image downIcon)
 		{
 			m_upBuffer = new Bitmap(Width, Height);
 			using (var g = Graphics.FromImage(m_upBuffer))
 			{
 				g.Clear(Color.FromArgb(163, 163, 163));
-				g.DrawImage(Resources.Add_Employee_Icon1, 0, 0);
+				g.DrawImage(upIcon, 0, 0);
 				 var plusImage = Resources.add_on_grey;
                  // Centres the plus image in the area right of the 65-pixel icon column. At the
                  // default width of 206 the centre is 65 + 141/2 = 135.
@@ -165,7 +165,7 @@ namespace CT7x.Shell.Controls
 			using (var g = Graphics.FromImage(m_downBuffer))
 			{
 				g.Clear(Color.FromArgb(22, 178, 255));
-			    g.DrawImage(Resources.Add_Employee_Icon1, 0, 0);
+			    g.DrawImage(downIcon, 0, 0);
                 var plusImage = Resources.add_fingerprint_icon_on;
 			    g.DrawImage(plusImage, 65 + (Size.Width - 65) / 2 - plusImage.Width / 2,
 			        Height / 2 - plusImage.Height / 2);
@@ -255,32 +255,6 @@ namespace CT7x.Shell.Controls
 						new Rectangle(0, 0, Width, Height),
 						GraphicsUnit.Pixel);
 				}
-			}
-		}
-
-		/// <summary>
-		/// No face enrolled: the Add layout with the face add icons in the icon column.
-		/// </summary>
-		private void BuildAddFaceScanContent()
-		{
-			m_upBuffer = new Bitmap(Width, Height);
-			using (var g = Graphics.FromImage(m_upBuffer))
-			{
-				g.Clear(Color.FromArgb(163, 163, 163));
-				g.DrawImage(Resources.face_add_up, 0, 0);
-				var plusImage = Resources.add_on_grey;
-				g.DrawImage(plusImage, 65 + (Size.Width - 65) / 2 - plusImage.Width / 2,
-					Height / 2 - plusImage.Height / 2);
-			}
-
-			m_downBuffer = new Bitmap(Width, Height);
-			using (var g = Graphics.FromImage(m_downBuffer))
-			{
-				g.Clear(Color.FromArgb(22, 178, 255));
-				g.DrawImage(Resources.face_add_down, 0, 0);
-				var plusImage = Resources.add_fingerprint_icon_on;
-				g.DrawImage(plusImage, 65 + (Size.Width - 65) / 2 - plusImage.Width / 2,
-					Height / 2 - plusImage.Height / 2);
 			}
 		}
 
