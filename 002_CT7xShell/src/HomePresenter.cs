@@ -1,4 +1,5 @@
 using System;
+using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 
 namespace CT7x.Shell
@@ -27,17 +28,20 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// Stores an amount for the active user at the terminal's current time and ends the
-        /// transaction. Without an active user there is nobody to store it for.
+        /// Stores an amount for the active user at the terminal's current time, then punches the
+        /// employee with the confirmation, as every other punch. Without an active user there is
+        /// nobody to store it for, and the terminal goes home.
         /// </summary>
         public void AddAmount(decimal amount, int decimals)
         {
             IEmployee employee = Context.ActiveUser;
-            if (employee != null)
+            if (employee == null)
             {
-                DataService.AddAmount(employee.GetID(), amount, decimals, TimeService.GetCurrentTime());
+                ShowHomeView();
+                return;
             }
-            ShowHomeView();
+            DataService.AddAmount(employee.GetID(), amount, decimals, TimeService.GetCurrentTime());
+            RootWorkItem.Services.GetOrAdd<PINPresenter>().AddEmployeePunchAndShowConfirmation(employee, 0);
         }
     }
 }

@@ -492,7 +492,7 @@ namespace CT7x.Shell
 			return true;
 		}
 
-		private void AddEmployeePunchAndShowConfirmation(IEmployee employee, int overrideID)
+		internal void AddEmployeePunchAndShowConfirmation(IEmployee employee, int overrideID)
 		{
 			// add punch, get employee info
 			DateTime now = this.TimeService.GetCurrentTime();

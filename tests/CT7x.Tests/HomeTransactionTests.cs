@@ -38,21 +38,30 @@ namespace CT7x.Tests
             Assert.Equal((double)stored, m_shell.Ui(() => totals.Controls.OfType<HoursTotalTile>().Single().TotalHours));
         }
 
-        [Fact]
-        public void AnAmountEnteredIsReportedForTheEmployee()
+        private void EnterAmount(IEmployee employee, string digits)
         {
-            IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN);
-
             EnterPIN(NavigationType.Punchout, employee.EmployeePIN);
             TipEntryView entry = m_shell.WaitForView<TipEntryView>();
             m_shell.Ui(() =>
             {
-                entry.PIN = "1250";
+                entry.PIN = digits;
                 entry.OnPinEntered(entry.PIN);
             });
+            m_shell.WaitForView<PunchConfirmationView>();
+        }
 
-            m_shell.WaitForView<HomeView>();
+        [Fact]
+        public void AnAmountEnteredIsReportedAndPunchesTheEmployee()
+        {
+            IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN);
+
+            EnterAmount(employee, "1250");
             Assert.Equal((12.50m).ToString("F2"), Store.TipsForUser(employee.GetID()));
+            Assert.Equal(PunchStatus.In, LastPunchType(employee));
+
+            Later(2, () => EnterAmount(employee, "100"));
+            Assert.Equal(PunchStatus.Out, LastPunchType(employee));
+            Assert.Equal(2, PunchesToday(employee).Length);
         }
 
         [Fact]

@@ -3,7 +3,6 @@ using CT7x.Shell;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
-using PC600.Infrastructure.Services;
 using Xunit;
 
 namespace CT7x.Tests
@@ -27,11 +26,6 @@ namespace CT7x.Tests
             EnterPIN(NavigationType.NonIdOverride, pin);
         }
 
-        private static PunchStatus LastPunchType(IEmployee employee)
-        {
-            return Store.GetEmployeeByID(employee.EmployeeID).RealtimeEmployeeInfo.LastPunchType;
-        }
-
         [Fact]
         public void PINPunchIsConfirmedInWithItsCueAndALaterPunchIsOut()
         {
@@ -43,21 +37,14 @@ namespace CT7x.Tests
             Assert.Equal(PunchStatus.In, LastPunchType(employee));
             Assert.Contains("welcome.wav", File.ReadAllText(Setting("SoundLogPath")));
 
-            // Past the duplicate window.
-            ITimeService time = RootWorkItem.Services.Get<ITimeService>();
-            time.CurrentTime = time.CurrentTime.AddMinutes(2);
-            try
+            Later(2, () =>
             {
                 m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
                 EnterPIN(employee.EmployeePIN);
                 m_shell.WaitForView<PunchConfirmationView>();
-                Assert.Equal(PunchStatus.Out, LastPunchType(employee));
-                Assert.Contains("goodbye.wav", File.ReadAllText(Setting("SoundLogPath")));
-            }
-            finally
-            {
-                time.CurrentTime = time.CurrentTime.AddMinutes(-2);
-            }
+            });
+            Assert.Equal(PunchStatus.Out, LastPunchType(employee));
+            Assert.Contains("goodbye.wav", File.ReadAllText(Setting("SoundLogPath")));
         }
 
         [Fact]

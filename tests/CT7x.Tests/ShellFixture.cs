@@ -174,6 +174,26 @@ namespace CT7x.Tests
             return Store.GetPunchesByIDAndDate(employee.GetID(), Now);
         }
 
+        protected static PunchStatus LastPunchType(IEmployee employee)
+        {
+            return Store.GetEmployeeByID(employee.EmployeeID).RealtimeEmployeeInfo.LastPunchType;
+        }
+
+        /// <summary>Runs the action with the terminal clock the given minutes later (past the duplicate window).</summary>
+        protected static void Later(int minutes, Action action)
+        {
+            ITimeService time = RootWorkItem.Services.Get<ITimeService>();
+            time.CurrentTime = time.CurrentTime.AddMinutes(minutes);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                time.CurrentTime = time.CurrentTime.AddMinutes(-minutes);
+            }
+        }
+
         /// <summary>As a home tile (which sets the navigation type) and the PIN view's OK key do.</summary>
         protected void EnterPIN(NavigationType tile, string pin)
         {

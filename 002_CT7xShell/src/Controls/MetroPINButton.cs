@@ -251,6 +251,14 @@ namespace CT7x.Shell.Controls
             base.OnLostFocus(e);
         }
 
+        /// <summary>
+        /// A quick second tap counts as another click instead of being swallowed as a double click.
+        /// </summary>
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            this.OnClick(e);
+        }
+
         #region Designer Generated Code
 
         private System.ComponentModel.IContainer components = null;
