@@ -70,6 +70,15 @@ namespace CT7x.Shell
             Presenter.StopWaitingForBadge();
         }
 
+        /// <summary>
+        /// However the screen is left (back, a timeout, home), the badge wait ends with it.
+        /// </summary>
+        protected override void ReleaseResources()
+        {
+            Presenter.EndBadgeWait();
+            base.ReleaseResources();
+        }
+
         protected override void UpdateStrings()
         {
             HeaderBlock.Text = "ADD BADGE";

@@ -421,10 +421,18 @@ namespace CT7x.Shell
 
 		public void StopWaitingForBadge()
 		{
+			EndBadgeWait();
+			NavigateBack();
+		}
+
+		/// <summary>
+		/// Ends the badge wait without navigating; the ADD BADGE screen calls it however it is left.
+		/// </summary>
+		public void EndBadgeWait()
+		{
 			OverrideBadgeIsAuth = false;
 			m_waitingForBadge = false;
 			m_newBadgeNumber = null;
-			NavigateBack();
 		}
 
 		public void ConfirmDeleteEmployeeBadge()

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using CT7x.Shell;
 using CT7x.Shell.Controls;
@@ -61,14 +62,10 @@ namespace CT7x.Tests
             Yes(WaitFor(v => v is AlertView || v is AlertViewBase, "no alert shown"));
         }
 
-        // The host stand-in up and the terminal working online with it, so the screens that need a
-        // live connection offer their actions.
-        private void Online(Action action)
+        // The host stand-in up, so the screens that need a live connection offer their actions
+        // at a terminal with the factory settings.
+        private void HostUp(Action action)
         {
-            ISystemInfo info = Store.GetSystemInfo();
-            int mode = info.CommunicationMode;
-            info.CommunicationMode = (int)ConnectionMode.Online;
-            Store.UpdateSystemInfo(info);
             HostServer host = HostTests.StartHost();
             IConnectivityService connectivity = RootWorkItem.Services.Get<IConnectivityService>();
             try
@@ -79,9 +76,6 @@ namespace CT7x.Tests
             finally
             {
                 host.Stop();
-                info = Store.GetSystemInfo();
-                info.CommunicationMode = mode;
-                Store.UpdateSystemInfo(info);
                 m_shell.Ui(() => connectivity.RefreshConnectionState());
             }
         }
@@ -116,7 +110,7 @@ namespace CT7x.Tests
         {
             IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
             IEmployee employee = AddEmployee(EntityService.RegularClass, supervisor);
-            Online(() =>
+            HostUp(() =>
             {
                 OpenEmployee(supervisor, employee);
                 DateTime day = m_shell.Ui(() => Presenter.CurrentTime).Date;
@@ -160,6 +154,28 @@ namespace CT7x.Tests
             m_shell.WaitForView<PINSettingsView>();
             Assert.Equal(employee.EmployeeID, Store.GetEmployeeByPIN(newPIN).Single().EmployeeID);
             Assert.Empty(Store.GetEmployeeByPIN(employee.EmployeePIN));
+        }
+
+        [Fact]
+        public void ABadgeAtHomeAfterAddBadgeTimedOutClocksItsEmployeeAndChangesNoBadge()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            IEmployee employee = AddEmployee("Staff", UserValidationTypes.PIN | UserValidationTypes.Badge, null, supervisor);
+            IEmployee other = AddEmployee("Staff", UserValidationTypes.PIN | UserValidationTypes.Badge);
+            OpenEmployee(supervisor, employee);
+            m_shell.Ui(() => Presenter.ShowBadgeSettings());
+            m_shell.WaitForView<BadgeSettingsView>();
+            m_shell.Ui(() => Presenter.GetNewBadgeNumberForEmployee());
+            m_shell.WaitForView<PresentBadgeView>();
+
+            m_shell.Ui(() => m_shell.Navigation.ScreenTimeout());
+            m_shell.WaitForView<HomeView>();
+            string folder = EmptyFolder("BadgeReaderFolder");
+            PutFile(Path.Combine(folder, "badge.txt"), f => File.WriteAllText(f, other.BadgeNumber));
+
+            m_shell.WaitForView<PunchConfirmationView>();
+            Assert.Single(PunchesToday(other));
+            Assert.Equal(employee.BadgeNumber, Store.GetEmployeeByID(employee.EmployeeID).BadgeNumber);
         }
 
         [Fact]
