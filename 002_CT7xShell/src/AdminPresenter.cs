@@ -205,8 +205,9 @@ namespace CT7x.Shell
                 LogService.Log(LogZone.Error, "Rebooting due to memory usage");
             }
             // The low-memory screen is shown before SoftReset, so the user sees why the terminal
-            // restarts: it calls Reboot when its countdown ends or "restart now" is tapped.
+            // restarts.
             NavigationService.ShowRebootForLowMemoryScreen();
+            Reboot();
         }
 
         public RelayMode RelayMode

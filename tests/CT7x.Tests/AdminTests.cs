@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CT7x.Device;
 using CT7x.Fingerprint;
 using CT7x.Shell;
+using CT7x.Shell.Controls;
 using Host;
 using OpenNETCF.IoC;
 using OpenNETCF.Schedule;
@@ -81,6 +82,30 @@ namespace CT7x.Tests
             {
                 time.CurrentTime = time.CurrentTime - (expected - before);
             }
+        }
+
+        [Fact]
+        public void DeviceInfoShowsTheCompanySerialNumberAndVersion()
+        {
+            Click(OpenAdminMenu(), "deviceInfo");
+            DeviceInfoView info = m_shell.WaitForView<DeviceInfoView>();
+
+            Assert.Equal(Store.GetCompany().CompanyName, m_shell.Ui(() => info.Controls.Find("company", true).Single().Text));
+            Assert.Equal(Store.GetSystemInfo().DeviceSerialNumber, m_shell.Ui(() => info.Controls.Find("serial", true).Single().Text));
+            Assert.Equal(typeof(AdminMenuView).Assembly.GetName().Version.ToString(), m_shell.Ui(() => info.Controls.Find("version", true).Single().Text));
+        }
+
+        [Fact]
+        public void TheSupportMenusEventLogShowsAnEntryTheProgramLogged()
+        {
+            string detail = "Logged " + Guid.NewGuid();
+            RootWorkItem.Services.Get<ILogService>().Log(LogZone.Warning, detail);
+
+            Click(OpenAdminMenu(), "supportButton");
+            Click(m_shell.WaitForView<AdminSupportMenuView>(), "errorLogButton");
+            EventLogView log = m_shell.WaitForView<EventLogView>();
+
+            Assert.Equal(detail, m_shell.Ui(() => log.Controls.OfType<LogItem>().First(i => i.Visible).Item.EventDetail));
         }
 
         [Fact]

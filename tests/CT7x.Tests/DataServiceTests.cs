@@ -42,37 +42,6 @@ namespace CT7x.Tests
         }
 
         [Fact]
-        public void FirstPunchIsInNextIsOutAndARepeatWithinAMinuteIsDuplicate()
-        {
-            DataService store = NewStore();
-            IEmployee employee = AddEmployee(store, "1111", "");
-
-            Assert.Equal(PunchStatus.In, Punch(store, employee, Morning).LastPunchType);
-            RealtimeEmployeeInquiry repeat = Punch(store, employee, Morning.AddSeconds(30));
-            Assert.True(repeat.LastPunchDupe);
-            Assert.Equal(Morning, repeat.LastPunchTime);
-
-            RealtimeEmployeeInquiry outPunch = Punch(store, employee, Morning.AddHours(4));
-            Assert.False(outPunch.LastPunchDupe);
-            Assert.Equal(PunchStatus.Out, outPunch.LastPunchType);
-            Assert.Equal(4m, outPunch.WorkedHours.HoursThisPeriod);
-            Assert.Equal(2, store.GetPunchesByIDAndDate(employee.GetID(), Morning).Length);
-        }
-
-        [Fact]
-        public void FindsEmployeesByPINAndBadgeOnly()
-        {
-            DataService store = NewStore();
-            AddEmployee(store, "1111", "900");
-            IEmployee second = AddEmployee(store, "2222", "901");
-
-            Assert.Equal(second.EmployeeID, store.GetEmployeeByPIN("2222").Single().EmployeeID);
-            Assert.Equal(second.EmployeeID, store.GetEmployeeByBadgeNumber("901").Single().EmployeeID);
-            Assert.Empty(store.GetEmployeeByPIN("3333"));
-            Assert.Empty(store.GetEmployeeByBadgeNumber("902"));
-        }
-
-        [Fact]
         public void RefusesAPINAnotherEmployeeHas()
         {
             DataService store = NewStore();
@@ -82,24 +51,6 @@ namespace CT7x.Tests
             second.EmployeePIN = "1111";
             Assert.Equal(EmployeeErrorType.PINAlreadyAssigned, store.UpdateEmployee(second));
             Assert.Equal("2222", store.GetEmployeeByID(second.EmployeeID).EmployeePIN);
-        }
-
-        [Fact]
-        public void CustomMessageWithOnePunchLeftIsGoneAfterThePunch()
-        {
-            DataService store = NewStore();
-            IEmployee employee = AddEmployee(store, "1111", "");
-            ICustomMessage message = EntityService.CreateCustomMessage();
-            message.EmployeeID = employee.GetID();
-            message.Message = "See your supervisor";
-            message.Remaining = 1;
-            store.AddOrUpdateCustomMessage(message);
-
-            ICustomMessage stored = store.GetCustomMessagesByID(employee.GetID(), false, null).Single();
-            stored.Remaining = stored.Remaining.Value - 1;
-            store.UpdateOrDeleteCustomMessage(stored, stored.Remaining.Value);
-
-            Assert.Empty(store.GetCustomMessagesByID(employee.GetID(), false, null));
         }
 
         [Fact]

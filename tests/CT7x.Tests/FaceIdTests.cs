@@ -21,6 +21,33 @@ namespace CT7x.Tests
         {
         }
 
+        // A made grey face, 240 x 200: an oval on a dark ground with eyes, brows, nose and mouth.
+        // Kind picks the features; dx, dy, scale and noise make another frame of the same face.
+        internal static byte[,] MakeFace(int kind, int dx = 0, int dy = 0, double scale = 1.0, Random noise = null)
+        {
+            var img = new byte[200, 240];
+            double cx = 120 + dx, cy = 100 + dy, s = scale;
+            for (int y = 0; y < 200; y++)
+                for (int x = 0; x < 240; x++)
+                {
+                    double fx = (x - cx) / s, fy = (y - cy) / s;
+                    int v = 30;
+                    if (fx * fx / (48 * 48) + fy * fy / (64 * 64) <= 1)
+                    {
+                        v = 180;
+                        if (kind == 1 && fy < -40) v = 50;                                     // hair
+                        if (kind == 2 && fy > 30) v = 90;                                      // beard
+                        if (Math.Abs(Math.Abs(fx) - 18) < 9 && Math.Abs(fy + 27 + kind * 2) < 2) v = 70; // brows
+                        if (Math.Abs(fx) < 2 + kind && fy > -8 && fy < 12 + kind * 4) v = 120;  // nose
+                        int mw = kind == 0 ? 18 : kind == 1 ? 8 : 13, my = kind == 1 ? 36 : 30;
+                        if (Math.Abs(fx) < mw && Math.Abs(fy - my) < 3 + kind) v = 60;         // mouth
+                        if ((Math.Abs(fx) - 18) * (Math.Abs(fx) - 18) + (fy + 15) * (fy + 15) < 36) v = 25; // eyes
+                    }
+                    img[y, x] = (byte)Math.Max(0, Math.Min(255, v + (noise == null ? 0 : noise.Next(-8, 9))));
+                }
+            return img;
+        }
+
         private static string CameraFolder
         {
             get { return Setting("CameraFolder"); }
@@ -31,11 +58,11 @@ namespace CT7x.Tests
             get { return m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<FaceIdPresenter>()); }
         }
 
-        // One camera frame of a made face (FaceVerifyTests.MakeFace): kind picks the features; dx,
+        // One camera frame of a made face (MakeFace): kind picks the features; dx,
         // dy and seed make another frame of the same face.
         private static void PutFrame(int kind, int dx, int dy, int seed)
         {
-            byte[,] face = FaceVerifyTests.MakeFace(kind, dx, dy, 1.0, new Random(seed));
+            byte[,] face = MakeFace(kind, dx, dy, 1.0, new Random(seed));
             using (var frame = new Bitmap(240, 200))
             {
                 for (int y = 0; y < 200; y++)

@@ -1,3 +1,7 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using CT7x.Fingerprint;
 using CT7x.Shell;
@@ -12,15 +16,45 @@ namespace CT7x.Tests
 {
     /// <summary>
     /// Fingerprints through the running program: enrollment from the Enroll tile with the admin
-    /// password, then touches at the home view; the reader is fed made fingers (FingerprintTests.Touch).
+    /// password, then touches at the home view; the reader is fed made fingers (Touch).
     /// </summary>
     [Collection("Shell")]
     public class FingerprintFlowTests : ShellTest
     {
+        private static readonly Random s_random = new Random(7);
+
         public FingerprintFlowTests(ShellFixture shell) : base(shell, "FingerprintReaderFolder")
         {
         }
 
+        /// <summary>
+        /// Puts one touch of a made finger in the reader folder: ridges at the finger's angle
+        /// (degrees) and period (pixels), with a new phase, position, slight turn and noise.
+        /// </summary>
+        private static void Touch(string reader, double angle, double period)
+        {
+            double turn = (angle + s_random.NextDouble() * 4 - 2) * Math.PI / 180;
+            double phase = s_random.NextDouble() * 2 * Math.PI;
+            double cx = 120 + s_random.Next(-8, 9), cy = 140 + s_random.Next(-8, 9);
+            using (var image = new Bitmap(240, 280))
+            {
+                for (int y = 0; y < 280; y++)
+                {
+                    for (int x = 0; x < 240; x++)
+                    {
+                        double ex = (x - cx) / 95, ey = (y - cy) / 120;
+                        int grey = 235;
+                        if (ex * ex + ey * ey < 1)
+                        {
+                            double ridge = Math.Sin(2 * Math.PI * (x * Math.Cos(turn) + y * Math.Sin(turn)) / period + phase);
+                            grey = (int)Math.Max(0, Math.Min(255, 128 + 90 * ridge + s_random.Next(-20, 21)));
+                        }
+                        image.SetPixel(x, y, Color.FromArgb(grey, grey, grey));
+                    }
+                }
+                PutFile(Path.Combine(reader, Guid.NewGuid().ToString("N") + ".png"), f => image.Save(f, ImageFormat.Png));
+            }
+        }
         private static string Reader
         {
             get { return Setting("FingerprintReaderFolder"); }
@@ -50,7 +84,7 @@ namespace CT7x.Tests
             EnrollmentView view = m_shell.WaitForView<EnrollmentView>();
 
             for (int i = 0; i < ReaderService.SamplesPerEnrollment; i++)
-                FingerprintTests.Touch(Reader, angle, period);
+                Touch(Reader, angle, period);
             Until(() => ReaderService.CurrentState == ReaderState.Verification, "enrolled", 15);
             return view;
         }
@@ -58,7 +92,7 @@ namespace CT7x.Tests
         private void Enroll(IEmployee employee, double angle, double period)
         {
             StartEnrollment(employee, angle, period);
-            FingerprintTests.Touch(Reader, angle, period);
+            Touch(Reader, angle, period);
             Until(() => ReaderService.CurrentState == ReaderState.Identification, "verified", 15);
             Until(() => Store.GetAllFingerprintFMDs().Any(t => t.EmployeeID == employee.EmployeeID), "saved", 15);
         }
@@ -81,7 +115,7 @@ namespace CT7x.Tests
             IEmployee employee = AddEmployee("Retry", UserValidationTypes.Fingerprint);
             EnrollmentView view = StartEnrollment(employee, 160, 9);
 
-            FingerprintTests.Touch(Reader, 40, 7);
+            Touch(Reader, 40, 7);
 
             MetroButton action = m_shell.Ui(() => view.Controls.OfType<MetroButton>().Single(b => b.Name == "btnAction"));
             Until(() => m_shell.Ui(() => action.Visible && action.Text == "retry"), "retry offered", 15);
@@ -98,7 +132,7 @@ namespace CT7x.Tests
             m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
             m_shell.WaitForView<HomeView>();
 
-            FingerprintTests.Touch(Reader, 65, 10);
+            Touch(Reader, 65, 10);
 
             m_shell.WaitForView<PunchConfirmationView>();
             Assert.Single(PunchesToday(employee));
@@ -113,7 +147,7 @@ namespace CT7x.Tests
             m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
             m_shell.WaitForView<HomeView>();
 
-            FingerprintTests.Touch(Reader, 115, 8);
+            Touch(Reader, 115, 8);
 
             AlertView alert = m_shell.WaitForView<AlertView>();
             Assert.Equal("Not Authorized", m_shell.Ui(() => alert.Title));

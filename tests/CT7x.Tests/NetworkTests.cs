@@ -8,6 +8,7 @@ using Host;
 using OpenNETCF.IoC;
 using PC600.Infrastructure;
 using PC600.Infrastructure.BusinessEntities;
+using PC600.Infrastructure.Constants;
 using Xunit;
 
 namespace CT7x.Tests
@@ -62,8 +63,10 @@ namespace CT7x.Tests
         }
 
         [Fact]
-        public void SyncNowFromTheAdminMenuStoresTheHostsEmployees()
+        public void SyncNowFromTheAdminMenuStoresTheHostsEmployeesAndSendsTheStoredPunches()
         {
+            IEmployee employee = AddEmployee("Sync", UserValidationTypes.PIN);
+            Store.AddPunch(Store.CreateRegistrationForEmployee(employee, Now, 0, TransactionTypes.PunchClock));
             HostServer host = HostTests.StartHost();
             try
             {
@@ -77,6 +80,7 @@ namespace CT7x.Tests
                 host.Stop();
             }
             Assert.Equal("Baker", Store.GetEmployeeByPIN("1011").Single().LastName);
+            Assert.Empty(Store.GetUnsentPunches());
         }
 
         [Fact]

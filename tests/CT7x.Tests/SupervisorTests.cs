@@ -178,6 +178,47 @@ namespace CT7x.Tests
             Assert.Equal(employee.BadgeNumber, Store.GetEmployeeByID(employee.EmployeeID).BadgeNumber);
         }
 
+        // A new employee of the supervisor whom the host has locked out.
+        private static IEmployee AddLockedOutEmployee(IEmployee supervisor)
+        {
+            IEmployee employee = AddEmployee(EntityService.RegularClass, supervisor);
+            ((Employee)employee).LockedOut = true;
+            Store.UpdateEmployee(employee);
+            return employee;
+        }
+
+        [Fact]
+        public void TheSupervisorsLockoutOverrideLetsTheLockedOutEmployeePunch()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            IEmployee employee = AddLockedOutEmployee(supervisor);
+            OpenEmployee(supervisor, employee);
+            ClickAndGoOn(m_shell.Ui(() => m_shell.Navigation.CurrentView), "lockout");
+            Yes(m_shell.WaitForView<OverrideLockoutConfirmAlertView>());
+            m_shell.WaitForView<EmployeeDetailsView>();
+
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+            EnterPIN(NavigationType.NonIdOverride, employee.EmployeePIN);
+            m_shell.WaitForView<PunchConfirmationView>();
+            Assert.Single(PunchesToday(employee));
+        }
+
+        [Fact]
+        public void ALockedOutPunchIsStoredWithTheOverrideOfTheSupervisorWhoseEntryFollows()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            IEmployee employee = AddLockedOutEmployee(supervisor);
+
+            EnterPIN(NavigationType.NonIdOverride, employee.EmployeePIN);
+            Click(m_shell.WaitForView<LockoutAlertView>(), "button1");
+            m_shell.WaitForView<PINEntryView>();
+            Assert.Empty(PunchesToday(employee));
+            m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(supervisor.EmployeePIN, UserValidationTypes.Individual));
+
+            m_shell.WaitForView<PunchConfirmationView>();
+            Assert.NotEqual(0, ((Punch)PunchesToday(employee).Single()).OverrideID);
+        }
+
         [Fact]
         public void ASentTextMessageIsShownByTheEmployeesNextPunchOnly()
         {

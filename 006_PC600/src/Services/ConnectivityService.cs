@@ -1,10 +1,10 @@
 using System;
-using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using OpenNETCF;
+using PC600.DAL.BusinessLogic;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
@@ -12,20 +12,18 @@ using PC600.Infrastructure.Services;
 namespace PC600.Services
 {
 	/// <summary>
-	/// The terminal's connection to the host at the address of the appSettings key "HostAddress" (a
-	/// URL). RefreshConnectionState reaches the host (GET {host}/ping answers when the host is up,
-	/// GET {host}/terminals/{serial number} when it knows this terminal) and raises the events of what
+	/// The terminal's connection to the host at the store's host address (the appSettings key
+	/// "HostAddress", a URL). RefreshConnectionState reaches the host (the store's TestHostedMode and
+	/// DoesTerminalExist) and raises the events of what
 	/// changed (state, hosted mode and terminal on the first refresh), on the caller's thread. It runs
 	/// by itself every RefreshInterval, so the state follows the host coming and going.
 	/// </summary>
 	public class ConnectivityService : IConnectivityService
 	{
-		private const string HostAddressKey = "HostAddress";
 		private const int RefreshInterval = 15000;
 
 		private readonly object m_lock = new object();
-		private readonly IDataService m_dataService;
-		private string m_hostAddress;
+		private readonly DataService m_dataService;
 		private ConnectionMode m_connectionMode;
 		private int m_storedMode;
 		private ConnectionState? m_connectionState;
@@ -38,10 +36,9 @@ namespace PC600.Services
 		public event EventHandler<GenericEventArgs<bool>> HostedModeChanged;
 		public event EventHandler<GenericEventArgs<bool>> TerminalInDbChanged;
 
-		public ConnectivityService(IDataService dataService)
+		public ConnectivityService(DataService dataService)
 		{
 			m_dataService = dataService;
-			m_hostAddress = ConfigurationManager.AppSettings[HostAddressKey] ?? string.Empty;
 			m_storedMode = dataService.GetSystemInfo().CommunicationMode;
 			m_connectionMode = (ConnectionMode)m_storedMode;
 			m_refreshTimer = new Timer(delegate { RefreshConnectionState(); }, null, RefreshInterval, RefreshInterval);
@@ -78,15 +75,14 @@ namespace PC600.Services
 
 		/// <summary>
 		/// The host's address, or null when none is set. A new address replaces the host in the
-		/// host address, which is saved as the "HostAddress" setting of the program's configuration
-		/// file, and is tried at once.
+		/// store's host address, and is tried at once.
 		/// </summary>
 		public IPAddress HostIP
 		{
 			get
 			{
 				Uri address;
-				if (!Uri.TryCreate(m_hostAddress, UriKind.Absolute, out address))
+				if (!Uri.TryCreate(m_dataService.GetWebServiceAddress(), UriKind.Absolute, out address))
 				{
 					return null;
 				}
@@ -107,16 +103,11 @@ namespace PC600.Services
 			set
 			{
 				Uri address;
-				UriBuilder builder = Uri.TryCreate(m_hostAddress, UriKind.Absolute, out address)
+				UriBuilder builder = Uri.TryCreate(m_dataService.GetWebServiceAddress(), UriKind.Absolute, out address)
 					                     ? new UriBuilder(address)
 					                     : new UriBuilder(Uri.UriSchemeHttp, string.Empty);
 				builder.Host = value.ToString();
-				m_hostAddress = builder.Uri.ToString();
-
-				Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-				config.AppSettings.Settings.Remove(HostAddressKey);
-				config.AppSettings.Settings.Add(HostAddressKey, m_hostAddress);
-				config.Save(ConfigurationSaveMode.Modified);
+				m_dataService.SetWebServiceAddress(builder.Uri.ToString());
 
 				RefreshConnectionState();
 			}
@@ -138,10 +129,8 @@ namespace PC600.Services
 				ConnectionMode = (ConnectionMode)info.CommunicationMode;
 			}
 
-			int timeout = Math.Max(1000, info.IsAvailableTimeout);
-			ConnectionState state = HostAnswers("ping", timeout) ? ConnectionState.Connected : ConnectionState.Disconnected;
-			bool terminalInDb = state == ConnectionState.Connected
-			                    && HostAnswers("terminals/" + Uri.EscapeDataString(info.DeviceSerialNumber ?? string.Empty), timeout);
+			ConnectionState state = m_dataService.TestHostedMode() ? ConnectionState.Connected : ConnectionState.Disconnected;
+			bool terminalInDb = state == ConnectionState.Connected && m_dataService.DoesTerminalExist();
 			bool hostedChanged, stateChanged, terminalChanged;
 			lock (m_lock)
 			{
@@ -163,28 +152,6 @@ namespace PC600.Services
 			if (terminalChanged)
 			{
 				TerminalInDbChanged.Fire(this, new GenericEventArgs<bool>(terminalInDb));
-			}
-		}
-
-		private bool HostAnswers(string relativeUrl, int timeout)
-		{
-			Uri address;
-			if (!Uri.TryCreate(m_hostAddress, UriKind.Absolute, out address) || !address.Scheme.StartsWith(Uri.UriSchemeHttp))
-			{
-				return false;
-			}
-			try
-			{
-				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(address.ToString().TrimEnd('/') + "/"), relativeUrl));
-				request.Timeout = timeout;
-				using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-				{
-					return response.StatusCode == HttpStatusCode.OK;
-				}
-			}
-			catch (WebException)
-			{
-				return false;
 			}
 		}
 	}

@@ -89,7 +89,7 @@ namespace PC600.Services
 			{
 				HostUpdateSyncStarted.Fire(this, EventArgs.Empty);
 				DataStoreContent data;
-				using (WebResponse response = Request("data", "GET", null))
+				using (WebResponse response = Request(m_dataService, "data", "GET", null))
 				using (Stream stream = response.GetResponseStream())
 				{
 					data = (DataStoreContent)s_dataSerializer.Deserialize(stream);
@@ -187,23 +187,26 @@ namespace PC600.Services
 			using (MemoryStream content = new MemoryStream())
 			{
 				s_punchSerializer.Serialize(content, punches.Cast<Punch>().ToArray());
-				using (Request("terminals/" + Uri.EscapeDataString(serial) + "/punches", "POST", content.ToArray()))
+				using (Request(m_dataService, "terminals/" + Uri.EscapeDataString(serial) + "/punches", "POST", content.ToArray()))
 				{
 				}
 			}
 		}
 
-		/// <summary>The host's answer; a status other than success throws a WebException.</summary>
-		private WebResponse Request(string relativeUrl, string method, byte[] content)
+		/// <summary>
+		/// The host's answer to a request at the store's host address; a status other than success
+		/// throws a WebException.
+		/// </summary>
+		internal static WebResponse Request(IDataService dataService, string relativeUrl, string method, byte[] content)
 		{
-			string address = m_dataService.GetWebServiceAddress();
+			string address = dataService.GetWebServiceAddress();
 			if (address.Length == 0)
 			{
 				throw new WebException("No host address is set.");
 			}
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(address.TrimEnd('/') + "/"), relativeUrl));
 			request.Method = method;
-			request.Timeout = Math.Max(1000, m_dataService.GetSystemInfo().IsAvailableTimeout);
+			request.Timeout = Math.Max(1000, dataService.GetSystemInfo().IsAvailableTimeout);
 			if (content != null)
 			{
 				request.ContentType = "text/xml";

@@ -1,9 +1,9 @@
 using System;
-using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using OpenNETCF.WindowsCE;
+using PC600.DAL.BusinessLogic;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
 
@@ -28,7 +28,7 @@ namespace PC600.Services
 		public TimeService(IDataService dataService)
 		{
 			m_dataService = dataService;
-			m_offsetPath = SettingPath("ClockOffsetPath", "ClockOffset.txt");
+			m_offsetPath = DataService.SettingPath("ClockOffsetPath", "ClockOffset.txt");
 			m_offset = LoadOffset();
 			m_autoDst = dataService.DSTModeEnabled;
 
@@ -42,16 +42,6 @@ namespace PC600.Services
 				m_zone = FindZone(z => z.SystemTimeZone.Id == TimeZoneInfo.Local.Id)
 				         ?? new TimeZoneInformation(TimeZoneInfo.Local);
 			}
-		}
-
-		private static string SettingPath(string key, string fallback)
-		{
-			string path = ConfigurationManager.AppSettings[key];
-			if (string.IsNullOrEmpty(path))
-			{
-				path = fallback;
-			}
-			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
 		}
 
 		private TimeSpan LoadOffset()

@@ -1,9 +1,9 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using PC600.DAL.BusinessLogic;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
 
@@ -74,8 +74,7 @@ namespace PC600.Services
 			try
 			{
 				byte[] package = GetFromHost("update");
-				string folder = ConfigurationManager.AppSettings["UpdateFolder"];
-				folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.IsNullOrEmpty(folder) ? "Update" : folder);
+				string folder = DataService.SettingPath("UpdateFolder", "Update");
 				Directory.CreateDirectory(folder);
 				File.WriteAllBytes(Path.Combine(folder, name), package);
 			}
@@ -91,14 +90,7 @@ namespace PC600.Services
 
 		private byte[] GetFromHost(string relativeUrl)
 		{
-			string address = m_dataService.GetWebServiceAddress();
-			if (address.Length == 0)
-			{
-				throw new WebException("No host address is set.");
-			}
-			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(address.TrimEnd('/') + "/"), relativeUrl));
-			request.Timeout = Math.Max(1000, m_dataService.GetSystemInfo().IsAvailableTimeout);
-			using (WebResponse response = request.GetResponse())
+			using (WebResponse response = HostSyncService.Request(m_dataService, relativeUrl, "GET", null))
 			using (Stream stream = response.GetResponseStream())
 			using (MemoryStream content = new MemoryStream())
 			{

@@ -10,13 +10,14 @@ using PC600.DAL.BusinessEntities;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
+using PC600.Services;
 
 namespace PC600.DAL.BusinessLogic
 {
 	/// <summary>
 	/// The terminal's local store. The tables are held in memory and the whole store is saved to
 	/// one XML file after each change. On first start the file is made from the factory settings
-	/// (the appSettings key "SeedDataPath", by default SeedData.xml beside the program). Callers get copies of the rows; a change is kept only
+	/// (SeedData.xml beside the program). Callers get copies of the rows; a change is kept only
 	/// when it comes back through an update member.
 	/// </summary>
 	public class DataService : IDataService
@@ -29,8 +30,11 @@ namespace PC600.DAL.BusinessLogic
 		private static readonly XmlSerializer s_serializer = new XmlSerializer(typeof(DataStoreContent));
 
 		private readonly object m_lock = new object();
+		private const string HostAddressKey = "HostAddress";
+
 		private readonly string m_path;
 		private DataStoreContent m_data;
+		private string m_hostAddress = ConfigurationManager.AppSettings[HostAddressKey] ?? string.Empty;
 
 		/// <summary>The store in the file named by the appSettings key "DataStorePath".</summary>
 		public DataService()
@@ -49,12 +53,13 @@ namespace PC600.DAL.BusinessLogic
 				{
 					Directory.CreateDirectory(directory);
 				}
-				File.Copy(SettingPath("SeedDataPath", "SeedData.xml"), m_path, true);
+				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeedData.xml"), m_path, true);
 			}
 			m_data = Load();
 		}
 
-		private static string SettingPath(string key, string fallback)
+		/// <summary>The path the appSettings key names (or the fallback), beside the program.</summary>
+		internal static string SettingPath(string key, string fallback)
 		{
 			string path = ConfigurationManager.AppSettings[key];
 			if (string.IsNullOrEmpty(path))
@@ -799,7 +804,17 @@ namespace PC600.DAL.BusinessLogic
 		/// <summary>The host's service address: the appSettings key "HostAddress" (a URL), or empty.</summary>
 		public string GetWebServiceAddress()
 		{
-			return ConfigurationManager.AppSettings["HostAddress"] ?? string.Empty;
+			return m_hostAddress;
+		}
+
+		/// <summary>A new host address, kept as the "HostAddress" setting of the program's configuration file.</summary>
+		public void SetWebServiceAddress(string address)
+		{
+			Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+			config.AppSettings.Settings.Remove(HostAddressKey);
+			config.AppSettings.Settings.Add(HostAddressKey, address);
+			config.Save(ConfigurationSaveMode.Modified);
+			m_hostAddress = address;
 		}
 
 		/// <summary>The host's service answers (GET {HostAddress}/ping).</summary>
@@ -816,16 +831,9 @@ namespace PC600.DAL.BusinessLogic
 
 		private bool HostAnswers(string relativeUrl)
 		{
-			string address = GetWebServiceAddress();
-			if (address.Length == 0)
-			{
-				return false;
-			}
 			try
 			{
-				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(address.TrimEnd('/') + "/"), relativeUrl));
-				request.Timeout = Math.Max(1000, GetSystemInfo().IsAvailableTimeout);
-				using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+				using (HttpWebResponse response = (HttpWebResponse)HostSyncService.Request(this, relativeUrl, "GET", null))
 				{
 					return response.StatusCode == HttpStatusCode.OK;
 				}
