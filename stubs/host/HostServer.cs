@@ -4,7 +4,7 @@
 // send are kept in memory.
 //   GET  /ping                          200 while the host runs
 //   GET  /terminals/{serial}            200 for a terminal serial the file lists, else 404
-//   GET  /data                          the host's tables (<DataStore>: departments, employees, ...)
+//   GET  /data                          the host's tables (<DataStore>: departments, employees, face templates)
 //                                       in the shape of the terminal's store file
 //   POST /terminals/{serial}/punches    a <Punches> document of punch rows from that terminal
 //   GET  /punches                       every punch received, each marked with its terminal

@@ -4,7 +4,9 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using CT7x.Shell;
+using FaceID;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
@@ -72,6 +74,18 @@ namespace CT7x.Tests
             }
         }
 
+        // Frames of a face of the kind until done: for 5 s after an identification none is matched.
+        private void ScanUntil(Func<bool> done, int kind)
+        {
+            for (int i = 0; !done(); i++)
+            {
+                Assert.True(i < 100, "no frame matched");
+                if (Directory.GetFiles(CameraFolder).Length == 0)
+                    PutFrame(kind, 0, 0, i);
+                Thread.Sleep(100);
+            }
+        }
+
         // A new employee whose face is enrolled from the enrollment view; leaving the completion
         // view saves the template.
         private IEmployee EnrollFace(int kind)
@@ -101,19 +115,55 @@ namespace CT7x.Tests
         }
 
         [Fact]
+        public void AFaceTemplateSyncedFromTheHostRecognisesItsSupervisorWithEnrollShown()
+        {
+            // A template made from a frame of face kind 3 (enrolled by no other test), as face
+            // enrollment makes one, held by the host for a supervisor of its own.
+            byte[] template;
+            using (var verify = new FaceVerify())
+            {
+                byte[,] gray = MakeFace(3);
+                FaceLayout face;
+                EyesLayout eyes;
+                Assert.Equal(HWFR_ErrorCode.HW_OK, verify.Detect(gray, true, out face, out eyes));
+                var cell = new FaceTemplateCell(0, 0, new byte[verify.MaxTemplateBufferSize]);
+                Assert.Equal(HWFR_ErrorCode.HW_OK, verify.AddTemplate(gray, eyes, ref cell));
+                template = cell.Template;
+            }
+            string pin = NextPIN();
+            string hostData = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N") + ".xml");
+            new XElement("Host", new XElement("Terminals", new XElement("Terminal", Store.GetSystemInfo().DeviceSerialNumber)), new XElement("DataStore",
+                new XElement("Employees", new XElement("Employee",
+                    new XElement("EmployeeID", 900), new XElement("GUID", Guid.NewGuid()), new XElement("EmployeePIN", pin),
+                    new XElement("LastName", "Host" + pin), new XElement("EmployeeClass", new XElement("EmployeeClassID", EntityService.SupervisorClass.EmployeeClassID)),
+                    new XElement("SupportedUserValidationTypes", (int)UserValidationTypes.FaceScan))),
+                new XElement("FaceTemplates", new XElement("FaceIdTemplate",
+                    new XElement("EmployeeID", 900), new XElement("FaceNumber", 1), new XElement("Template", Convert.ToBase64String(template))))))
+                .Save(hostData);
+            try
+            {
+                SyncNow(hostData);
+            }
+            finally
+            {
+                File.Delete(hostData);
+            }
+
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+            m_shell.Ui(() => m_shell.Navigation.NavigateForward<PinEntryScanView>());
+            ScanUntil(() => m_shell.Ui(() => m_shell.Navigation.CurrentView) is SelectTransactionView, 3);
+            SelectTransactionView view = m_shell.WaitForView<SelectTransactionView>();
+            Assert.Equal(pin, m_shell.Ui(() => Faces.LastEmployeeFaceScan.EmployeePIN));
+            Assert.True(m_shell.Ui(() => Field<Control>(view, "mTileEnrollMenu").Visible));
+        }
+
+        [Fact]
         public void FaceNobodyEnrolledIsNotIdentified()
         {
             EnrollFace(1);
 
             m_shell.Ui(() => m_shell.Navigation.NavigateForward<PinEntryScanView>());
-            // Frames until one is matched: for 5 s after an identification none is.
-            for (int i = 0; m_shell.Ui(() => Faces.FaceIdentifyStatus) != "Unknown face"; i++)
-            {
-                Assert.True(i < 100, "no frame matched");
-                if (Directory.GetFiles(CameraFolder).Length == 0)
-                    PutFrame(2, 0, 0, i);
-                Thread.Sleep(100);
-            }
+            ScanUntil(() => m_shell.Ui(() => Faces.FaceIdentifyStatus) == "Unknown face", 2);
             Assert.IsType<PinEntryScanView>(m_shell.Ui(() => m_shell.Navigation.CurrentView));
         }
 

@@ -4,7 +4,6 @@ using System.Net;
 using System.Windows.Forms;
 using CT7x.Shell;
 using CT7x.Shell.Controls;
-using Host;
 using OpenNETCF.IoC;
 using PC600.Infrastructure;
 using PC600.Infrastructure.BusinessEntities;
@@ -67,18 +66,8 @@ namespace CT7x.Tests
         {
             IEmployee employee = AddEmployee("Sync", UserValidationTypes.PIN);
             Store.AddPunch(Store.CreateRegistrationForEmployee(employee, Now, 0, TransactionTypes.PunchClock));
-            HostServer host = HostTests.StartHost();
-            try
-            {
-                AdminMenuView menu = OpenAdminMenu();
-                Click(menu, "syncNow");
-                // The downloading view closes when the sync has finished.
-                Until(() => m_shell.Ui(() => m_shell.Navigation.CurrentView) == menu, "the sync did not finish");
-            }
-            finally
-            {
-                host.Stop();
-            }
+            SyncNow();
+
             Assert.Equal("Baker", Store.GetEmployeeByPIN("1011").Single().LastName);
             Assert.Empty(Store.GetUnsentPunches());
         }

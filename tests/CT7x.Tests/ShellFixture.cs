@@ -212,6 +212,23 @@ namespace CT7x.Tests
             return m_shell.WaitForView<AdminMenuView>();
         }
 
+        /// <summary>Sync Now from the Settings menu with the host stand-in up (its sample data, or the given file).</summary>
+        protected void SyncNow(string hostDataFile = null)
+        {
+            Host.HostServer host = HostTests.StartHost(hostDataFile);
+            try
+            {
+                AdminMenuView menu = OpenAdminMenu();
+                Click(menu, "syncNow");
+                // The downloading view closes when the sync has finished.
+                Until(() => m_shell.Ui(() => m_shell.Navigation.CurrentView) == menu, "the sync did not finish");
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
         protected static void Until(Func<bool> condition, string what, int seconds = 10)
         {
             for (int i = 0; !condition(); i++)

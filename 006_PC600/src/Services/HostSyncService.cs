@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -15,9 +16,10 @@ namespace PC600.Services
 {
 	/// <summary>
 	/// Sync with the host, asked for by Sync Now ("HostSyncImmediate") and, in hosted mode, after a
-	/// fingerprint enrollment ("event:HostSyncRequired"). A sync downloads the host's departments and employees
-	/// (GET {HostAddress}/data, the tables in the shape of the store's file) into the store, an employee
-	/// being the stored one with the same GUID or a new one, then sends the punches the host has not
+	/// fingerprint enrollment ("event:HostSyncRequired"). A sync downloads the host's departments,
+	/// employees and their face templates (GET {HostAddress}/data, the tables in the shape of the
+	/// store's file) into the store, an employee being the stored one with the same GUID or a new
+	/// one, then sends the punches the host has not
 	/// had (POST {HostAddress}/terminals/{serial}/punches). A failure is logged and published as
 	/// "event:HostConnectionError" after the sync's finished event.
 	/// </summary>
@@ -151,8 +153,11 @@ namespace PC600.Services
 			}
 			IEnvironment global = m_dataService.GetEnvironmentsByID(m_dataService.GetSystemInfo().GlobalEnvironmentID).FirstOrDefault();
 			IEmployee[] stored = m_dataService.GetEmployeeList().ToArray();
+			// The host's employee IDs and this terminal's, for the face templates.
+			Dictionary<int, int> employeeIDs = new Dictionary<int, int>();
 			foreach (Employee employee in data.Employees)
 			{
+				int hostID = employee.EmployeeID;
 				if (employee.Environment == null)
 				{
 					((IEmployee)employee).Environment = global;
@@ -177,6 +182,39 @@ namespace PC600.Services
 				if (error != EmployeeErrorType.Success)
 				{
 					m_logService.Log(LogZone.Warning, "Host employee " + employee.EmployeeNumber + " not stored: " + error);
+				}
+				else
+				{
+					employeeIDs[hostID] = employee.EmployeeID;
+				}
+			}
+			StoreFaceTemplates(data.FaceTemplates, employeeIDs);
+		}
+
+		/// <summary>
+		/// The host's face templates of the employees stored, each replacing the stored template of
+		/// its employee with the same lock state, or added.
+		/// </summary>
+		private void StoreFaceTemplates(IEnumerable<FaceIdTemplate> templates, Dictionary<int, int> employeeIDs)
+		{
+			IFaceIdTemplate[] stored = m_dataService.GetAllFaceIdTemplates();
+			foreach (FaceIdTemplate template in templates)
+			{
+				int employeeID;
+				if (!employeeIDs.TryGetValue(template.EmployeeID, out employeeID))
+				{
+					continue;
+				}
+				template.EmployeeID = employeeID;
+				IFaceIdTemplate existing = stored.FirstOrDefault(t => t.EmployeeID == employeeID && t.IsLocked == template.IsLocked && !t.IsDeleted);
+				if (existing != null)
+				{
+					template.FaceIdTemplateID = existing.FaceIdTemplateID;
+					m_dataService.UpdateFaceIdTemplate(template, false);
+				}
+				else
+				{
+					m_dataService.AddFaceIdTemplate(template);
 				}
 			}
 		}
