@@ -652,6 +652,15 @@ namespace CT7x.Shell
             NavigationService.ShowConnectionError();
         }
 
+        /// <summary>
+        /// A software update whose download failed ends in the update error.
+        /// </summary>
+        [EventSubscription("event:UpdateFailed", ThreadOption.UserInterface)]
+        public void OnUpdateFailed(object sender, EventArgs e)
+        {
+            NavigationService.ShowCheckUpdateError("The update could not be downloaded");
+        }
+
         public void ChangeCurrentDate(DateTime newDate)
         {
             // Only the date is replaced, and the clock's current time of day is kept. Picking 2

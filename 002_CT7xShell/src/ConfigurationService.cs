@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
+using OpenNETCF.IoC;
 
 namespace CT7x.Shell
 {
@@ -125,6 +126,19 @@ namespace CT7x.Shell
                     Directory.CreateDirectory(folder);
                 }
                 settings.Save(path);
+            }
+        }
+
+        /// <summary>
+        /// A factory reset drops the user's settings: the appSettings values count again.
+        /// </summary>
+        [EventSubscription("event:FactoryResetRequested", ThreadOption.Caller)]
+        public void OnFactoryResetRequested(object sender, EventArgs e)
+        {
+            lock (m_lock)
+            {
+                File.Delete(UserSettingsPath);
+                m_userSettings = null;
             }
         }
 

@@ -15,11 +15,6 @@ namespace CT7x.Shell
     {
         private static readonly DateTimeFormatInfo s_format = CultureInfo.InvariantCulture.DateTimeFormat;
 
-        /// <summary>
-        /// The prefix "(GMT+hh:mm) " that the device list puts before a zone name.
-        /// </summary>
-        private const string ZoneOffsetPrefix = "(GMT";
-
         private static readonly ResourceManager Table = new ResourceManager("CT7x.Shell.StringService", typeof(StringService).Assembly);
 
         /// <summary>
@@ -99,9 +94,8 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// The name a time zone is stored under: the offset prefix of the device list is dropped
-        /// and spaces become underscores, so "(GMT-05:00) America/New York" is stored as
-        /// "America/New_York", the zone's name in the zone database.
+        /// The name a time zone is stored under: its display name with underscores for spaces, so
+        /// "-05 New York" is stored as "-05_New_York".
         /// </summary>
         public string TimeZoneNameToStore(string displayName)
         {
@@ -109,16 +103,7 @@ namespace CT7x.Shell
             {
                 return string.Empty;
             }
-            string name = displayName.Trim();
-            if (name.StartsWith(ZoneOffsetPrefix, StringComparison.Ordinal))
-            {
-                int end = name.IndexOf(')');
-                if (end > 0)
-                {
-                    name = name.Substring(end + 1).Trim();
-                }
-            }
-            return name.Replace(' ', '_');
+            return displayName.Trim().Replace(' ', '_');
         }
     }
 

@@ -15,11 +15,12 @@ namespace OpenNETCF.WindowsCE
         public TimeZoneInformation(TimeZoneInfo zone)
         {
             m_zone = zone;
-            // The zone database's own display name is often just an abbreviation, so the device
-            // style "(GMT-05:00) America/New York" is built from the offset and the zone id.
+            // The zone database's own display name is often just an abbreviation, so a name short
+            // enough for the zone buttons is built from the offset and the city of the zone id:
+            // "-05 New York", "+05:30 Kolkata" (sorted as text, they stay in the order of offsets).
             TimeSpan offset = zone.BaseUtcOffset;
-            DisplayName = string.Format(CultureInfo.InvariantCulture, "(GMT{0}{1:hh\\:mm}) {2}",
-                                        offset < TimeSpan.Zero ? "-" : "+", offset, zone.Id.Replace('_', ' '));
+            DisplayName = string.Format(CultureInfo.InvariantCulture, offset.Minutes == 0 ? "{0}{1:hh} {2}" : "{0}{1:hh\\:mm} {2}",
+                                        offset < TimeSpan.Zero ? "-" : "+", offset, zone.Id.Substring(zone.Id.LastIndexOf('/') + 1).Replace('_', ' '));
             StandardName = string.IsNullOrEmpty(zone.StandardName) ? zone.Id : zone.StandardName;
             DaylightName = string.IsNullOrEmpty(zone.DaylightName) ? StandardName : zone.DaylightName;
         }

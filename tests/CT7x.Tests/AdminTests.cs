@@ -11,6 +11,7 @@ using CT7x.Shell.Controls;
 using Host;
 using OpenNETCF.IoC;
 using OpenNETCF.Schedule;
+using PC600.DAL.BusinessLogic;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
@@ -105,7 +106,8 @@ namespace CT7x.Tests
             Click(m_shell.WaitForView<AdminSupportMenuView>(), "errorLogButton");
             EventLogView log = m_shell.WaitForView<EventLogView>();
 
-            Assert.Equal(detail, m_shell.Ui(() => log.Controls.OfType<LogItem>().First(i => i.Visible).Item.EventDetail));
+            // The newest entry is on the first row.
+            Assert.Equal(detail, m_shell.Ui(() => Field<LogItem[]>(log, "m_buttons")[0].Item.EventDetail));
         }
 
         [Fact]
@@ -151,9 +153,11 @@ namespace CT7x.Tests
         }
 
         [Fact]
-        public void FactoryResetRemovesAllFingerprintTemplatesAndHardResetsTheDevice()
+        public void FactoryResetRestoresTheFactorySettingsRemovesTheFingerprintsAndHardResetsTheDevice()
         {
             IEmployee employee = AddEmployee("Reset", UserValidationTypes.None);
+            Store.AddPunch(Store.CreateRegistrationForEmployee(employee, Now, 0, TransactionTypes.PunchClock));
+            RootWorkItem.Services.Get<ConfigurationService>().SetUserValue("Use24HourClock", "true");
             string blocks = string.Join(" ", Enumerable.Repeat("0.5", 256));
             DPUruNet.Fmd fmd = DPUruNet.Fmd.DeserializeXml("<Fmd Format=\"ANSI\" Columns=\"16\" Rows=\"16\"><Cos2>" + blocks
                 + "</Cos2><Sin2>" + blocks + "</Sin2><Frequency>" + blocks + "</Frequency></Fmd>");
@@ -174,6 +178,11 @@ namespace CT7x.Tests
                 Until(() => Regex.Matches(DeviceLog, "reset\thard").Count == resets + 1, "the device was hard reset");
                 Assert.Empty(Store.GetAllFingerprintFMDs());
                 Assert.Empty(storage.Templates);
+                // The next start finds a new terminal.
+                var restarted = new DataService(Setting("DataStorePath"));
+                Assert.Empty(restarted.GetEmployeeList());
+                Assert.Empty(restarted.GetUnsentPunches());
+                Assert.False(File.Exists(Setting("UserSettingsFile")));
             }
             finally
             {
@@ -181,32 +190,59 @@ namespace CT7x.Tests
             }
         }
 
-        [Fact]
-        public void TheUpdateCheckReportsANewerHostVersionAndNoUpdateForTheSameVersion()
+        // The host stand-in's data (read again at each request) offers a version of the program.
+        private static void Offer(string dataFile, int revisionsLater)
         {
             Version version = typeof(AdminMenuView).Assembly.GetName().Version;
+            version = new Version(version.Major, version.Minor, version.Build, version.Revision + revisionsLater);
+            File.WriteAllText(dataFile, "<Host><LatestVersion>" + version + "</LatestVersion></Host>");
+        }
+
+        // Check for Updates from the Settings menu with the host stand-in offering a newer version
+        // from a data file of its own; the test goes on from the offer with the menu and that file.
+        private void OnUpdateOffered(Action<AdminMenuView, string> test)
+        {
             string dataFile = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N") + ".xml");
-            Action<Version> offer = v => File.WriteAllText(dataFile, "<Host><LatestVersion>" + v + "</LatestVersion></Host>");
-            offer(new Version(version.Major, version.Minor, version.Build, version.Revision + 1));
+            Offer(dataFile, 1);
             HostServer host = HostTests.StartHost(dataFile);
             try
             {
                 AdminMenuView menu = OpenAdminMenu();
                 ClickAndGoOn(menu, "updates");
                 Until(() => Regex.IsMatch(CurrentAlertText() ?? string.Empty, "(Critical update|Software update) available"), "an update is offered");
-                // A tap on the header counts as No: back to the menu.
-                Click(m_shell.Ui(() => m_shell.Navigation.CurrentView.HeaderBlock));
-                m_shell.WaitForView<AdminMenuView>();
-
-                offer(version);
-                ClickAndGoOn(menu, "updates");
-                Until(() => CurrentAlertText() == "|The software is up to date", "no update is offered");
+                test(menu, dataFile);
             }
             finally
             {
                 host.Stop();
                 File.Delete(dataFile);
             }
+        }
+
+        [Fact]
+        public void TheUpdateCheckReportsANewerHostVersionAndNoUpdateForTheSameVersion()
+        {
+            OnUpdateOffered((menu, dataFile) =>
+            {
+                // A tap on the header counts as No: back to the menu.
+                Click(m_shell.Ui(() => m_shell.Navigation.CurrentView.HeaderBlock));
+                m_shell.WaitForView<AdminMenuView>();
+
+                Offer(dataFile, 0);
+                ClickAndGoOn(menu, "updates");
+                Until(() => CurrentAlertText() == "|The software is up to date", "no update is offered");
+            });
+        }
+
+        [Fact]
+        public void AnUpdateWhosePackageTheHostCannotServeEndsInTheUpdateError()
+        {
+            OnUpdateOffered((menu, dataFile) =>
+            {
+                // Yes (or OK for a critical update) installs it.
+                Yes(m_shell.Ui(() => m_shell.Navigation.CurrentView));
+                Until(() => CurrentAlertText() == "|Unable to check for updates", "the update error is shown");
+            });
         }
     }
 }

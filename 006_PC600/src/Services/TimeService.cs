@@ -109,7 +109,7 @@ namespace PC600.Services
 				return null;
 			}
 			name = name.Trim();
-			return FindZone(z => Same(z.DisplayName, name) || Same(z.StandardName, name) || Same(z.DaylightName, name)
+			return FindZone(z => Same(z.DisplayName, name) || Same(z.DisplayName.Replace(' ', '_'), name) || Same(z.StandardName, name) || Same(z.DaylightName, name)
 			                     || Same(z.SystemTimeZone.Id, name) || Same(z.SystemTimeZone.Id.Replace('_', ' '), name));
 		}
 

@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using OpenNETCF;
+using OpenNETCF.IoC;
 using PC600.DAL.BusinessLogic;
 using PC600.Infrastructure.Constants;
 using PC600.Infrastructure.Services;
@@ -59,9 +61,13 @@ namespace PC600.Services
 			return latest > m_programVersion ? UpdateAvailableStatus.UpdateAvailable : UpdateAvailableStatus.NoUpdate;
 		}
 
+		/// <summary>A download that failed (published on the worker thread).</summary>
+		[EventPublication("event:UpdateFailed")]
+		public event EventHandler UpdateFailed;
+
 		/// <summary>
 		/// Downloads the package on a worker thread, then restarts the terminal. A failed download is
-		/// logged and the terminal keeps running.
+		/// logged and published, and the terminal keeps running.
 		/// </summary>
 		public void BeginUpdate()
 		{
@@ -82,6 +88,7 @@ namespace PC600.Services
 			{
 				if (!(e is WebException || e is IOException || e is UriFormatException)) throw;
 				m_logService.Log(LogZone.Error, "Software update failed: " + e.Message);
+				UpdateFailed.Fire(this, EventArgs.Empty);
 				return;
 			}
 			m_logService.Log(LogZone.Warning, "Software update " + name + " downloaded, restarting");

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Xml.Serialization;
+using OpenNETCF.IoC;
 using PC600.DAL.BusinessEntities;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
@@ -53,9 +54,26 @@ namespace PC600.DAL.BusinessLogic
 				{
 					Directory.CreateDirectory(directory);
 				}
-				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeedData.xml"), m_path, true);
+				File.Copy(SeedPath, m_path, true);
 			}
 			m_data = Load();
+		}
+
+		/// <summary>The factory settings: SeedData.xml beside the program.</summary>
+		private static string SeedPath
+		{
+			get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeedData.xml"); }
+		}
+
+		/// <summary>A factory reset puts the factory settings back in the store.</summary>
+		[EventSubscription("event:FactoryResetRequested", ThreadOption.Caller)]
+		public void OnFactoryResetRequested(object sender, EventArgs e)
+		{
+			lock (m_lock)
+			{
+				File.Copy(SeedPath, m_path, true);
+				m_data = Load();
+			}
 		}
 
 		/// <summary>The path the appSettings key names (or the fallback), beside the program.</summary>
