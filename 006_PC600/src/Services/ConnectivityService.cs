@@ -14,9 +14,9 @@ namespace PC600.Services
 	/// <summary>
 	/// The terminal's connection to the host at the store's host address (the appSettings key
 	/// "HostAddress", a URL). RefreshConnectionState reaches the host (the store's TestHostedMode and
-	/// DoesTerminalExist) and raises the events of what
-	/// changed (state, hosted mode and terminal on the first refresh), on the caller's thread. It runs
-	/// by itself every RefreshInterval, so the state follows the host coming and going.
+	/// DoesTerminalExist) and raises the events of what changed (state, hosted mode and terminal on
+	/// the first refresh), on the caller's thread. It runs by itself every RefreshInterval, so the
+	/// state follows the host coming and going.
 	/// </summary>
 	public class ConnectivityService : IConnectivityService
 	{

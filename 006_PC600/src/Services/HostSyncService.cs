@@ -19,9 +19,9 @@ namespace PC600.Services
 	/// fingerprint enrollment ("event:HostSyncRequired"). A sync downloads the host's departments,
 	/// employees and their face templates (GET {HostAddress}/data, the tables in the shape of the
 	/// store's file) into the store, an employee being the stored one with the same GUID or a new
-	/// one, then sends the punches the host has not
-	/// had (POST {HostAddress}/terminals/{serial}/punches). A failure is logged and published as
-	/// "event:HostConnectionError" after the sync's finished event.
+	/// one, then sends the punches the host has not had (POST {HostAddress}/terminals/{serial}/punches).
+	/// A failure is logged and published as "event:HostConnectionError" after the sync's finished
+	/// event.
 	/// </summary>
 	public class HostSyncService
 	{

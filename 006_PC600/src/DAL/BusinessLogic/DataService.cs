@@ -30,9 +30,9 @@ namespace PC600.DAL.BusinessLogic
 
 		private static readonly XmlSerializer s_serializer = new XmlSerializer(typeof(DataStoreContent));
 
-		private readonly object m_lock = new object();
 		private const string HostAddressKey = "HostAddress";
 
+		private readonly object m_lock = new object();
 		private readonly string m_path;
 		private DataStoreContent m_data;
 		private string m_hostAddress = ConfigurationManager.AppSettings[HostAddressKey] ?? string.Empty;
