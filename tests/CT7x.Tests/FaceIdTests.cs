@@ -25,7 +25,7 @@ namespace CT7x.Tests
 
         // A made grey face, 240 x 200: an oval on a dark ground with eyes, brows, nose and mouth.
         // Kind picks the features; dx, dy, scale and noise make another frame of the same face.
-        internal static byte[,] MakeFace(int kind, int dx = 0, int dy = 0, double scale = 1.0, Random noise = null)
+        private static byte[,] MakeFace(int kind, int dx = 0, int dy = 0, double scale = 1.0, Random noise = null)
         {
             var img = new byte[200, 240];
             double cx = 120 + dx, cy = 100 + dy, s = scale;
@@ -60,8 +60,8 @@ namespace CT7x.Tests
             get { return m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<FaceIdPresenter>()); }
         }
 
-        // One camera frame of a made face (MakeFace): kind picks the features; dx,
-        // dy and seed make another frame of the same face.
+        // One camera frame of a made face (MakeFace): kind picks the features; dx, dy and seed make
+        // another frame of the same face.
         private static void PutFrame(int kind, int dx, int dy, int seed)
         {
             byte[,] face = MakeFace(kind, dx, dy, 1.0, new Random(seed));
