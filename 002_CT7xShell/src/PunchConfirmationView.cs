@@ -172,12 +172,13 @@ namespace CT7x.Shell
 
         /// <summary>
         /// Splits fractional hours into whole hours and two-digit minutes, e.g. 7.75 becomes
-        /// "7:45". Minutes are rounded by the format and not carried, so 7.999 gives "7:60".
+        /// "7:45". Minutes are rounded before the split, so 7.999 gives "8:00".
         /// </summary>
         private string ConvertFractionalHoursToHoursAndMinutes(double hours)
         {
-            var remainder = Math.Floor(hours);
-            var minutes = (hours - remainder) * 60;
+            var minutes = Math.Round(hours * 60, MidpointRounding.AwayFromZero);
+            var remainder = Math.Floor(minutes / 60);
+            minutes -= remainder * 60;
             return $"{remainder}:{minutes:00}";
         }
 
@@ -273,6 +274,11 @@ namespace CT7x.Shell
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (null != m_backBuffer))
+            {
+                m_backBuffer.Dispose();
+                m_backBuffer = null;
             }
             base.Dispose(disposing);
         }

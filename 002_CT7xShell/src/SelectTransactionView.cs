@@ -53,11 +53,12 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// Only the Tick handler is detached here. The timer itself stays with the view.
+        /// The Tick handler is detached and the timer released with the view.
         /// </summary>
         protected override void ReleaseResources()
         {
             mCountdownTimer.Tick -= new EventHandler(mCountdownTimer_Tick);
+            mCountdownTimer.Dispose();
 
             base.ReleaseResources();
         }
@@ -76,6 +77,7 @@ namespace CT7x.Shell
             // view would leave secsTimer at 0, and the first tick would take it to -1, which never
             // matches the == 0 check, so no default would run.
             this.secsTimer = 3;
+            pboxTimer.Image = GraphicsService.Images.FaceIds.SelectTrans_2Sec;
             
             mCountdownTimer.Enabled = true;
 

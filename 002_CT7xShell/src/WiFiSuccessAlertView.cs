@@ -49,7 +49,7 @@ namespace CT7x.Shell
             using (SolidBrush brForeColor = new SolidBrush(ForeColor))
             {
                 #region Draw Green Check
-                Bitmap img = global::CT7x.Shell.Properties.Resources.wifi_green;
+                using Bitmap img = global::CT7x.Shell.Properties.Resources.wifi_green;
                 // Centred horizontally: on an 800-wide view a 200-wide icon starts at x = 300.
                 int x = (Width - img.Width) / 2;
                 int y = 120;

@@ -37,6 +37,7 @@ namespace CT7x.Shell.Controls
 		protected override void OnResize(EventArgs e)
 		{
 			ResetBuffers();
+			base.OnResize(e);
 		}
 
 		private Color m_activeColor;
@@ -192,6 +193,10 @@ namespace CT7x.Shell.Controls
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+			}
+			if (disposing)
+			{
+				ResetBuffers();
 			}
 			base.Dispose(disposing);
 		}

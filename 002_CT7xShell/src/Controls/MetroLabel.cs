@@ -108,6 +108,7 @@ namespace CT7x.Shell.Controls
         protected override void OnResize(EventArgs e)
         {
             ResetBuffers();
+            base.OnResize(e);
         }
 
         private void ResetBuffers()
@@ -184,6 +185,7 @@ namespace CT7x.Shell.Controls
             if (disposing)
             {
                 components?.Dispose();
+                ResetBuffers();
             }
 
             base.Dispose(disposing);

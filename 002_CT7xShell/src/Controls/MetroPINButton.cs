@@ -76,6 +76,7 @@ namespace CT7x.Shell.Controls
             if (disposing)
             {
                 components?.Dispose();
+                m_transparent.Dispose();
             }
 
             ResetBuffers();
@@ -85,6 +86,7 @@ namespace CT7x.Shell.Controls
         protected override void OnResize(EventArgs e)
         {
             ResetBuffers();
+            base.OnResize(e);
         }
 
 
@@ -141,7 +143,7 @@ namespace CT7x.Shell.Controls
                         // With no secondary text the main text is centred both ways; otherwise the
                         // main text sits at the top margin and the secondary at the bottom margin,
                         // each inside the border.
-                        if (SecondaryText == null)
+                        if (SecondaryText.IsNullOrEmpty())
                         {
                             gfx.DrawString(Text, Font, foreColor, (Width - measure.Width) / 2.0f, (Height - measure.Height) / 2.0f);
                         }

@@ -70,6 +70,7 @@ namespace CT7x.Shell.Controls
         protected override void OnResize(EventArgs e)
         {
             ResetBuffer();
+            base.OnResize(e);
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
@@ -110,6 +111,7 @@ namespace CT7x.Shell.Controls
             int y = (this.Height - image.Height) / 2;
 
             e.Graphics.DrawImage(image, x, y);
+            image.Dispose();
         }
 
         void ResetBuffer()
@@ -184,6 +186,10 @@ namespace CT7x.Shell.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                ResetBuffer();
             }
             base.Dispose(disposing);
         }

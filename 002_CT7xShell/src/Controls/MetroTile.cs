@@ -241,6 +241,12 @@ namespace CT7x.Shell.Controls
             }
         }
 
+        protected override void OnResize(EventArgs e)
+        {
+            ResetBuffers();
+            base.OnResize(e);
+        }
+
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             // we don't paint the background, we paint OnPaint instead
@@ -311,6 +317,10 @@ namespace CT7x.Shell.Controls
             if (disposing)
             {
                 components?.Dispose();
+                m_holdTimer?.Dispose();
+                m_pressTimer?.Dispose();
+                ResetBuffers();
+                m_transparency.Dispose();
             }
 
             base.Dispose(disposing);

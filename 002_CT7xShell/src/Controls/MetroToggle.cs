@@ -113,6 +113,8 @@ namespace CT7x.Shell.Controls
                 // margin; example: 100x40 with border 3 gives an inner 92x30 at (4,5).
                 graphics.FillRectangle(backBrush, 1 + BorderWidth, 2 + BorderWidth, this.Width - 2 * (1 + BorderWidth), this.Height - 2 * (2 + BorderWidth));
             }
+
+            base.OnResize(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -241,6 +243,11 @@ namespace CT7x.Shell.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (m_background != null))
+            {
+                m_background.Dispose();
+                m_background = null;
             }
             base.Dispose(disposing);
         }

@@ -85,6 +85,7 @@ namespace CT7x.Shell.Controls
         {
             // if they change the size we need to repaint them
             ResetBuffers();
+            base.OnResize(e);
         }
 
         /// <summary>
@@ -210,7 +211,7 @@ namespace CT7x.Shell.Controls
                     downGraphics.FillRectangle(activeBrush,
                         this.BorderWidth, this.BorderWidth, this.Width - 2 * this.BorderWidth, this.Height - 2 * this.BorderWidth);
 
-                    Image upImage = GetUpImage(), downImage = GetDownImage();
+                    using Image upImage = GetUpImage(), downImage = GetDownImage();
                     const int left = 14;
                     // Centres the icon vertically; the name then sits 9 pixels above the icon top
                     // and the status line ends 3 pixels below the icon bottom.
