@@ -84,7 +84,7 @@ namespace CT7x.Shell
 
             this.hourUp.BackColor = Color.Black;
             this.hourUp.ActiveColor = base.GraphicsService.Colors.ThemeColor;
-            this.hour.ForeColor = base.GraphicsService.Colors.TextColor;
+            this.hourUp.ForeColor = base.GraphicsService.Colors.TextColor;
             this.hourUp.UpImage = base.GraphicsService.Images.General.UpOnBlack;
             this.hourUp.DownImage = base.GraphicsService.Images.General.UpOnTheme;
             this.hourUp.EnablePressAndHold = true;

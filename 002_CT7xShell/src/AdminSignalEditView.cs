@@ -240,7 +240,7 @@ namespace CT7x.Shell
 
             foreach (CheckedImageButton cib in cibs)
             {
-                cib.Click -= new EventHandler(dayWeek_Click);
+                cib.MouseDown -= new MouseEventHandler(dayWeek_Click);
             }
 
             // hour

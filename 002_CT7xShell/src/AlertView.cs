@@ -88,8 +88,8 @@ namespace CT7x.Shell
         }
 
         /// <summary>
-        /// Changing content drops the cached buffer so that the next paint shows the new text. The
-        /// title label and picture box are only filled in InitializeControls.
+        /// Changing content drops the cached buffer so that the next paint shows the new text, and
+        /// refills the title label and picture box.
         /// </summary>
         public void Update(
             string headerPrimaryText, string headerSecondaryText, string titleText, 
@@ -101,6 +101,8 @@ namespace CT7x.Shell
             Text = text;
             Image = image;
             Watermark = watermark;
+            title.Text = titleText;
+            this.image.Image = image;
             ResetBuffers();
             Refresh();
         }

@@ -135,6 +135,7 @@ namespace CT7x.Shell
         {
             // Saves the choice as a boolean, where Online means live sync is enabled.
             Presenter.LiveSyncEnabled = (m_mode == ConnectionMode.PayClockOnline);
+            Presenter.NavigateBack();
         }
 
         private void cancel_Click(object sender, EventArgs e)

@@ -86,7 +86,7 @@ namespace CT7x.Shell
             {
                 if (key != null)
                 {
-                    key.SetValue(SCREEN, 0x10000);
+                    key.SetValue(SCREEN, 0);
                     // Flush commits the value to the registry store now rather than at some later
                     // point.
                     key.Flush();

@@ -192,6 +192,7 @@ namespace CT7x.Shell
         {
             base.OnDeactivated();
 
+            mImageRefreshTimer.Enabled = false;
             facePresenter.Disable();
             facePresenter.EventFaceScanned -= new EventHandler<GenericEventArgs<FaceID.FaceStatus>>(facePresenter_EventFaceScanned);
             facePresenter.EventFaceScanTimeout -= new EventHandler(facePresenter_EventFaceScanTimeout);

@@ -71,6 +71,7 @@ namespace CT7x.Shell
                     btnContext = FingerprintButton.ButtonContent.FaceScanLocked;
 
                 btnFaceScan.Content = btnContext;
+                btnFaceScan.Enabled = false;
             }
             else
             {

@@ -60,19 +60,15 @@ namespace CT7x.Shell
             get { return m_state; }
             set
             {
-                // The comparison reads m_state before the queued update has run. Two quick sets of
-                // the same new value can therefore both pass this check and both be queued.
                 if (value == DisplayState) return;
 
-                // m_state is assigned inside the marshalled callback, so DisplayState keeps
-                // returning the old value until the UI thread has run it. Setters may be called
-                // from non-UI threads, such as reader callbacks.
+                // m_state is assigned before the update is marshalled, so a later set is compared
+                // with the last requested value even while earlier updates are still queued.
+                // Setters may be called from non-UI threads, such as reader callbacks.
+                m_state = value;
                 this.BeginInvokeIfRequired(t =>
                 {
-                    m_state = value;
-                    // This switches on DisplayState, which reads m_state, so the assignment above
-                    // must stay before it.
-                    switch (DisplayState)
+                    switch (value)
                     {
                         case FingerprintBaseView.FingerprintDisplayState.Enroll0:
                             fpPicture.Image = this.GraphicsService.Images.Fingerprints.Enroll0;

@@ -158,7 +158,7 @@ namespace CT7x.Shell
         {
             get
             {
-                return lblAMPM_withImage.Visible;
+                return labelTimeWithImage.Visible;
             }
             set
             {

@@ -83,10 +83,10 @@ namespace CT7x.Shell
         {
             countdown--;
             // The reboot fires on the tick after the screen shows 0, that is about 31 seconds
-            // after start; the timer is not stopped, so later ticks call Reboot again while the
-            // device is still up.
+            // after start; the timer is stopped then, so Reboot is asked for once.
             if (countdown < 0)
             {
+                mRefreshTimer.Enabled = false;
                 Presenter.Reboot();
             }
 

@@ -77,7 +77,7 @@ namespace CT7x.Shell
 
 			hourUp.BackColor = System.Drawing.Color.Black;
 			hourUp.ActiveColor = this.GraphicsService.Colors.ThemeColor;
-			hour.ForeColor = this.GraphicsService.Colors.TextColor;
+			hourUp.ForeColor = this.GraphicsService.Colors.TextColor;
 			hourUp.UpImage = this.GraphicsService.Images.General.UpOnBlack;
 			hourUp.DownImage = this.GraphicsService.Images.General.UpOnTheme;
 			hourUp.EnablePressAndHold = true;
