@@ -568,9 +568,13 @@ namespace CT7x.Shell
                 Context.HostedMode = value;
                 if (value == HostedModeEnabled) return;
 
-                // The user can cancel here. In that case nothing is persisted, although the
-                // context flag above has already been set.
-                if (!NavigationService.VerifyServerConnectionTypeChange()) return;
+                // The user can cancel here. In that case nothing is persisted, and the context
+                // flag above goes back to the stored mode.
+                if (!NavigationService.VerifyServerConnectionTypeChange())
+                {
+                    Context.HostedMode = !value;
+                    return;
+                }
 
                 if (value)
                 {

@@ -28,16 +28,17 @@ namespace CT7x.Shell
         /// <summary>
         /// Reloads the selectors from the presenter's current time on each activation, so a
         /// cancelled edit is not shown again. UpdateMaxDay must run after month and year are set,
-        /// because it reads both of them.
+        /// because it reads both of them, and before the day is set, so the day is not held to the
+        /// limit of the month shown before.
         /// </summary>
         public override void OnActivated()
         {
             SuspendLayout();
             var now = Presenter.CurrentTime;
             month.CurrentValue = now.Month;
-            day.CurrentValue = now.Day;
             year.CurrentValue = now.Year;
             UpdateMaxDay();
+            day.CurrentValue = now.Day;
             ResumeLayout();
         }
 

@@ -237,6 +237,8 @@ namespace CT7x.Shell
                         m_buttons[i].BackColor = GraphicsService.Colors.Employee.Offline;
                         m_buttons[i].EmployeeImage = GraphicsService.Images.General.UnknownPortrait64;
                         m_buttons[i].RightImage = GraphicsService.Images.General.AddOnGrey;
+                        // A reused tile drops the names of the employee it showed before.
+                        m_buttons[i].FirstName = m_buttons[i].LastName = null;
                         shownAddUser = true;
                     }
                     else

@@ -33,11 +33,18 @@ namespace CT7x.Shell
             get { return m_svc.ReaderAvailable; }
         }
 
+        /// <summary>
+        /// The fingerprint service belongs to the root container and stays in use elsewhere, so
+        /// only this presenter's handlers are taken off it.
+        /// </summary>
         protected override void ReleaseManagedResources()
         {
             if (m_svc != null)
             {
-                m_svc.Dispose();
+                m_svc.EnrollmentSampleAccepted -= OnEnrollmentSampleAccepted;
+                m_svc.EnrollmentSuccess -= OnEnrollmentSuccess;
+                m_svc.EnrollmentFailed -= OnEnrollmentFailed;
+                m_svc.VerifyComplete -= m_svc_VerifyComplete;
             }
         }
 

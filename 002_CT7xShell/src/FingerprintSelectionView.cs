@@ -147,8 +147,8 @@ namespace CT7x.Shell
                 }
             }
             
-            // No live templates means RightIndex is proposed. With two or more, nothing is marked
-            // and no default is chosen.
+            // No live templates means RightIndex is proposed. With two or more, each is marked in
+            // use and no default is chosen.
             if (savedFingerprints == 0)
             {
                 SelectedFinger = FingerID.RightIndex;
@@ -166,7 +166,14 @@ namespace CT7x.Shell
                     // on file, finger 8 is proposed.
                     SelectedFinger = (FingerID)(9 - ftn);
                 }
-            }			   
+            }
+            else
+            {
+                foreach (IFingerprintFMD ftemplate in fingerTemplates.Where(t => !t.IsDeleted && (FingerID)t.FingerIndex != FingerID.Unknown))
+                {
+                    nailButtons[ftemplate.FingerIndex].Content = FingerNailButton.ButtonContent.InUse;
+                }
+            }
 		}
 
 		public FingerID SelectedFinger

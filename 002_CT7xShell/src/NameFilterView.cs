@@ -54,6 +54,11 @@ namespace CT7x.Shell
 		/// (136, 227) is row 1, column 1, letter 'k'.
 		/// </summary>
 		private MetroTile[] m_buttons = new MetroTile[27];
+		/// <summary>
+		/// The flow the view was opened for; its tiles, header and routing all follow it, since the
+		/// caller moves the context on once the view is shown.
+		/// </summary>
+		private NavigationType m_navigationType;
 		#endregion
 
 		#region ~~~  Constructors  ~~~
@@ -62,6 +67,7 @@ namespace CT7x.Shell
 			
 			Presenter = RootWorkItem.Services.GetOrAdd<SupervisorPresenter>();
             this.FingerprintPresenter = RootWorkItem.Services.GetOrAdd<FingerprintPresenter>();
+			m_navigationType = Presenter.Context.CurrentNavigationType;
 			
 			InitializeComponent();
 
@@ -140,7 +146,7 @@ namespace CT7x.Shell
 		{
 			char[] uniqueFirstLetters;
 			
-			if (this.Presenter.Context.CurrentNavigationType == NavigationType.Department)
+			if (m_navigationType == NavigationType.Department)
 				uniqueFirstLetters = this.Presenter.GetUniqueFirstLetterOfDepartmentList();
 			else
 				uniqueFirstLetters = this.Presenter.GetUniqueFirstLetterOfLastNameList();
@@ -244,16 +250,14 @@ namespace CT7x.Shell
 		}
 		private void HandleAllClick() {
 			
-			// Routing reads PreviousNavigationType, while the tile set and header are built from
-			// CurrentNavigationType.
-			if (Presenter.Context.PreviousNavigationType == NavigationType.Department)
+			if (m_navigationType == NavigationType.Department)
 				Presenter.ShowAllDepartments();
 			else
 				Presenter.ShowAllEmployees();
 		}
 		private void HandleLetterClick(char letter) {
 
-			if (Presenter.Context.PreviousNavigationType == NavigationType.Department)
+			if (m_navigationType == NavigationType.Department)
 				Presenter.ShowFilteredDepartments(letter);
 			else
 				Presenter.ShowFilteredEmployees(letter);
@@ -269,7 +273,7 @@ namespace CT7x.Shell
 		{
 			// Only the header and title change with the mode. Enrollment differs from browsing
 			// employees only by its secondary text.
-			switch (Presenter.Context.CurrentNavigationType) {
+			switch (m_navigationType) {
 				case NavigationType.Department:
 					this.HeaderBlock.Text = "DEPARTMENTS".ToUpper();
 					this.HeaderBlock.SecondaryText = String.Empty;

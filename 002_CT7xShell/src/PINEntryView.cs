@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,9 +24,10 @@ namespace CT7x.Shell
         private const int MAX_PIN_LENGTH = 8;
 
         /// <summary>
-        /// Performs a process explorer start followed by a shutdown of the shell.
+        /// Performs a process explorer start followed by a shutdown of the shell. The code is the
+        /// "SecretExitPIN" setting; without one there is no such exit.
         /// </summary>
-        private const string PIN_SECRET_EXIT = "8002414990";
+        private static readonly string PIN_SECRET_EXIT = ConfigurationManager.AppSettings["SecretExitPIN"] ?? string.Empty;
 
         /// <summary>
         /// Debug only PIN to create sample data
@@ -322,7 +324,7 @@ namespace CT7x.Shell
                 }
             }
 
-            if (PIN == PIN_SECRET_EXIT)
+            if (PIN_SECRET_EXIT.Length > 0 && PIN == PIN_SECRET_EXIT)
             {
                 try
                 {

@@ -195,10 +195,10 @@ namespace CT7x.Shell
 							this.AddEmployeePunchAndShowConfirmation(this.Context.ActiveUser, overrideID);
 							break;
 						case NavigationType.PunchInWithTips:
-							int param = this.DataService.GetDepartmentsForEmployee(employee).Count();
+							int param = this.DataService.GetDepartmentsForEmployee(this.Context.ActiveUser).Count();
 							if (param > MaxDepartmentsBeforeFiltering)
 							{
-								this.NavigationService.ShowNameFilterView();
+								this.ShowNameFilterView();
 							}
 							else
 							{
@@ -388,7 +388,7 @@ namespace CT7x.Shell
 					{
 						if (numberOfDepartments > MaxDepartmentsBeforeFiltering)
 						{
-							NavigationService.ShowNameFilterView();
+							ShowNameFilterView();
 						}
 						else
 						{
@@ -773,9 +773,10 @@ namespace CT7x.Shell
 				 select e).FirstOrDefault();
 
 
-			// Direction-specific messages are used only when no general one exists, the employee's
-			// environment is not the global one, and the punch is not OutToIn.
-			if ((DataService.GetSystemInfo().GlobalEnvironmentID != employee.Environment.EnvironmentID)
+			// Direction-specific messages are used only when no general one exists, the employee
+			// has an environment other than the global one, and the punch is not OutToIn.
+			if ((employee.Environment != null)
+				&& (DataService.GetSystemInfo().GlobalEnvironmentID != employee.Environment.EnvironmentID)
 				&& (customMessage == null)
 				&& (employee.PunchStatus != PunchStatus.OutToIn))
 			{

@@ -206,32 +206,34 @@ namespace CT7x.Shell
                 var currentDay = 1;
                 var isCurrentMonth = (now.Month == SelectedMonth) && (now.Year == SelectedYear);
 
-                for (int i = 0; i < m_buttons.Length; i++)
+                for (int i = 0; i < Math.Max(m_buttons.Length, firstDayOfMonth + daysInMonth); i++)
                 {
-                    // A 35-cell grid (5 rows of 7) cannot show every month: when the first day
-                    // falls late in the week, days past cell 34 never get a button, e.g. a 31-day
-                    // month starting on Saturday (offset 6) shows only days 1 to 29.
+                    // A 35-cell grid (5 rows of 7) holds five weeks: when the first day falls late
+                    // in the week, the days past cell 34 take the empty cells of the first row,
+                    // e.g. a 31-day month starting on Saturday (offset 6) shows days 30 and 31 in
+                    // cells 0 and 1.
+                    int cell = i % m_buttons.Length;
                     if ((i < firstDayOfMonth) || (currentDay > daysInMonth))
                     {
-                        m_buttons[i].Visible = false;
+                        m_buttons[cell].Visible = false;
                     }
                     else
                     {
-                        m_buttons[i].Visible = true;
-                        m_buttons[i].Text = currentDay.ToString();
-                        m_buttons[i].Tag = currentDay;
+                        m_buttons[cell].Visible = true;
+                        m_buttons[cell].Text = currentDay.ToString();
+                        m_buttons[cell].Tag = currentDay;
 
                         // Today is highlighted only when both the month and the year on screen
                         // match the presenter's current time.
                         if (isCurrentMonth && (currentDay == now.Day))
                         {
-                            m_buttons[i].ForeColor = GraphicsService.Colors.ThemeColor;
+                            m_buttons[cell].ForeColor = GraphicsService.Colors.ThemeColor;
                         }
                         else
                         {
                             // Every other visible day resets to white, since buttons are reused
                             // across months and could still carry the highlight colour.
-                            m_buttons[i].ForeColor = Color.White;
+                            m_buttons[cell].ForeColor = Color.White;
                         }
 
                         currentDay++;

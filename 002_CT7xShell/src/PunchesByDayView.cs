@@ -77,15 +77,21 @@ namespace CT7x.Shell
             ResumeLayout();
         }
 
+        /// <summary>
+        /// Counts the reloads started; only the latest one fills the list.
+        /// </summary>
+        int m_reloads;
+
         void BeginUpdatePunchList()
         {
             // Clears the list at once so the previous day's times are not shown or touched while
             // the new ones load.
             punchList.Dates = null;
-            System.Threading.ThreadPool.QueueUserWorkItem(d => UpdatePunchList());
+            int reload = ++m_reloads;
+            System.Threading.ThreadPool.QueueUserWorkItem(d => UpdatePunchList(reload));
         }
 
-        void UpdatePunchList()
+        void UpdatePunchList(int reload)
         {
             // Runs on a thread-pool thread, so every control access is marshalled to the UI
             // thread; SuspendLayout here is paired with ResumeLayout in the second marshalled
@@ -100,12 +106,12 @@ namespace CT7x.Shell
 
             // Fetched off the UI thread. The array is kept so a touched row can be mapped back to
             // its punch by time.
-            m_punches = Presenter.TodaysPunchesForSupervisedEmployee;
+            var punches = Presenter.TodaysPunchesForSupervisedEmployee;
 
             // The Select is deferred and only runs at ToArray inside the UI-thread block below. A
             // punch is flagged as a transfer when its transaction type ID is 1 or it carries a
             // department with an ID above zero.
-            var dates = m_punches.Select(p => new DateInfo()
+            var dates = punches.Select(p => new DateInfo()
             {
                 Date = p.RecordedOn,
                 IsTransfer = (p.TransactionType != null && p.TransactionType.TransactionTypeID == 1) || (p.Department != null && p.Department.DepartmentID > 0)
@@ -113,7 +119,12 @@ namespace CT7x.Shell
 
             this.InvokeIfRequired(t =>
             {
-                punchList.Dates = dates.ToArray();
+                // A reload overtaken by a later one (the day changed meanwhile) leaves the list to it.
+                if (reload == m_reloads)
+                {
+                    m_punches = punches;
+                    punchList.Dates = dates.ToArray();
+                }
 
                 // Scroll buttons can only be enabled once the new Dates are in place, because
                 // CanScrollUp and CanScrollDown depend on the list contents.
@@ -220,7 +231,7 @@ namespace CT7x.Shell
             var index = punchList.TopIndex + punchList.SelectedIndex;
             // Touching an empty row below the last time, or any row while Dates is being reloaded,
             // must not start a delete.
-            if (index > punchList.Dates.Length - 1)
+            if (punchList.Dates == null || index > punchList.Dates.Length - 1)
             {
                 return;
             }
@@ -314,6 +325,7 @@ namespace CT7x.Shell
             {
                 components.Dispose();
             }
+            Presenter.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(Presenter_PropertyChanged);
             base.Dispose(disposing);
         }
 

@@ -109,30 +109,32 @@ namespace CT7x.Shell
         {
             base.OnPaint(e);
 
+            // The paint surface belongs to the framework and is not disposed here.
             Graphics g = e.Graphics;
-
-            using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(0xd0, 0xd0, 0xd0))) // light gray
             {
-                SizeF timeText = g.MeasureString(labels[0].Text, labels[0].Font);
-                SizeF dateText = g.MeasureString(labels[2].Text, labels[2].Font);
-                SizeF meridianText = g.MeasureString(labels[1].Text, labels[1].Font);
+                using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(0xd0, 0xd0, 0xd0))) // light gray
+                {
+                    SizeF timeText = g.MeasureString(labels[0].Text, labels[0].Font);
+                    SizeF dateText = g.MeasureString(labels[2].Text, labels[2].Font);
+                    SizeF meridianText = g.MeasureString(labels[1].Text, labels[1].Font);
 
-                // The time is centred alone and AM/PM goes 10 px to its right. With Width 800
-                // and a 400 px time, the time starts at x 200 and AM/PM at 610.
-                float x = (Width - timeText.Width) / 2f;
+                    // The time is centred alone and AM/PM goes 10 px to its right. With Width 800
+                    // and a 400 px time, the time starts at x 200 and AM/PM at 610.
+                    float x = (Width - timeText.Width) / 2f;
 
-                // Raised by a quarter of the text height; a 120 px line at Y 131 is drawn from
-                // 101.
-                g.DrawString(labels[0].Text, labels[0].Font, textBrush, x, labels[0].Location.Y - timeText.Height / 4);
+                    // Raised by a quarter of the text height; a 120 px line at Y 131 is drawn from
+                    // 101.
+                    g.DrawString(labels[0].Text, labels[0].Font, textBrush, x, labels[0].Location.Y - timeText.Height / 4);
 
-                x += timeText.Width + 10;
+                    x += timeText.Width + 10;
 
-                g.DrawString(labels[1].Text, labels[1].Font, textBrush, x, labels[1].Location.Y - meridianText.Height / 4);
+                    g.DrawString(labels[1].Text, labels[1].Font, textBrush, x, labels[1].Location.Y - meridianText.Height / 4);
 
 
-                x = (Width - dateText.Width) / 2f;
+                    x = (Width - dateText.Width) / 2f;
 
-                g.DrawString(labels[2].Text, labels[2].Font, textBrush, x, labels[2].Location.Y - dateText.Height / 4);
+                    g.DrawString(labels[2].Text, labels[2].Font, textBrush, x, labels[2].Location.Y - dateText.Height / 4);
+                }
             }
         }
 

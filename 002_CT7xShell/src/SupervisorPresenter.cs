@@ -240,14 +240,18 @@ namespace CT7x.Shell
 			EmployeeErrorType errorCode = DataService.AddEmployee(employee, se, out errorMessage, out errorOutput);
 
 			// Returning null here makes AddNewEmployee stop before it navigates or refreshes the
-			// list.
+			// list; the supervisor is told why.
 			if (errorCode == EmployeeErrorType.MaxEmployeesExceeded) {
+				ShowMaxEmployeesExceeded(errorOutput);
+				return null;
+			}
+			if (errorCode != EmployeeErrorType.Success) {
+				NavigationService.ShowSupervisorError("Error!", "The employee could not be added.");
 				return null;
 			}
 
 			// After AddEmployee returns, its two out strings are stored as the new employee's
-			// badge number and PIN. Any error code other than MaxEmployeesExceeded still returns
-			// the employee.
+			// badge number and PIN.
 			employee.BadgeNumber = errorMessage;
 			employee.EmployeePIN = errorOutput;
 
@@ -383,9 +387,9 @@ namespace CT7x.Shell
 				DoReplaceBadge,
 				delegate {
 					// Cancelling clears the wait state. StopWaitingForBadge also navigates back
-					// once, so this path goes back three screens in all.
+					// once, so this path goes back two screens in all, as accepting does.
 					StopWaitingForBadge();
-					NavigateBack(2);
+					NavigateBack();
 				});
 		}
 

@@ -72,10 +72,11 @@ namespace CT7x.Shell
             string newPin = string.Empty;
             if (!string.IsNullOrEmpty(Pin))
             {
-                // Example with two decimals: "12345" shows as "123.45" and "5" shows as ".5",
-                // because input no longer than the decimals gives an empty whole part.
+                // Example with two decimals: "12345" shows as "123.45" and "5" shows as ".05",
+                // because input no longer than the decimals gives an empty whole part and a
+                // fraction filled with leading zeros.
                 string pin1 = Pin.Length > AmountDecimals ? Pin.Substring(0, Pin.Length - AmountDecimals) : "";
-                string pin2 = Pin.Length > AmountDecimals ? Pin.Substring(Pin.Length - AmountDecimals, AmountDecimals) : Pin;
+                string pin2 = Pin.Length > AmountDecimals ? Pin.Substring(Pin.Length - AmountDecimals, AmountDecimals) : Pin.PadLeft(AmountDecimals, '0');
                 // With zero decimals no point is added, so the digits show as typed.
                 newPin = string.Format("{0}{2}{1}", pin1, pin2, AmountDecimals > 0 ? "." : "");
             }
@@ -89,7 +90,7 @@ namespace CT7x.Shell
         public override void OnPinEntered(string pin)
         {
             // The digits are parsed as a whole number and then scaled, so "1250" with two decimals
-            // becomes 12.50. Values other than 1 or 2 are left unscaled.
+            // becomes 12.50, and "12500" with three becomes 12.500.
             var pinValue = Convert.ToDecimal(pin);
             switch (AmountDecimals) 
             {
@@ -100,7 +101,9 @@ namespace CT7x.Shell
                     pinValue /= 100;
                     break;
                 case 0:
+                    break;
                 default:
+                    pinValue /= (decimal)Math.Pow(10, AmountDecimals);
                     break;
             }
 

@@ -57,6 +57,7 @@ namespace CT7x.Shell
             if (employee == null)
             {
                 Presenter.ShowHomeView();
+                this.ResumeLayout();
                 return;
             }
 
@@ -142,11 +143,12 @@ namespace CT7x.Shell
         {
             if (Presenter.Context.CurrentNavigationType == PC600.Infrastructure.Constants.NavigationType.EmployeeMenu)
             {
-                HeaderBlock.Text = Presenter.Context.ActiveUser.GetDisplayableName().ToUpper();
+                HeaderBlock.Text = Presenter.Context.ActiveUser?.GetDisplayableName().ToUpper();
             }
             else
             {
-                HeaderBlock.Text = Presenter.SupervisedEmployee.GetDisplayableName().ToUpper();
+                // Without a supervised employee OnActivated falls back to the home view.
+                HeaderBlock.Text = Presenter.SupervisedEmployee?.GetDisplayableName().ToUpper();
             }
             HeaderBlock.SecondaryText = StringService.GetString("Totals");
         }

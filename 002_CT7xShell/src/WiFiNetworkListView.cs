@@ -173,12 +173,16 @@ namespace CT7x.Shell
 			ThreadPool.QueueUserWorkItem(delegate(object d)
 			{
 				Thread.Sleep(2000);
+				// A view closed meanwhile is left alone.
+				if (IsDisposed)
+					return;
 				power.BeginInvokeIfRequired((g) => 
 				{
 					power.Enabled = true;
 					DrawScreen();
-					// Scanning restarts only when Wi-Fi was left on.
-					if (power.Checked)
+					// Scanning restarts only when Wi-Fi was left on and the view is still shown;
+					// a view shown again starts it on activation.
+					if (power.Checked && Visible)
 						Presenter.StartScanning();
 				});
 			});

@@ -61,6 +61,7 @@ namespace CT7x.Shell.Controls
         protected override void OnResize(EventArgs e)
         {
             ResetBuffers();
+            base.OnResize(e);
         }
 
         protected override void OnFontChanged(EventArgs e)

@@ -97,8 +97,9 @@ namespace CT7x.Shell.Controls
                 if (value == Checked) return;
                 m_checked = value;
                 // Rebuilding is not strictly needed since both looks are cached, but it keeps one
-                // path for changes.
+                // path for changes; the control is then redrawn so the new state shows at once.
                 ResetBuffers();
+                Invalidate();
             }
         }
 
@@ -109,6 +110,7 @@ namespace CT7x.Shell.Controls
         protected override void OnResize(EventArgs e)
         {
             ResetBuffers();
+            base.OnResize(e);
         }
 
         /// <summary>

@@ -174,11 +174,12 @@ namespace CT7x.Shell.Controls
 
 		/// <summary>
 		/// Rebuilds at once because the fingerprint tile uses different colours when disabled. The
-		/// buffers it replaces are not disposed first.
+		/// buffers it replaces are disposed first.
 		/// </summary>
 		protected override void OnEnabledChanged(EventArgs e)
 		{
 			base.OnEnabledChanged(e);
+			ResetBuffers();
 			BuildBuffers();
 		}
 
@@ -319,6 +320,7 @@ namespace CT7x.Shell.Controls
 			{
 				components.Dispose();
 			}
+			ResetBuffers(false);
 			base.Dispose(disposing);
 		}
 

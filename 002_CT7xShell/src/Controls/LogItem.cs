@@ -32,6 +32,8 @@ namespace CT7x.Shell.Controls
         {
             // Dropping the buffer makes the next paint rebuild it at the new size.
             ResetBuffers();
+            base.OnResize(e);
+            Invalidate();
         }
 
         void ResetBuffers()
@@ -147,6 +149,7 @@ namespace CT7x.Shell.Controls
             {
                 components.Dispose();
             }
+            ResetBuffers();
             base.Dispose(disposing);
         }
 

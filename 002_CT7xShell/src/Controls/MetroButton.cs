@@ -64,6 +64,7 @@ namespace CT7x.Shell.Controls
         protected override void OnResize(EventArgs e)
         {
             ResetBuffers();
+            base.OnResize(e);
         }
 
         public override Color ForeColor
@@ -314,21 +315,20 @@ namespace CT7x.Shell.Controls
 
                                 float charSize = textSize.Width;
 
-                                if (size.Width >= Width - charSize)
+                                if (txt.Length > 0 && size.Width >= Width - charSize)
                                 {
                                     // string is too long lets trim it out
                                     float newFontWith = size.Width;
                                    
                                     // Drops one character at a time until the text is narrower
-                                    // than the control less the reserve. Text shorter than one
-                                    // character here would fail in Substring.
+                                    // than the control less the reserve, or none is left.
                                     do
                                     {
                                         txt = txt.Substring(0, txt.Length - 1);
                                         var temp = upGraphics.MeasureString(txt, Font);
                                         newFontWith = temp.Width;
                                     } 
-                                    while (newFontWith >= Width - charSize);
+                                    while (txt.Length > 0 && newFontWith >= Width - charSize);
 
                                     txt += "...";
                                     newFontWith = upGraphics.MeasureString(txt, Font).Width;

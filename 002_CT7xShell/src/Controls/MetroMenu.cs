@@ -30,10 +30,11 @@ namespace CT7x.Shell.Controls
             get { return m_logo; }
             set 
             {
-                // The control owns the logo image: the previous one is disposed when a new one is
-                // assigned.
-                if (m_logo != null)
+                // The control owns the logo image: the previous one is taken off the picture box
+                // and disposed when another one (or none) is assigned.
+                if (m_logo != null && m_logo != value)
                 {
+                    logo.Image = null;
                     m_logo.Dispose();
                 }
                 m_logo = value;

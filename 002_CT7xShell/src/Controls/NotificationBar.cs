@@ -47,11 +47,12 @@ namespace CT7x.Shell.Controls
             get => base.Visible;
             set
             {
-                // Hiding unsubscribes from the presenter; showing again does not subscribe again,
-                // so a bar shown after being hidden no longer updates by itself.
-                if (value == false)
+                // Hiding unsubscribes from the presenter and showing subscribes again, once, so a
+                // bar shown after being hidden updates by itself.
+                Presenter.PropertyChanged -= Presenter_PropertyChanged;
+                if (value)
                 {
-                    Presenter.PropertyChanged -= Presenter_PropertyChanged;
+                    Presenter.PropertyChanged += Presenter_PropertyChanged;
                 }
                 base.Visible = value;
             }
@@ -125,6 +126,8 @@ namespace CT7x.Shell.Controls
                 components?.Dispose();
             }
 
+            // The presenter is shared and outlives the bar.
+            Presenter.PropertyChanged -= Presenter_PropertyChanged;
             ResetBuffers();
             base.Dispose(disposing);
         }
