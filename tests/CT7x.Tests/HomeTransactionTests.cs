@@ -38,16 +38,20 @@ namespace CT7x.Tests
             Assert.Equal((double)stored, m_shell.Ui(() => totals.Controls.OfType<HoursTotalTile>().Single().TotalHours));
         }
 
-        private void EnterAmount(IEmployee employee, string digits)
+        // Types the digits and OK on the amount entry; returns the amount as it was shown.
+        private string EnterAmount(IEmployee employee, string digits)
         {
             EnterPIN(NavigationType.Punchout, employee.EmployeePIN);
             TipEntryView entry = m_shell.WaitForView<TipEntryView>();
-            m_shell.Ui(() =>
+            string shown = m_shell.Ui(() =>
             {
                 entry.PIN = digits;
+                string text = ((MetroLabel)entry.Controls.Find("pinDisplay", true).Single()).Text;
                 entry.OnPinEntered(entry.PIN);
+                return text;
             });
             m_shell.WaitForView<PunchConfirmationView>();
+            return shown;
         }
 
         [Fact]
@@ -55,11 +59,13 @@ namespace CT7x.Tests
         {
             IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN);
 
-            EnterAmount(employee, "1250");
+            Assert.Equal("12.50", EnterAmount(employee, "1250"));
             Assert.Equal((12.50m).ToString("F2"), Store.TipsForUser(employee.GetID()));
             Assert.Equal(PunchStatus.In, LastPunchType(employee));
 
-            Later(2, () => EnterAmount(employee, "100"));
+            // Fewer digits than decimals: shown as stored.
+            Later(2, () => Assert.Equal(".05", EnterAmount(employee, "5")));
+            Assert.Equal((12.55m).ToString("F2"), Store.TipsForUser(employee.GetID()));
             Assert.Equal(PunchStatus.Out, LastPunchType(employee));
             Assert.Equal(2, PunchesToday(employee).Length);
         }
@@ -82,6 +88,25 @@ namespace CT7x.Tests
             m_shell.WaitForView<TransferSuccessAlertView>();
             IPunch punch = PunchesToday(employee).Single();
             Assert.Equal(662, punch.Department.DepartmentID);
+        }
+
+        [Fact]
+        public void ATransferAmongManyDepartmentsFiltersThemByTheirFirstLetter()
+        {
+            int[] ids = Enumerable.Range(6700, 25).ToArray();
+            foreach (int id in ids)
+                Store.AddOrUpdateDepartment(new Department { DepartmentID = id, DepartmentName = "Zone " + id });
+            IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN, departmentIDs: ids);
+
+            EnterPIN(NavigationType.PunchInWithTips, employee.EmployeePIN);
+            NameFilterView filter = m_shell.WaitForView<NameFilterView>();
+            Assert.True(m_shell.Ui(() => filter.Controls.Find("sel25", true).Single().Enabled), "the departments' letter z is not offered");
+            Click(filter, "sel25");
+            DepartmentListView list = m_shell.WaitForView<DepartmentListView>();
+            m_shell.Ui(() => list.MessageButtonClicked(list.Controls.OfType<MetroButton>().First(b => b.Visible && b.Text == "Zone 6701")));
+
+            m_shell.WaitForView<TransferSuccessAlertView>();
+            Assert.Equal(6701, PunchesToday(employee).Single().Department.DepartmentID);
         }
 
         [Fact]

@@ -240,5 +240,117 @@ namespace CT7x.Tests
             Assert.Equal("Your paycheck is ready", m_shell.Ui(() => Field<string>(confirmation, "m_message")));
             Assert.Empty(Store.GetCustomMessagesByID(employee.GetID(), false, null));
         }
+
+        [Fact]
+        public void TheAddTileOnALaterShorterPageShowsNoNameOfTheEmployeeItShowedBefore()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            for (int i = 0; i < 12; i++)
+                AddEmployee(EntityService.RegularClass, supervisor);
+            ISystemInfo info = Store.GetSystemInfo();
+            info.IsHostedMode = true;
+            Store.UpdateSystemInfo(info);
+            try
+            {
+                HostUp(() =>
+                {
+                    EnterPIN(NavigationType.PunchIn, supervisor.EmployeePIN);
+                    EmployeeListView list = m_shell.WaitForView<EmployeeListView>();
+                    EmployeeButton reused = m_shell.Ui(() => Field<EmployeeButton[]>(list, "m_buttons")[1]);
+                    Assert.NotNull(m_shell.Ui(() => reused.LastName));
+
+                    Click(list, "next");
+                    Assert.Null(m_shell.Ui(() => reused.Tag));
+                    Assert.Null(m_shell.Ui(() => reused.LastName));
+                });
+            }
+            finally
+            {
+                info.IsHostedMode = false;
+                Store.UpdateSystemInfo(info);
+            }
+        }
+
+        [Fact]
+        public void AddingAnEmployeeAtTheEmployeeLimitSaysSoAndAddsNone()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            SystemInfo info = (SystemInfo)Store.GetSystemInfo();
+            int max = info.MaxEmployees;
+            info.MaxEmployees = Store.GetEmployeeList().Count();
+            Store.UpdateSystemInfo(info);
+            try
+            {
+                HostUp(() =>
+                {
+                    EnterPIN(NavigationType.PunchIn, supervisor.EmployeePIN);
+                    WaitFor(v => v is EmployeeListView || v is NameFilterView, "no employee list shown");
+                    m_shell.Ui(() => Presenter.ShowAddUserConfirmation());
+                    Yes();
+
+                    AlertView alert = (AlertView)WaitFor(v => v is AlertView && ((AlertView)v).SecondaryText != null, "no error shown");
+                    Assert.Equal("Maximum employees limit reached.", m_shell.Ui(() => alert.SecondaryText));
+                    Assert.Equal(info.MaxEmployees, Store.GetEmployeeList().Count());
+                });
+            }
+            finally
+            {
+                info.MaxEmployees = max;
+                Store.UpdateSystemInfo(info);
+            }
+        }
+
+        [Fact]
+        public void TotalsWithNoEmployeeChosenGoHome()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            EnterPIN(NavigationType.PunchIn, supervisor.EmployeePIN);
+            WaitFor(v => v is EmployeeListView || v is NameFilterView, "no employee list shown");
+
+            m_shell.Ui(() =>
+            {
+                Presenter.SupervisedEmployee = null;
+                Presenter.ShowEmployeeTotals();
+            });
+            m_shell.WaitForView<HomeView>();
+        }
+
+        [Fact]
+        public void TheCalendarShowsEveryDayOfAMonthThatNeedsASixthWeek()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            IEmployee employee = AddEmployee(EntityService.RegularClass, supervisor);
+            // The latest month up to now whose days run past five weeks (a 31-day month that
+            // begins on a Friday or Saturday, or a 30-day one on a Saturday).
+            DateTime month = new DateTime(Now.Year, Now.Month, 1);
+            int back = 0;
+            for (; (int)month.DayOfWeek + DateTime.DaysInMonth(month.Year, month.Month) <= 35; back++)
+                month = month.AddMonths(-1);
+            OpenEmployee(supervisor, employee);
+            m_shell.Ui(() => m_shell.Navigation.NavigateForward<PunchCalendarView>());
+            PunchCalendarView calendar = m_shell.WaitForView<PunchCalendarView>();
+            for (int i = 0; i < back; i++)
+                Click(calendar, "previous");
+
+            string[] shown = m_shell.Ui(() => calendar.Controls.OfType<MetroButton>().Where(b => b.Visible && b.Tag is int).Select(b => b.Text).ToArray());
+            Assert.Equal(Enumerable.Range(1, DateTime.DaysInMonth(month.Year, month.Month)).Select(d => d.ToString()), shown.OrderBy(int.Parse));
+        }
+
+        [Fact]
+        public void ATouchOnThePunchListWhileTheNextDayLoadsIsIgnored()
+        {
+            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
+            IEmployee employee = AddEmployee(EntityService.RegularClass, supervisor);
+            OpenEmployee(supervisor, employee);
+            m_shell.Ui(() => Presenter.ShowPunchesForDay(m_shell.Ui(() => Presenter.CurrentTime).Date));
+            PunchesByDayView punches = m_shell.WaitForView<PunchesByDayView>();
+
+            m_shell.Ui(() =>
+            {
+                Click(punches, "nextDay");
+                Click(punches, "punchList");
+            });
+            Assert.Same(punches, m_shell.Ui(() => m_shell.Navigation.CurrentView));
+        }
     }
 }
