@@ -58,15 +58,14 @@ namespace CT7x.FaceID
         }
 
         /// <summary>
-        /// Holds one matcher cell per entry of FaceIdRecords, in the same order. A write that
-        /// clears only m_cacheAll leaves this list non-null, so these cells stay stale until
-        /// FaceIdAll or FaceIdRecords is read.
+        /// Holds one matcher cell per entry of FaceIdRecords, in the same order. Like the other
+        /// lists it rebuilds after any write, which clears m_cacheAll.
         /// </summary>
         public List<FaceTemplateCell> TemplateCells
         {
             get
             {
-                if (m_cacheFTC == null)
+                if (m_cacheAll == null)
                     UpdateCache();
 
                 return m_cacheFTC;
@@ -81,9 +80,8 @@ namespace CT7x.FaceID
         {
             IFaceIdTemplate[] all =
                 DataService.GetAllFaceIdTemplates();
-            // These lookups read only the active cache, which holds one template per employee. For
-            // someone with both kinds, the unlocked one is never found, and the store adds a new
-            // record instead of updating.
+            // These lookups read every non-deleted template, so for someone with both kinds each
+            // is found and updated rather than added again.
             IFaceIdTemplate lockedTemplate =
                 this.GetTemplateByLockedState(template.EmployeeID, true);
             IFaceIdTemplate unlockedTemplate =
@@ -140,7 +138,7 @@ namespace CT7x.FaceID
         /// </summary>
         public IFaceIdTemplate GetTemplateByLockedState(int employeeID, bool LockedState)
         {
-            IEnumerable<IFaceIdTemplate> items = FaceIdRecords.Where(t => (t.EmployeeID == employeeID) && (t.IsLocked == LockedState));
+            IEnumerable<IFaceIdTemplate> items = FaceIdAll.Where(t => (t.EmployeeID == employeeID) && (t.IsLocked == LockedState) && !t.IsDeleted);
             if (items == null)
                 return null;
 
@@ -269,15 +267,12 @@ namespace CT7x.FaceID
 
         public void SoftDelete(IEmployee emp)
         {
-            // Deletes only the preferred active template; the employee's other active template, if
-            // any, stays in use.
-            IFaceIdTemplate t = GetTemplate(emp.EmployeeID, false);
-            if (t != null)
+            // Deletes every active template of the employee, locked and unlocked, so none of them
+            // is left to match.
+            foreach (IFaceIdTemplate t in FaceIdAll.Where(f => (f.EmployeeID == emp.EmployeeID) && !f.IsDeleted).ToList())
             {
                 t.IsDeleted = true;
-                // StoreTemplate matches by employee and lock state against the active cache, which
-                // still holds this same object, so it updates the record rather than adding one.
-                StoreTemplate(t);
+                UpdateTemplate(t);
             }
         }
 

@@ -59,9 +59,10 @@ namespace FaceID {
 
         /// <summary>
         /// Guards HWFR_Release so one instance calls it at most once, whether it is disposed
-        /// explicitly, finalized, or both.
+        /// explicitly, finalized, or both. It stays true until Initialize has succeeded, so an
+        /// instance whose constructor threw never calls it.
         /// </summary>
-        private bool disposed;
+        private bool disposed = true;
 
         #region SDK and Parameters
 
@@ -141,6 +142,7 @@ namespace FaceID {
         public FaceVerify(int PhotoNumber, int EnrollThreshold) {
             // Initialize runs first, so if it throws, none of the readonly fields are assigned.
             MaxTemplateBufferSize = Initialize(PhotoNumber, EnrollThreshold);
+            disposed = false;
             MaxPhotoNumber = PhotoNumber;
             MaxEnrollThreshold = EnrollThreshold;
         }
@@ -156,6 +158,7 @@ namespace FaceID {
         public FaceVerify(int PhotoNumber) {
             // Uses the same enroll threshold of 2000 as the parameterless constructor.
             MaxTemplateBufferSize = Initialize(PhotoNumber, 2000);
+            disposed = false;
             MaxPhotoNumber = PhotoNumber;
             MaxEnrollThreshold = 2000;
         }
@@ -169,6 +172,7 @@ namespace FaceID {
         public FaceVerify() {
             // Defaults are 18 reference photos and an enroll threshold of 2000.
             MaxTemplateBufferSize = Initialize(18, 2000);
+            disposed = false;
             MaxPhotoNumber = 18;
             MaxEnrollThreshold = 2000;
         }

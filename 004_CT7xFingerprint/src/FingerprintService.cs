@@ -170,7 +170,8 @@ namespace CT7x.Fingerprint
                         BeginWatchingForFinger();
                         break;
                     case ReaderState.Enrollment:
-                        m_enrollmentSet.Clear();
+                        // The watcher thread adds to the set under the same lock.
+                        lock (m_enrollmentSet) m_enrollmentSet.Clear();
                         BeginWatchingForFinger();
                         break;
                 }
@@ -189,8 +190,10 @@ namespace CT7x.Fingerprint
             if (m_reader != null)
             {
                 StopScanning();
-                // Destroy the reader object
-                m_reader.Dispose();
+                // Let the watcher thread finish with the reader before destroying it
+                if (m_watcherThread != null) m_watcherThread.Join();
+                // Destroy the reader object (the watcher may have replaced or dropped it)
+                m_reader?.Dispose();
             }
 
             if (m_readers != null)
@@ -218,6 +221,9 @@ namespace CT7x.Fingerprint
             int iTries = 20;
             do
             {
+                // Dispose the collection this one replaces, as the reader above, ignoring failures
+                try { if (m_readers != null) m_readers.Dispose(); }
+                catch { }
                 // Create a ReaderCollection
                 m_readers = ReaderCollection.GetReaders();
                 if (m_readers.Count < 1)
@@ -249,10 +255,11 @@ namespace CT7x.Fingerprint
             if (m_reader.Status.Status == Constants.ReaderStatuses.DP_STATUS_NEED_CALIBRATION)
             {
                 m_reader.Calibrate();
+                m_reader.GetStatus();
             }
 
-			// Calibration or any status other than ready leaves the reader marked unavailable even
-			// though it is open.
+			// Any status other than ready, after calibrating, leaves the reader marked unavailable
+			// even though it is open.
 			this.ReaderAvailable = (m_reader.Status.Status == Constants.ReaderStatuses.DP_STATUS_READY);
         }
 
@@ -375,33 +382,36 @@ namespace CT7x.Fingerprint
                             return;
                         }
 
-                        m_enrollmentSet.Add(resultConversion.Data);
-                        // Each sample short of the target raises sample-accepted; the last one
-                        // goes straight to building the enrollment template.
-                        if (m_enrollmentSet.Count < SamplesPerEnrollment)
+                        lock (m_enrollmentSet)
                         {
-                            EnrollmentSampleAccepted.Fire(this, EventArgs.Empty);
-                        }
-
-                        if (m_enrollmentSet.Count >= SamplesPerEnrollment)
-                        {
-							// Create an enrollment FMD
-							DataResult<Fmd> resultEnrollment = Enrollment.CreateEnrollmentFmd(
-                                Constants.Formats.Fmd.ANSI, m_enrollmentSet);
-
-                            if (resultEnrollment.ResultCode != Constants.ResultCode.DP_SUCCESS)
+                            m_enrollmentSet.Add(resultConversion.Data);
+                            // Each sample short of the target raises sample-accepted; the last one
+                            // goes straight to building the enrollment template.
+                            if (m_enrollmentSet.Count < SamplesPerEnrollment)
                             {
-                                EnrollmentFailed.Fire(this, EventArgs.Empty);
-                            }
-                            else
-                            {
-                                EnrollFmd = resultEnrollment.Data;
-                                EnrollmentSuccess.Fire(this, EventArgs.Empty);
+                                EnrollmentSampleAccepted.Fire(this, EventArgs.Empty);
                             }
 
-                            // The set is cleared whether building it worked or not, so a failed
-                            // enrollment starts again from nothing.
-                            m_enrollmentSet.Clear();
+                            if (m_enrollmentSet.Count >= SamplesPerEnrollment)
+                            {
+								// Create an enrollment FMD
+								DataResult<Fmd> resultEnrollment = Enrollment.CreateEnrollmentFmd(
+                                    Constants.Formats.Fmd.ANSI, m_enrollmentSet);
+
+                                if (resultEnrollment.ResultCode != Constants.ResultCode.DP_SUCCESS)
+                                {
+                                    EnrollmentFailed.Fire(this, EventArgs.Empty);
+                                }
+                                else
+                                {
+                                    EnrollFmd = resultEnrollment.Data;
+                                    EnrollmentSuccess.Fire(this, EventArgs.Empty);
+                                }
+
+                                // The set is cleared whether building it worked or not, so a failed
+                                // enrollment starts again from nothing.
+                                m_enrollmentSet.Clear();
+                            }
                         }
                     }
                     break;
@@ -494,11 +504,11 @@ namespace CT7x.Fingerprint
 						break;
                 }
 			}
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-                // Any exception while handling a capture puts the service in Error, but the
-                // watcher loop keeps running.
-                CurrentState = ReaderState.Error;
+                // An exception while handling one capture is logged and the mode kept, so the
+                // next finger is handled as usual.
+                Log("Capture handling failed: " + ex.Message);
             }
 		}
 
@@ -548,58 +558,74 @@ namespace CT7x.Fingerprint
                 // Captures with a 250 ms timeout so IsRunning is checked again often.
                 while (IsRunning)
                 {
-                    // Capture synchronously
-                    CaptureResult captureResult = m_reader.Capture(
-                        Constants.Formats.Fid.ANSI, // format/type of Fid
-                        Constants.CaptureProcessing.DP_IMG_PROC_DEFAULT, // do we want any processing on the image
-                        250, // timeout value
-                        m_reader.Capabilities.Resolutions[0]); // capture at the highest possible resolution
-
-                    // If the monitor thread is not running any longer
-                    // just return without updating anything.
-                    if (IsRunning)
+                    // No reader was found when re-initializing: look again, and identify once one is back.
+                    if (m_reader == null)
                     {
-                        // if the capture succeeded but no finger was on the scanner, just keep looping
-                        if (!(captureResult.ResultCode == Constants.ResultCode.DP_SUCCESS 
-                            && (captureResult.Quality == Constants.CaptureQuality.DP_QUALITY_TIMED_OUT)))
-						{
-                            Log("capture returns: " + captureResult.ResultCode);
+                        Initialize();
+                        continue;
+                    }
 
-                            // if the device is no longer valid, re-initialize the reader
-                            if (captureResult.ResultCode == Constants.ResultCode.DP_INVALID_DEVICE)
-                            {
-                                Log("Re-initializing reader");
-								try
-								{
-									// InitReader replaces m_reader, and the loop carries on with
-									// the new reader.
-									InitReader();
-									continue;
-								}
-								catch
-								{
-									Thread.Sleep(1000);
-									continue;
-								}
-                            }
+                    try
+                    {
+                        // Capture synchronously
+                        CaptureResult captureResult = m_reader.Capture(
+                            Constants.Formats.Fid.ANSI, // format/type of Fid
+                            Constants.CaptureProcessing.DP_IMG_PROC_DEFAULT, // do we want any processing on the image
+                            250, // timeout value
+                            m_reader.Capabilities.Resolutions[0]); // capture at the highest possible resolution
 
-							HandleCapture(captureResult);
+                        // If the monitor thread is not running any longer
+                        // just return without updating anything.
+                        if (IsRunning)
+                        {
+                            // if the capture succeeded but no finger was on the scanner, just keep looping
+                            if (!(captureResult.ResultCode == Constants.ResultCode.DP_SUCCESS 
+                                && (captureResult.Quality == Constants.CaptureQuality.DP_QUALITY_TIMED_OUT)))
+							{
+                                Log("capture returns: " + captureResult.ResultCode);
 
-                            // The status is read again after each handled capture so a reader
-                            // needing calibration is calibrated in place.
-                            m_reader.GetStatus();
+                                // if the device is no longer valid, re-initialize the reader
+                                if (captureResult.ResultCode == Constants.ResultCode.DP_INVALID_DEVICE)
+                                {
+                                    Log("Re-initializing reader");
+									try
+									{
+										// InitReader replaces m_reader, and the loop carries on with
+										// the new reader, or looks again when none was found.
+										InitReader();
+										continue;
+									}
+									catch
+									{
+										Thread.Sleep(1000);
+										continue;
+									}
+                                }
 
-                            if (m_reader.Status.Status == Constants.ReaderStatuses.DP_STATUS_NEED_CALIBRATION)
-                            {
-                                Log("Re-Calibrating");
-                                m_reader.Calibrate();
+								HandleCapture(captureResult);
+
+                                // The status is read again after each handled capture so a reader
+                                // needing calibration is calibrated in place.
+                                m_reader.GetStatus();
+
+                                if (m_reader.Status.Status == Constants.ReaderStatuses.DP_STATUS_NEED_CALIBRATION)
+                                {
+                                    Log("Re-Calibrating");
+                                    m_reader.Calibrate();
+                                }
                             }
                         }
+                    }
+                    catch (SDKException)
+                    {
+                        // An SDK error re-initializes the reader, as a lost device does, so the watcher
+                        // keeps running.
+                        Log("Re-initializing reader after an SDK error");
+                        if (IsRunning) Initialize();
                     }
                 }
             }
             catch (ThreadAbortException) { }
-            catch (SDKException) { }
 		}
         #endregion
     }

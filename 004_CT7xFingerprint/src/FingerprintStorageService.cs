@@ -123,8 +123,11 @@ namespace CT7x.Fingerprint
         {
             get
             {
-                if (m_cacheAll == null) UpdateCache();
-                return m_cacheAll;
+                lock (this)
+                {
+                    if (m_cacheAll == null) UpdateCache();
+                    return m_cacheAll;
+                }
             }
         }
 
@@ -134,62 +137,75 @@ namespace CT7x.Fingerprint
         /// </summary>
         public TemplateCollection GetFmdsForSecurityLevel(int securityLevel)
         {
-            if (m_cacheAll == null) UpdateCache();
-
-            if ((securityLevel > 0) && (securityLevel <= FingerprintService.FINGERPRINT_SECURITY_LEVELS))
+            lock (this)
             {
-                return m_cacheBySecurityLevel[securityLevel - 1];
+                if (m_cacheAll == null) UpdateCache();
+
+                if ((securityLevel > 0) && (securityLevel <= FingerprintService.FINGERPRINT_SECURITY_LEVELS))
+                {
+                    return m_cacheBySecurityLevel[securityLevel - 1];
+                }
+                return null;
             }
-            return null;
         }
 
         /// <summary>
-        /// Answers false for any employee not in the dictionary.
+        /// True for an employee with live templates who may not clock by fingerprint; false for
+        /// any employee not in the dictionary.
         /// </summary>
         public bool GetDisabledStateForEmployee(int employeeID)
         {
-            if (m_cacheAll == null) UpdateCache();
-            if (!m_dictEmployeeDisable.ContainsKey(employeeID)) return false;
-            return m_dictEmployeeDisable[employeeID];
+            lock (this)
+            {
+                if (m_cacheAll == null) UpdateCache();
+                if (!m_dictEmployeeDisable.ContainsKey(employeeID)) return false;
+                return m_dictEmployeeDisable[employeeID];
+            }
         }
 
         public void UpdateCacheBySecurityLevels()
         {
-            // A write or a sync may have dropped the cache; reloading it also splits it by level.
-            if (m_cacheAll == null)
+            lock (this)
             {
-                UpdateCache();
-                return;
-            }
-
-            m_cacheBySecurityLevel = new TemplateCollection[FingerprintService.FINGERPRINT_SECURITY_LEVELS];
-            for (int i = 0; i < FingerprintService.FINGERPRINT_SECURITY_LEVELS; i++)
-            {
-                m_cacheBySecurityLevel[i] = new TemplateCollection();
-            }
-
-            m_dictEmployeeDisable.Clear();
-
-            // Deleted templates and templates whose employee no longer exists are left out of
-            // every level, so they can never match.
-            foreach (var fmd in m_cacheAll)
-            {
-                if (!fmd.IsDeleted)
+                // A write or a sync may have dropped the cache; reloading it also splits it by level.
+                if (m_cacheAll == null)
                 {
-                    var employee = DataService.GetEmployeeByID(fmd.EmployeeID);
-                    if (employee != null)
+                    UpdateCache();
+                    return;
+                }
+
+                m_cacheBySecurityLevel = new TemplateCollection[FingerprintService.FINGERPRINT_SECURITY_LEVELS];
+                for (int i = 0; i < FingerprintService.FINGERPRINT_SECURITY_LEVELS; i++)
+                {
+                    m_cacheBySecurityLevel[i] = new TemplateCollection();
+                }
+
+                m_dictEmployeeDisable.Clear();
+
+                // Deleted templates and templates whose employee no longer exists are left out of
+                // every level, so they can never match.
+                foreach (var fmd in m_cacheAll)
+                {
+                    if (!fmd.IsDeleted)
                     {
-                        var securityLevel = employee.FingerprintValidationThreshold;
-                        // An employee threshold of 0, a negative one or one above 5 falls back to
-                        // the default level 3.
-                        if ((securityLevel > 0) && (securityLevel <= FingerprintService.FINGERPRINT_SECURITY_LEVELS))
+                        var employee = DataService.GetEmployeeByID(fmd.EmployeeID);
+                        if (employee != null)
                         {
-                            m_cacheBySecurityLevel[securityLevel - 1].Add(fmd);
-                        }
-                        else
-                        {
-                            // The default
-                            m_cacheBySecurityLevel[FingerprintService.FINGERPRINT_SECURITY_LEVEL_DEFAULT - 1].Add(fmd);
+                            // Disabled: the employee may not clock by fingerprint.
+                            m_dictEmployeeDisable[fmd.EmployeeID] =
+                                (employee.SupportedUserValidationTypes & UserValidationTypes.Fingerprint) == 0;
+                            var securityLevel = employee.FingerprintValidationThreshold;
+                            // An employee threshold of 0, a negative one or one above 5 falls back to
+                            // the default level 3.
+                            if ((securityLevel > 0) && (securityLevel <= FingerprintService.FINGERPRINT_SECURITY_LEVELS))
+                            {
+                                m_cacheBySecurityLevel[securityLevel - 1].Add(fmd);
+                            }
+                            else
+                            {
+                                // The default
+                                m_cacheBySecurityLevel[FingerprintService.FINGERPRINT_SECURITY_LEVEL_DEFAULT - 1].Add(fmd);
+                            }
                         }
                     }
                 }
@@ -200,8 +216,8 @@ namespace CT7x.Fingerprint
 
         private void UpdateCache()
 		{
-			// Locks the service itself, the same lock the sync handler takes, so a reload and a
-			// cache reset do not overlap.
+			// Locks the service itself, the same lock the sync handler and the readers take, so a
+			// reload, a cache reset and a read do not overlap.
 			lock (this)
 			{
 				m_cacheAll = new TemplateCollection();
@@ -209,7 +225,13 @@ namespace CT7x.Fingerprint
 				IFingerprintFMD[] list = DataService.GetAllFingerprintFMDs();
 				foreach (IFingerprintFMD t in list)
 				{
-					m_cacheAll.Add(t);
+					// A template whose FMD cannot be read is left out, so it cannot stop the
+					// others from loading.
+					try
+					{
+						m_cacheAll.Add(t);
+					}
+					catch { }
 				}
                 UpdateCacheBySecurityLevels();
             }

@@ -37,10 +37,10 @@ namespace CT7x.Fingerprint
         {
             lock (m_syncRoot)
             {
-                m_list.Add(template);
-                // Deserializing inside the lock means a malformed FMDString throws before the Fmd
-                // is added, leaving m_list one entry longer than m_fmdList.
+                // Deserializing first means a malformed FMDString throws before either list
+                // grows, so the two stay aligned.
                 Fmd fmd = Fmd.DeserializeXml(template.FMDString);
+                m_list.Add(template);
                 m_fmdList.Add(fmd);
             }
         }

@@ -7,6 +7,7 @@ using CT7x.Fingerprint;
 using CT7x.Shell;
 using CT7x.Shell.Constants;
 using CT7x.Shell.Controls;
+using OpenNETCF;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
@@ -152,6 +153,42 @@ namespace CT7x.Tests
             AlertView alert = m_shell.WaitForView<AlertView>();
             Assert.Equal("Not Authorized", m_shell.Ui(() => alert.Title));
             Assert.Empty(PunchesToday(employee));
+        }
+
+        [Fact]
+        public void AnEnrolledEmployeeNotAllowedFingerprintsIsReportedDisabled()
+        {
+            IEmployee employee = AddEmployee("Off", UserValidationTypes.PIN);
+
+            Enroll(employee, 90, 11);
+
+            Assert.True(RootWorkItem.Services.Get<FingerprintStorageService>().GetDisabledStateForEmployee(employee.EmployeeID));
+        }
+
+        [Fact]
+        public void AStoredTemplateThatCannotBeReadLeavesTheOthersMatching()
+        {
+            IEmployee employee = AddEmployee("Kept", UserValidationTypes.Fingerprint);
+            Enroll(employee, 140, 9);
+            Guid bad = Guid.NewGuid();
+            Store.AddFingerprintFMDRow(employee.GetID(), 1, (int)FingerID.LeftIndex, "<Fmd/>", DateTime.UtcNow, bad);
+            FingerprintStorageService prints = RootWorkItem.Services.Get<FingerprintStorageService>();
+            try
+            {
+                // As the end of a sync does, the templates are read again from the store.
+                prints.UpdateRequiredHandler(this, new GenericEventArgs<bool>(false));
+                m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+                m_shell.WaitForView<HomeView>();
+
+                Touch(Reader, 140, 9);
+
+                m_shell.WaitForView<PunchConfirmationView>();
+            }
+            finally
+            {
+                Store.DeleteFingerprintFMD(Store.GetAllFingerprintFMDs().Single(t => t.ID == bad));
+                prints.UpdateRequiredHandler(this, new GenericEventArgs<bool>(false));
+            }
         }
     }
 }
