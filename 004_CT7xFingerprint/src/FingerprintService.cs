@@ -553,79 +553,78 @@ namespace CT7x.Fingerprint
 
 		private void FingerWatcherThreadProc()
 		{
+            // An SDK error re-initializes the reader, as a lost device does, and the watching
+            // goes on.
+            while (IsRunning)
             try
             {
                 // Captures with a 250 ms timeout so IsRunning is checked again often.
                 while (IsRunning)
                 {
-                    // No reader was found when re-initializing: look again, and identify once one is back.
+                    // No reader was found when re-initializing: look again, and identify once one
+                    // is back.
                     if (m_reader == null)
                     {
                         Initialize();
                         continue;
                     }
 
-                    try
+                    // Capture synchronously
+                    CaptureResult captureResult = m_reader.Capture(
+                        Constants.Formats.Fid.ANSI, // format/type of Fid
+                        Constants.CaptureProcessing.DP_IMG_PROC_DEFAULT, // do we want any processing on the image
+                        250, // timeout value
+                        m_reader.Capabilities.Resolutions[0]); // capture at the highest possible resolution
+
+                    // If the monitor thread is not running any longer
+                    // just return without updating anything.
+                    if (IsRunning)
                     {
-                        // Capture synchronously
-                        CaptureResult captureResult = m_reader.Capture(
-                            Constants.Formats.Fid.ANSI, // format/type of Fid
-                            Constants.CaptureProcessing.DP_IMG_PROC_DEFAULT, // do we want any processing on the image
-                            250, // timeout value
-                            m_reader.Capabilities.Resolutions[0]); // capture at the highest possible resolution
+                        // if the capture succeeded but no finger was on the scanner, just keep looping
+                        if (!(captureResult.ResultCode == Constants.ResultCode.DP_SUCCESS 
+                            && (captureResult.Quality == Constants.CaptureQuality.DP_QUALITY_TIMED_OUT)))
+						{
+                            Log("capture returns: " + captureResult.ResultCode);
 
-                        // If the monitor thread is not running any longer
-                        // just return without updating anything.
-                        if (IsRunning)
-                        {
-                            // if the capture succeeded but no finger was on the scanner, just keep looping
-                            if (!(captureResult.ResultCode == Constants.ResultCode.DP_SUCCESS 
-                                && (captureResult.Quality == Constants.CaptureQuality.DP_QUALITY_TIMED_OUT)))
-							{
-                                Log("capture returns: " + captureResult.ResultCode);
+                            // if the device is no longer valid, re-initialize the reader
+                            if (captureResult.ResultCode == Constants.ResultCode.DP_INVALID_DEVICE)
+                            {
+                                Log("Re-initializing reader");
+								try
+								{
+									// InitReader replaces m_reader, and the loop carries on with
+									// the new reader, or looks again when none was found.
+									InitReader();
+									continue;
+								}
+								catch
+								{
+									Thread.Sleep(1000);
+									continue;
+								}
+                            }
 
-                                // if the device is no longer valid, re-initialize the reader
-                                if (captureResult.ResultCode == Constants.ResultCode.DP_INVALID_DEVICE)
-                                {
-                                    Log("Re-initializing reader");
-									try
-									{
-										// InitReader replaces m_reader, and the loop carries on with
-										// the new reader, or looks again when none was found.
-										InitReader();
-										continue;
-									}
-									catch
-									{
-										Thread.Sleep(1000);
-										continue;
-									}
-                                }
+							HandleCapture(captureResult);
 
-								HandleCapture(captureResult);
+                            // The status is read again after each handled capture so a reader
+                            // needing calibration is calibrated in place.
+                            m_reader.GetStatus();
 
-                                // The status is read again after each handled capture so a reader
-                                // needing calibration is calibrated in place.
-                                m_reader.GetStatus();
-
-                                if (m_reader.Status.Status == Constants.ReaderStatuses.DP_STATUS_NEED_CALIBRATION)
-                                {
-                                    Log("Re-Calibrating");
-                                    m_reader.Calibrate();
-                                }
+                            if (m_reader.Status.Status == Constants.ReaderStatuses.DP_STATUS_NEED_CALIBRATION)
+                            {
+                                Log("Re-Calibrating");
+                                m_reader.Calibrate();
                             }
                         }
-                    }
-                    catch (SDKException)
-                    {
-                        // An SDK error re-initializes the reader, as a lost device does, so the watcher
-                        // keeps running.
-                        Log("Re-initializing reader after an SDK error");
-                        if (IsRunning) Initialize();
                     }
                 }
             }
             catch (ThreadAbortException) { }
+            catch (SDKException)
+            {
+                Log("Re-initializing reader after an SDK error");
+                if (IsRunning) Initialize();
+            }
 		}
         #endregion
     }

@@ -160,7 +160,7 @@ namespace CT7x.Tests
         {
             IEmployee employee = AddEmployee("Off", UserValidationTypes.PIN);
 
-            Enroll(employee, 90, 11);
+            Enroll(employee, 95, 9);
 
             Assert.True(RootWorkItem.Services.Get<FingerprintStorageService>().GetDisabledStateForEmployee(employee.EmployeeID));
         }
@@ -189,6 +189,44 @@ namespace CT7x.Tests
                 Store.DeleteFingerprintFMD(Store.GetAllFingerprintFMDs().Single(t => t.ID == bad));
                 prints.UpdateRequiredHandler(this, new GenericEventArgs<bool>(false));
             }
+        }
+
+        [Fact]
+        public void AnotherFingerForAnEmployeeWithTwoPrintsOffersNeitherOfThem()
+        {
+            IEmployee employee = AddEmployee("Two", UserValidationTypes.Fingerprint);
+            Enroll(employee, 50, 12);
+            FingerprintStorageService prints = RootWorkItem.Services.Get<FingerprintStorageService>();
+            // A second print from elsewhere that shares the primary slot, so the second slot is free.
+            IFingerprintFMD first = Store.GetAllFingerprintFMDs().Single(t => t.EmployeeID == employee.EmployeeID);
+            Store.AddFingerprintFMDRow(employee.GetID(), 0, (int)FingerID.LeftIndex, first.FMDString, DateTime.UtcNow, Guid.NewGuid());
+            prints.UpdateRequiredHandler(this, new GenericEventArgs<bool>(false));
+
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+            EnterPIN(NavigationType.FingerprintChange, Store.GetSystemInfo().AdminPassword);
+            m_shell.WaitForView<EmployeeFingerprintListView>();
+            m_shell.Ui(() => Prints.ShowFingerprintsForEmployee(employee));
+            Click(m_shell.WaitForView<FingerprintListView>(), "slot1");
+            FingerprintSelectionView selection = m_shell.WaitForView<FingerprintSelectionView>();
+
+            FingerNailButton[] nails = m_shell.Ui(() => Field<FingerNailButton[]>(selection, "nailButtons"));
+            Assert.Equal(FingerNailButton.ButtonContent.InUse, m_shell.Ui(() => nails[(int)FingerID.RightIndex].Content));
+            Assert.Equal(FingerNailButton.ButtonContent.InUse, m_shell.Ui(() => nails[(int)FingerID.LeftIndex].Content));
+        }
+
+        [Fact]
+        public void DisposingAFingerprintPresenterLeavesTheSharedReaderWorking()
+        {
+            IEmployee employee = AddEmployee("Shared", UserValidationTypes.Fingerprint);
+            Enroll(employee, 35, 11);
+
+            m_shell.Ui(() => new FingerprintPresenter().Dispose());
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+            m_shell.WaitForView<HomeView>();
+            Touch(Reader, 35, 11);
+
+            m_shell.WaitForView<PunchConfirmationView>();
+            Assert.Single(PunchesToday(employee));
         }
     }
 }

@@ -62,6 +62,24 @@ namespace CT7x.Tests
         }
 
         [Fact]
+        public void LeavingTheWiFiListRightAfterTurningTheWiFiOffAndOnLeavesNoScanRunning()
+        {
+            Click(OpenAdminMenu(), "wireless");
+            WiFiNetworkListView list = m_shell.WaitForView<WiFiNetworkListView>();
+            m_shell.Ui(() =>
+            {
+                MetroToggle power = Field<MetroToggle>(list, "power");
+                power.Checked = false;
+                power.Checked = true;
+                m_shell.Navigation.ShowHomeView();
+            });
+
+            // The toggle's two-second pause has passed.
+            System.Threading.Thread.Sleep(2500);
+            Assert.Null(Field<object>(RootWorkItem.Services.GetOrAdd<WiFiPresenter>(), "m_scanTimer"));
+        }
+
+        [Fact]
         public void SyncNowFromTheAdminMenuStoresTheHostsEmployeesAndSendsTheStoredPunches()
         {
             IEmployee employee = AddEmployee("Sync", UserValidationTypes.PIN);
@@ -118,6 +136,19 @@ namespace CT7x.Tests
                 Store.UpdateSystemInfoNow(info);
                 RootWorkItem.Services.GetOrAdd<Context>().HostedMode = false;
             }
+        }
+
+        [Fact]
+        public void CancellingAConnectionTypeChangeKeepsTheStoredModeEverywhere()
+        {
+            m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<AdminPresenter>().ShowLocalOnline());
+            ConnectionTypeView view = m_shell.WaitForView<ConnectionTypeView>();
+            ClickAndGoOn(view, "online");
+            Click(m_shell.WaitForView<ChangeConnectionModeConfirmAlertView>(), "button1");
+
+            m_shell.WaitForView<ConnectionTypeView>();
+            Assert.False(Store.GetSystemInfo().IsHostedMode);
+            Assert.False(m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<Context>().HostedMode));
         }
 
         [Fact]

@@ -1,5 +1,9 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using CT7x.Shell;
+using CT7x.Shell.Services;
 using OpenNETCF.IoC;
 using PC600.Infrastructure.BusinessEntities;
 using PC600.Infrastructure.Constants;
@@ -45,6 +49,39 @@ namespace CT7x.Tests
             });
             Assert.Equal(PunchStatus.Out, LastPunchType(employee));
             Assert.Contains("goodbye.wav", File.ReadAllText(Setting("SoundLogPath")));
+        }
+
+        [Fact]
+        public void AnEmployeeWithoutAnEnvironmentIsPunchedAndConfirmed()
+        {
+            IEmployee employee = AddEmployee();
+            employee.Environment = null;
+            Store.UpdateEmployee(employee);
+            RootWorkItem.Services.GetOrAdd<EmployeeService>().RefreshEmployeeList();
+
+            EnterPIN(employee.EmployeePIN);
+            m_shell.WaitForView<PunchConfirmationView>();
+            Assert.Single(PunchesToday(employee));
+        }
+
+        [Fact]
+        public void TheExitCodeTypedInUploadModeLeavesTheShellRunningWhenNoSettingNamesIt()
+        {
+            Context context = RootWorkItem.Services.GetOrAdd<Context>();
+            m_shell.Ui(() =>
+            {
+                context.CurrentNavigationType = NavigationType.TakeHomeUpload;
+                m_shell.Navigation.NavigateForward<PINEntryView>();
+            });
+            PINEntryView view = m_shell.WaitForView<PINEntryView>();
+
+            // Each key as a touch's release presses it.
+            foreach (string key in "8002414990".Select(d => "pin" + d).Concat(new[] { "pinSpecialRight" }))
+                m_shell.Ui(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view.Controls.Find(key, true).Single(), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
+
+            Assert.False(context.ShutdownRequested);
+            Assert.Same(view, m_shell.Ui(() => m_shell.Navigation.CurrentView));
         }
 
         [Fact]
