@@ -388,7 +388,7 @@ namespace CT7x.Shell
 					{
 						if (numberOfDepartments > MaxDepartmentsBeforeFiltering)
 						{
-							ShowNameFilterView();
+							NavigationService.ShowNameFilterView();
 						}
 						else
 						{

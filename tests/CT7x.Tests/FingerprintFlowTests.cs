@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CT7x.Fingerprint;
 using CT7x.Shell;
 using CT7x.Shell.Constants;
@@ -227,6 +228,25 @@ namespace CT7x.Tests
 
             m_shell.WaitForView<PunchConfirmationView>();
             Assert.Single(PunchesToday(employee));
+        }
+
+        [Fact]
+        public void TheEnrollmentNameFilterStaysTheEnrollmentsWhenALetterListIsLeft()
+        {
+            // More employees than one list holds, so the Enroll tile opens the name filter.
+            while (Store.GetEmployeeList().Count() <= m_shell.Ui(() => Prints.MaxEmployeesBeforeFiltering))
+                AddEmployee("Filter", UserValidationTypes.Fingerprint);
+            EnterPIN(NavigationType.FingerprintChange, Store.GetSystemInfo().AdminPassword);
+            NameFilterView filter = m_shell.WaitForView<NameFilterView>();
+            Assert.Equal("Enrollment", m_shell.Ui(() => filter.HeaderBlock.SecondaryText));
+
+            Click(filter, "sel5");
+            EmployeeFingerprintListView letter = m_shell.WaitForView<EmployeeFingerprintListView>();
+            m_shell.Ui(() => typeof(BaseView).GetMethod("OnBackClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(letter, new object[] { null, EventArgs.Empty }));
+
+            Assert.Same(filter, m_shell.WaitForView<NameFilterView>());
+            Assert.Equal("Enrollment", m_shell.Ui(() => filter.HeaderBlock.SecondaryText));
         }
     }
 }

@@ -91,14 +91,22 @@ namespace CT7x.Tests
         }
 
         [Fact]
-        public void ATransferAmongManyDepartmentsFiltersThemByTheirFirstLetter()
+        public void ALockedOutTransferAmongManyDepartmentsIsFilteredByDepartmentAfterTheSupervisorsOverride()
         {
             int[] ids = Enumerable.Range(6700, 25).ToArray();
             foreach (int id in ids)
                 Store.AddOrUpdateDepartment(new Department { DepartmentID = id, DepartmentName = "Zone " + id });
             IEmployee employee = AddEmployee("Home", UserValidationTypes.PIN, departmentIDs: ids);
+            ((Employee)employee).LockedOut = true;
+            Store.UpdateEmployee(employee);
+            IEmployee supervisor = AddEmployee("Home", UserValidationTypes.PIN, EntityService.SupervisorClass);
 
             EnterPIN(NavigationType.PunchInWithTips, employee.EmployeePIN);
+            Click(m_shell.WaitForView<LockoutAlertView>(), "button1");
+            m_shell.WaitForView<PINEntryView>();
+            m_shell.Ui(() => RootWorkItem.Services.GetOrAdd<PINPresenter>().PINEntered(supervisor.EmployeePIN, UserValidationTypes.Individual));
+
+            // The departments' letter z is offered and opens their list.
             NameFilterView filter = m_shell.WaitForView<NameFilterView>();
             Assert.True(m_shell.Ui(() => filter.Controls.Find("sel25", true).Single().Enabled), "the departments' letter z is not offered");
             Click(filter, "sel25");
