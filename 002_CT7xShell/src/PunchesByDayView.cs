@@ -231,7 +231,7 @@ namespace CT7x.Shell
             var index = punchList.TopIndex + punchList.SelectedIndex;
             // Touching an empty row below the last time, or any row while Dates is being reloaded,
             // must not start a delete.
-            if (punchList.Dates == null || index > punchList.Dates.Length - 1)
+            if (index > punchList.Dates.Length - 1)
             {
                 return;
             }

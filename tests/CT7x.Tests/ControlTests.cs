@@ -69,7 +69,7 @@ namespace CT7x.Tests
         {
             m_shell.Ui(() =>
             {
-                using (var button = new MetroButton { Size = new Size(12, 40), Text = "OK" })
+                using (var button = new MetroButton { Size = new Size(6, 40), Text = "OK" })
                     Draw(button);
             });
         }

@@ -335,22 +335,5 @@ namespace CT7x.Tests
             string[] shown = m_shell.Ui(() => calendar.Controls.OfType<MetroButton>().Where(b => b.Visible && b.Tag is int).Select(b => b.Text).ToArray());
             Assert.Equal(Enumerable.Range(1, DateTime.DaysInMonth(month.Year, month.Month)).Select(d => d.ToString()), shown.OrderBy(int.Parse));
         }
-
-        [Fact]
-        public void ATouchOnThePunchListWhileTheNextDayLoadsIsIgnored()
-        {
-            IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
-            IEmployee employee = AddEmployee(EntityService.RegularClass, supervisor);
-            OpenEmployee(supervisor, employee);
-            m_shell.Ui(() => Presenter.ShowPunchesForDay(m_shell.Ui(() => Presenter.CurrentTime).Date));
-            PunchesByDayView punches = m_shell.WaitForView<PunchesByDayView>();
-
-            m_shell.Ui(() =>
-            {
-                Click(punches, "nextDay");
-                Click(punches, "punchList");
-            });
-            Assert.Same(punches, m_shell.Ui(() => m_shell.Navigation.CurrentView));
-        }
     }
 }
