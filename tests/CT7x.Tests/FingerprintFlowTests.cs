@@ -72,12 +72,20 @@ namespace CT7x.Tests
             get { return RootWorkItem.Services.Get<FingerprintService>(); }
         }
 
+        // The Enroll tile with the admin password: the enrollment list, or its name filter when
+        // there are many employees.
+        private void OpenEnrollment()
+        {
+            EnterPIN(NavigationType.FingerprintChange, Store.GetSystemInfo().AdminPassword);
+            Until(() => m_shell.Ui(() => m_shell.Navigation.CurrentView is EmployeeFingerprintListView || m_shell.Navigation.CurrentView is NameFilterView),
+                "no enrollment list shown");
+        }
+
         // The Enroll tile with the admin password, the employee, the primary slot, the right index
         // finger, and its four touches: the enrollment view then asks for the verifying touch.
         private EnrollmentView StartEnrollment(IEmployee employee, double angle, double period)
         {
-            EnterPIN(NavigationType.FingerprintChange, Store.GetSystemInfo().AdminPassword);
-            m_shell.WaitForView<EmployeeFingerprintListView>();
+            OpenEnrollment();
             m_shell.Ui(() => Prints.ShowFingerprintsForEmployee(employee));
             m_shell.WaitForView<FingerprintListView>();
             m_shell.Ui(() => Prints.SelectFingerSlot(true, null));
@@ -204,8 +212,7 @@ namespace CT7x.Tests
             prints.UpdateRequiredHandler(this, new GenericEventArgs<bool>(false));
 
             m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-            EnterPIN(NavigationType.FingerprintChange, Store.GetSystemInfo().AdminPassword);
-            m_shell.WaitForView<EmployeeFingerprintListView>();
+            OpenEnrollment();
             m_shell.Ui(() => Prints.ShowFingerprintsForEmployee(employee));
             Click(m_shell.WaitForView<FingerprintListView>(), "slot1");
             FingerprintSelectionView selection = m_shell.WaitForView<FingerprintSelectionView>();
