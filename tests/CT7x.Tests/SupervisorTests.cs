@@ -80,6 +80,23 @@ namespace CT7x.Tests
             }
         }
 
+        // Hosted mode, where a supervisor sees only their own employees, for the action.
+        private static void Hosted(Action action)
+        {
+            ISystemInfo info = Store.GetSystemInfo();
+            info.IsHostedMode = true;
+            Store.UpdateSystemInfo(info);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                info.IsHostedMode = false;
+                Store.UpdateSystemInfo(info);
+            }
+        }
+
         [Fact]
         public void SupervisorPINOpensTheListOfOnlyTheirOwnEmployeesInHostedMode()
         {
@@ -87,22 +104,14 @@ namespace CT7x.Tests
             IEmployee first = AddEmployee(EntityService.RegularClass, supervisor);
             IEmployee second = AddEmployee(EntityService.RegularClass, supervisor);
             AddEmployee(EntityService.RegularClass, AddEmployee(EntityService.SupervisorClass, null));
-            ISystemInfo info = Store.GetSystemInfo();
-            info.IsHostedMode = true;
-            Store.UpdateSystemInfo(info);
-            try
+            Hosted(() =>
             {
                 EnterPIN(NavigationType.PunchIn, supervisor.EmployeePIN);
 
                 EmployeeListView list = m_shell.WaitForView<EmployeeListView>();
                 int[] shown = m_shell.Ui(() => ListButtons(list).Select(b => ((IEmployee)b.Tag).EmployeeID).OrderBy(id => id).ToArray());
                 Assert.Equal(new[] { first.EmployeeID, second.EmployeeID }, shown);
-            }
-            finally
-            {
-                info.IsHostedMode = false;
-                Store.UpdateSystemInfo(info);
-            }
+            });
         }
 
         [Fact]
@@ -247,28 +256,17 @@ namespace CT7x.Tests
             IEmployee supervisor = AddEmployee(EntityService.SupervisorClass, null);
             for (int i = 0; i < 12; i++)
                 AddEmployee(EntityService.RegularClass, supervisor);
-            ISystemInfo info = Store.GetSystemInfo();
-            info.IsHostedMode = true;
-            Store.UpdateSystemInfo(info);
-            try
+            Hosted(() => HostUp(() =>
             {
-                HostUp(() =>
-                {
-                    EnterPIN(NavigationType.PunchIn, supervisor.EmployeePIN);
-                    EmployeeListView list = m_shell.WaitForView<EmployeeListView>();
-                    EmployeeButton reused = m_shell.Ui(() => Field<EmployeeButton[]>(list, "m_buttons")[1]);
-                    Assert.NotNull(m_shell.Ui(() => reused.LastName));
+                EnterPIN(NavigationType.PunchIn, supervisor.EmployeePIN);
+                EmployeeListView list = m_shell.WaitForView<EmployeeListView>();
+                EmployeeButton reused = m_shell.Ui(() => Field<EmployeeButton[]>(list, "m_buttons")[1]);
+                Assert.NotNull(m_shell.Ui(() => reused.LastName));
 
-                    Click(list, "next");
-                    Assert.Null(m_shell.Ui(() => reused.Tag));
-                    Assert.Null(m_shell.Ui(() => reused.LastName));
-                });
-            }
-            finally
-            {
-                info.IsHostedMode = false;
-                Store.UpdateSystemInfo(info);
-            }
+                Click(list, "next");
+                Assert.Null(m_shell.Ui(() => reused.Tag));
+                Assert.Null(m_shell.Ui(() => reused.LastName));
+            }));
         }
 
         [Fact]
