@@ -57,6 +57,14 @@ namespace CT7x.Tests
                 PutFile(Path.Combine(reader, Guid.NewGuid().ToString("N") + ".png"), f => image.Save(f, ImageFormat.Png));
             }
         }
+        // A touch of the finger at the home view.
+        private void TouchAtHome(double angle, double period)
+        {
+            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
+            m_shell.WaitForView<HomeView>();
+            Touch(Reader, angle, period);
+        }
+
         private static string Reader
         {
             get { return Setting("FingerprintReaderFolder"); }
@@ -139,10 +147,7 @@ namespace CT7x.Tests
         {
             IEmployee employee = AddEmployee("Punch", UserValidationTypes.Fingerprint);
             Enroll(employee, 65, 10);
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-            m_shell.WaitForView<HomeView>();
-
-            Touch(Reader, 65, 10);
+            TouchAtHome(65, 10);
 
             m_shell.WaitForView<PunchConfirmationView>();
             Assert.Single(PunchesToday(employee));
@@ -154,10 +159,7 @@ namespace CT7x.Tests
             IEmployee employee = AddEmployee("Delete", UserValidationTypes.Fingerprint);
             Enroll(employee, 115, 8);
             m_shell.Ui(() => Prints.DeleteFingerprintsForUser());
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-            m_shell.WaitForView<HomeView>();
-
-            Touch(Reader, 115, 8);
+            TouchAtHome(115, 8);
 
             AlertView alert = m_shell.WaitForView<AlertView>();
             Assert.Equal("Not Authorized", m_shell.Ui(() => alert.Title));
@@ -186,10 +188,7 @@ namespace CT7x.Tests
             {
                 // As the end of a sync does, the templates are read again from the store.
                 prints.UpdateRequiredHandler(this, new GenericEventArgs<bool>(false));
-                m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-                m_shell.WaitForView<HomeView>();
-
-                Touch(Reader, 140, 9);
+                TouchAtHome(140, 9);
 
                 m_shell.WaitForView<PunchConfirmationView>();
             }
@@ -229,9 +228,7 @@ namespace CT7x.Tests
             Enroll(employee, 35, 11);
 
             m_shell.Ui(() => new FingerprintPresenter().Dispose());
-            m_shell.Ui(() => m_shell.Navigation.ShowHomeView());
-            m_shell.WaitForView<HomeView>();
-            Touch(Reader, 35, 11);
+            TouchAtHome(35, 11);
 
             m_shell.WaitForView<PunchConfirmationView>();
             Assert.Single(PunchesToday(employee));
