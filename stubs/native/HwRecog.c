@@ -14,7 +14,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-/* HWFR_ErrorCode values; FaceID/src/HWFR_ErrorCode.cs holds the same numbers. */
+/* HWFR_ErrorCode values; FaceID/HWFR_ErrorCode.cs holds the same numbers. */
 enum { HW_OK = 0, HW_FAIL = 1, HW_INVALIDARG = 2, HW_NOTPERMIT = 3, HW_INVALID = 4 };
 
 /* The layouts of FaceLayout, EyesLayout and FaceTemplateCell in FaceID/src. */
