@@ -17,7 +17,7 @@
 /* HWFR_ErrorCode values; FaceID/HWFR_ErrorCode.cs holds the same numbers. */
 enum { HW_OK = 0, HW_FAIL = 1, HW_INVALIDARG = 2, HW_NOTPERMIT = 3, HW_INVALID = 4 };
 
-/* The layouts of FaceLayout, EyesLayout and FaceTemplateCell in FaceID/src. */
+/* The layouts of FaceLayout, EyesLayout and FaceTemplateCell in FaceID/. */
 typedef struct { int Left, Top, Right, Bottom, Score; } FaceLayout;
 typedef struct { int LeftX, LeftY, RightX, RightY, LeftScore, RightScore; } EyesLayout;
 typedef struct { int Index; int FaceNumber; int BufferSize; signed char *Buffer; } FaceTemplateCell;
