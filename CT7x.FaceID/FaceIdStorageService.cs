@@ -78,8 +78,6 @@ namespace CT7x.FaceID
         /// </summary>
         public bool StoreTemplate(IFaceIdTemplate template)
         {
-            IFaceIdTemplate[] all =
-                DataService.GetAllFaceIdTemplates();
             // These lookups read every non-deleted template, so for someone with both kinds each
             // is found and updated rather than added again.
             IFaceIdTemplate lockedTemplate =
