@@ -22,7 +22,7 @@ namespace CT7x.Shell
             Menus = new MenuImages();
             Notification = new NotificationImages();
             Back = new BackImages();
-            SupevisorMenu = new SupervisorMenuImages();
+            SupervisorMenu = new SupervisorMenuImages();
             Settings = new SettingsImages();
             Alerts = new AlertImages();
             Connection = new ConnectionImages();
@@ -36,7 +36,7 @@ namespace CT7x.Shell
         public MenuImages Menus { get; private set; }
         public NotificationImages Notification { get; private set; }
         public BackImages Back { get; private set; }
-        public SupervisorMenuImages SupevisorMenu { get; private set; }
+        public SupervisorMenuImages SupervisorMenu { get; private set; }
         public SettingsImages Settings { get; private set; }
         public AlertImages Alerts { get; private set; }
         public ConnectionImages Connection { get; private set; }
