@@ -152,11 +152,11 @@ namespace CT7x.Shell.Controls
 
                     // The theme fill starts one border width inside the frame and stops 3 pixels
                     // short of the slider, so a gap of background shows around it.
-                    var leftPostion = 1 + BorderWidth + BorderWidth;
+                    var leftPosition = 1 + BorderWidth + BorderWidth;
                     e.Graphics.FillRectangle(themeBrush, 
-                        leftPostion, 
+                        leftPosition, 
                         2 + BorderWidth + BorderWidth, 
-                        this.Width - leftPostion - SliderWidth - 3, 
+                        this.Width - leftPosition - SliderWidth - 3, 
                         this.Height - 2 * (2 + BorderWidth + BorderWidth));
                 }
 
