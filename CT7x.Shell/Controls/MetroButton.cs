@@ -55,8 +55,6 @@ namespace CT7x.Shell.Controls
             TextAlign = HorizontalAlignment.Center;
         }
 
-        #region Unscrambled Code
-
         /// <summary>
         /// Base resize handling is not called; the cached bitmaps are simply dropped so the next
         /// paint rebuilds them at the new size.
@@ -194,8 +192,6 @@ namespace CT7x.Shell.Controls
                 ResetBuffers();
             }
         }
-
-        #endregion
 
 
         #region Optimized Buffers
