@@ -56,8 +56,7 @@ namespace CT7x.Shell.Controls
         }
 
         /// <summary>
-        /// Base resize handling is not called; the cached bitmaps are simply dropped so the next
-        /// paint rebuilds them at the new size.
+        /// The cached bitmaps are dropped so the next paint rebuilds them at the new size.
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
