@@ -242,20 +242,20 @@ namespace CT7x.Shell.Controls
                 // has no buffer to draw.
                 if (IsDisposed) return;
 
-                Color ForeColor;
+                Color foreColor;
 
                 // DisabledForeColor is used only when set; Color.Empty means keep the normal fore
                 // colour when disabled.
                 if (!Enabled && DisabledForeColor != Color.Empty)
                 {
-                    ForeColor = this.DisabledForeColor;
+                    foreColor = this.DisabledForeColor;
                 }
                 else
                 {
-                    ForeColor = this.ForeColor;
+                    foreColor = this.ForeColor;
                 }
 
-                using (SolidBrush textBrush = new SolidBrush(ForeColor))
+                using (SolidBrush textBrush = new SolidBrush(foreColor))
                 using (SolidBrush backColorBrush = new SolidBrush(this.BackColor))
                 using (SolidBrush activeBrush = new SolidBrush(this.ActiveColor))
                 {
@@ -270,7 +270,7 @@ namespace CT7x.Shell.Controls
                         // 163x57 at (2,2).
                         if (BorderWidth > 0)
                         {
-                            upGraphics.Clear(ForeColor);
+                            upGraphics.Clear(foreColor);
                             upGraphics.FillRectangle(backColorBrush, BorderWidth, BorderWidth,
                                 Width - (2 * BorderWidth), Height - (2 * BorderWidth));
                         }
@@ -372,7 +372,7 @@ namespace CT7x.Shell.Controls
                         SizeF size = downGraphics.MeasureString(this.Text, this.Font);
                         if (BorderWidth > 0)
                         {
-                            downGraphics.Clear(ForeColor);
+                            downGraphics.Clear(foreColor);
                             downGraphics.FillRectangle(activeBrush, BorderWidth, BorderWidth,
                                 Width - (2 * BorderWidth), Height - (2 * BorderWidth));
                         }
