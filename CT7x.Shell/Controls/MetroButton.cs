@@ -313,7 +313,7 @@ namespace CT7x.Shell.Controls
                                 if (txt.Length > 0 && size.Width >= Width - charSize)
                                 {
                                     // string is too long lets trim it out
-                                    float newFontWith = size.Width;
+                                    float newTextWidth = size.Width;
                                    
                                     // Drops one character at a time until the text is narrower
                                     // than the control less the reserve, or none is left.
@@ -321,15 +321,15 @@ namespace CT7x.Shell.Controls
                                     {
                                         txt = txt.Substring(0, txt.Length - 1);
                                         var temp = upGraphics.MeasureString(txt, Font);
-                                        newFontWith = temp.Width;
+                                        newTextWidth = temp.Width;
                                     } 
-                                    while (txt.Length > 0 && newFontWith >= Width - charSize);
+                                    while (txt.Length > 0 && newTextWidth >= Width - charSize);
 
                                     txt += "...";
-                                    newFontWith = upGraphics.MeasureString(txt, Font).Width;
+                                    newTextWidth = upGraphics.MeasureString(txt, Font).Width;
                                     // Centres using the width after "..." is added, not the
                                     // original width.
-                                    x = (Int32)(Width - newFontWith) / 2;
+                                    x = (Int32)(Width - newTextWidth) / 2;
 
                                 }
                                 else
