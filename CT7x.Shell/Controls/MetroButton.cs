@@ -320,8 +320,7 @@ namespace CT7x.Shell.Controls
                                     do
                                     {
                                         txt = txt.Substring(0, txt.Length - 1);
-                                        var temp = upGraphics.MeasureString(txt, Font);
-                                        newTextWidth = temp.Width;
+                                        newTextWidth = upGraphics.MeasureString(txt, Font).Width;
                                     } 
                                     while (txt.Length > 0 && newTextWidth >= Width - charSize);
 
