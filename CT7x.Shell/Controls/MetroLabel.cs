@@ -12,7 +12,6 @@ namespace CT7x.Shell.Controls
     {
         public static string FormatTextOut(string textValue, int maxChars)
         {
-            string retVal = string.Empty;
             if (textValue.Length <= maxChars) return textValue;
             return (textValue.Substring(0, maxChars) + "...");
         }
