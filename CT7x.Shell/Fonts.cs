@@ -34,8 +34,7 @@ namespace CT7x.Shell
       // 38x32 AM/PM label).
       PinEntryTimeSmall = new Font(FontSemiLight, 54, FontStyle.Regular);
       PinEntryAMPMSmall = new Font(FontNormal, 16, FontStyle.Regular);
-      // PinDisplay8 and PinDisplay10 differ only in size, 64 against 36, presumably so a longer
-      // entry fits the same width.
+      // PinDisplay8 and PinDisplay10 differ only in size, 64 against 36.
       PinDisplay8 = new Font(FontLight, 64, FontStyle.Regular);
       PinDisplay10 = new Font(FontLight, 36, FontStyle.Regular);
       PinCredentialPrompt = new Font(FontNormal, 16, FontStyle.Regular);
