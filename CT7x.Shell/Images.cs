@@ -88,7 +88,7 @@ namespace CT7x.Shell
                     }
                     else
                     {
-                        var b = Properties.Resources.local_selected; ;
+                        var b = Properties.Resources.local_selected;
                         m_cache.Add("LocalSelected", b);
                         return b;
                     }
@@ -112,7 +112,7 @@ namespace CT7x.Shell
                     }
                     else
                     {
-                        var b = Properties.Resources.local_unselected; ;
+                        var b = Properties.Resources.local_unselected;
                         m_cache.Add("LocalNotSelected", b);
                         return b;
                     }
@@ -136,7 +136,7 @@ namespace CT7x.Shell
                     }
                     else
                     {
-                        var b = Properties.Resources.online_selected; ;
+                        var b = Properties.Resources.online_selected;
                         m_cache.Add("OnlineSelected", b);
                         return b;
                     }
@@ -160,7 +160,7 @@ namespace CT7x.Shell
                     }
                     else
                     {
-                        var b = Properties.Resources.online_unselected; ;
+                        var b = Properties.Resources.online_unselected;
                         m_cache.Add("OnlineNotSelected", b);
                         return b;
                     }
