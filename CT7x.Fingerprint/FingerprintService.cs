@@ -321,7 +321,7 @@ namespace CT7x.Fingerprint
                         {
                             IdentifyMatchIndex = identifyResult.Indexes[0][0];
 
-							int icheck = templateCollection[IdentifyMatchIndex].EmployeeID;
+							int employeeID = templateCollection[IdentifyMatchIndex].EmployeeID;
 							
 							if (DataService == null)
 							{
@@ -329,8 +329,8 @@ namespace CT7x.Fingerprint
 								break;
 							}
 
-							Log("Match EmployeeID: " + icheck);
-							IEmployee employee = DataService.GetEmployeeByID(icheck);
+							Log("Match EmployeeID: " + employeeID);
+							IEmployee employee = DataService.GetEmployeeByID(employeeID);
 							// An unknown employee ends the search without a match, so the failure
 							// event fires.
 							if (employee == null)
