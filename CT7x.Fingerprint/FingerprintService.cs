@@ -459,8 +459,7 @@ namespace CT7x.Fingerprint
 				double d1 = (score >= 0) && (score < 500) ? score : 499;
 				// Maps 0 to 100 and 499 to 100 - 499/5 = 0.2, which the cast to short cuts to 0;
 				// negative scores or scores of 500 and above return 0.
-				short sval = (short)(100 - ((d1) / 5));
-				return (sval);
+				return (short)(100 - ((d1) / 5));
 			}
 			else
 			{
