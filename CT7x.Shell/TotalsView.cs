@@ -19,7 +19,7 @@ namespace CT7x.Shell
         /// Counts screen timeouts; it is never reset, so earlier timeouts on this view count toward
         /// the limit.
         /// </summary>
-        int m_timoutCount;
+        int m_timeoutCount;
         /// <summary>
         /// Number of steps NavigateBack takes; defaults to one and can be raised by whoever opened
         /// this view.
@@ -161,7 +161,7 @@ namespace CT7x.Shell
 		{
 			if (Presenter.Context.CurrentNavigationType == PC600.Infrastructure.Constants.NavigationType.SupervisorMenu)
 			{
-				if (++m_timoutCount >= 3)
+				if (++m_timeoutCount >= 3)
 				{
 					base.OnScreenTimeout();
 				}

@@ -21,7 +21,7 @@ namespace CT7x.Shell
 
         System.Windows.Forms.Timer m_countdownTimer;
         private int m_secondsLeft;
-        private int m_timoutCount;
+        private int m_timeoutCount;
         private System.ComponentModel.IContainer components;
 
         public TransactionErrorAlertView()
@@ -46,7 +46,7 @@ namespace CT7x.Shell
             m_secondsLeft = 60 - TimeDelta.Seconds;
             // Only six ticks are allowed, so the alert stays about six seconds even if more
             // seconds remain.
-            m_timoutCount = 6;
+            m_timeoutCount = 6;
             CurrentTimeString = currentTimeString;
 
             Image = GraphicsService.Images.Alerts.RedError;
@@ -86,7 +86,7 @@ namespace CT7x.Shell
             int secondsLeft = m_secondsLeft - 1;
             // Ends on whichever comes first, six ticks or the countdown reaching zero; the counter
             // decrements on every tick.
-            if ((m_timoutCount -= 1) <= 0 || secondsLeft <= 0)
+            if ((m_timeoutCount -= 1) <= 0 || secondsLeft <= 0)
             {
                 Dismiss();
                 return;
