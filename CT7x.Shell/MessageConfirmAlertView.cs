@@ -56,17 +56,17 @@ namespace CT7x.Shell
                 SizeF topSize = g.MeasureString(topText, this.GraphicsService.Fonts.Normal28pt);
                 // Each line is centred within the 463 px region starting at x=206, to the right of
                 // the icon.
-                g.DrawString(topText, this.GraphicsService.Fonts.Normal28pt, displayBrush, ((float)206 + ((463 - topSize.Width) / 2)), 110);
+                g.DrawString(topText, this.GraphicsService.Fonts.Normal28pt, displayBrush, (206 + ((463 - topSize.Width) / 2)), 110);
 
                 // The message is drawn in quotes at 36 pt without wrapping, so long text can run
                 // past the region or the screen edge.
                 string centerText = string.Format("\"{0}\"", this.AlertText);
                 SizeF centerSize = g.MeasureString(centerText, this.GraphicsService.Fonts.Normal36pt);
-                g.DrawString(centerText, this.GraphicsService.Fonts.Normal36pt, displayBrush, ((float)206 + ((463 - centerSize.Width) / 2)), 159);
+                g.DrawString(centerText, this.GraphicsService.Fonts.Normal36pt, displayBrush, (206 + ((463 - centerSize.Width) / 2)), 159);
                                
                 string bottomText = "at next punch?";
                 SizeF bottomSize = g.MeasureString(bottomText, this.GraphicsService.Fonts.Normal28pt);
-                g.DrawString(bottomText, this.GraphicsService.Fonts.Normal28pt, displayBrush, ((float)206 + ((463 - bottomSize.Width) / 2)), 224);
+                g.DrawString(bottomText, this.GraphicsService.Fonts.Normal28pt, displayBrush, (206 + ((463 - bottomSize.Width) / 2)), 224);
             }
         }
 

@@ -263,7 +263,7 @@ namespace CT7x.Shell
                         stringSize = g.MeasureString(m_message, this.GraphicsService.Fonts.Bold28pt);
                         // The message is centred horizontally: x = (800 - width) / 2. For example,
                         // a 300 px string starts at 250.
-                        g.DrawString(m_message, this.GraphicsService.Fonts.Bold28pt, displayBrush, (float)(this.Width - stringSize.Width) / 2, (float)383);
+                        g.DrawString(m_message, this.GraphicsService.Fonts.Bold28pt, displayBrush, (this.Width - stringSize.Width) / 2, 383);
                     }
                 }
             }
