@@ -109,12 +109,12 @@ namespace CT7x.Shell
             var punches = Presenter.TodaysPunchesForSupervisedEmployee;
 
             // The Select is deferred and only runs at ToArray inside the UI-thread block below. A
-            // punch is flagged as a transfer when its transaction type ID is 1 or it carries a
+            // punch is flagged as a transfer when its transaction type is Transfer or it carries a
             // department with an ID above zero.
             var dates = punches.Select(p => new DateInfo()
             {
                 Date = p.RecordedOn,
-                IsTransfer = (p.TransactionType != null && p.TransactionType.TransactionTypeID == 1) || (p.Department != null && p.Department.DepartmentID > 0)
+                IsTransfer = (p.TransactionType != null && p.TransactionType.TransactionTypeID == TransactionType.Transfer) || (p.Department != null && p.Department.DepartmentID > 0)
             });
 
             this.InvokeIfRequired(t =>
