@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using CT7x.Fingerprint;
 using CT7x.Shell.Controls;
 using OpenNETCF.IoC;
 
@@ -16,7 +17,7 @@ namespace CT7x.Shell
         private static readonly string[] LevelNames = { "1 - Lowest", "2 - Low", "3 - Normal", "4 - High", "5 - Highest" };
 
         private System.ComponentModel.IContainer components = null;
-        private MetroRadioButton[] levelButtons = new MetroRadioButton[5];
+        private MetroRadioButton[] levelButtons = new MetroRadioButton[FingerprintService.FINGERPRINT_SECURITY_LEVELS];
         private int m_level;
 
         private FingerprintPresenter Presenter { get; set; }
