@@ -283,7 +283,7 @@ namespace CT7x.Shell
 
         protected virtual void BuildBuffers()
         {
-            using (SolidBrush greenBrush = new SolidBrush(this.BandColor))
+            using (SolidBrush bandBrush = new SolidBrush(this.BandColor))
             {
                 m_backBuffer = new Bitmap(this.Width, this.Height);
 
@@ -293,7 +293,7 @@ namespace CT7x.Shell
                     g.Clear(this.BackColor);
 
                     // paint helper band
-                    g.FillRectangle(greenBrush, 0, 186, this.Width, 185);
+                    g.FillRectangle(bandBrush, 0, 186, this.Width, 185);
 
                     // Don't draw text if null or empty
                     if (!string.IsNullOrEmpty(this.Text))
