@@ -30,10 +30,8 @@ namespace CT7x.Shell
             notifyPresenter = RootWorkItem.Services.GetOrCreate<NotificationPresenter>(); ;
             InitializeComponent();
 
-            // Subscribes to the notification presenter, not the supervisor presenter, despite the
-            // handler's name; ReleaseResources must remove this or the shared service keeps the
-            // view alive.
-            notifyPresenter.PropertyChanged += new PropertyChangedEventHandler(Presenter_PropertyChanged);
+            // ReleaseResources must remove this or the shared service keeps the view alive.
+            notifyPresenter.PropertyChanged += new PropertyChangedEventHandler(notifyPresenter_PropertyChanged);
             
             InitializeView();
         }
@@ -42,7 +40,7 @@ namespace CT7x.Shell
         {
             // Removing a new delegate instance works because delegate equality compares target and
             // method, so this matches the one added in the constructor.
-            notifyPresenter.PropertyChanged -= new PropertyChangedEventHandler(Presenter_PropertyChanged);
+            notifyPresenter.PropertyChanged -= new PropertyChangedEventHandler(notifyPresenter_PropertyChanged);
 
             base.ReleaseResources();
         }
@@ -61,7 +59,7 @@ namespace CT7x.Shell
         /// Any other property change is ignored; only a change of connection mode or state can
         /// change whether settings is usable.
         /// </summary>
-        void Presenter_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        void notifyPresenter_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // connection mode or state changed?
             if (e.PropertyName == @"ConnectionState" || e.PropertyName == @"ConnectionMode")
