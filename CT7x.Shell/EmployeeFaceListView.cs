@@ -99,10 +99,10 @@ namespace CT7x.Shell
 			// filled buttons can raise this.
 			IEmployee employee = ((EmployeeButton)sender).Tag as IEmployee;
 
-			bool? hasFace;
+			bool? lockedFace;
 			// Only whether enrollments exist matters here; it picks editing over a fresh
 			// enrollment, and the out value is ignored.
-			if (Presenter.EmployeeHasEnrollments(employee, out hasFace))
+			if (Presenter.EmployeeHasEnrollments(employee, out lockedFace))
 			{
 				Presenter.EditEnrollEmployee(employee);
 			}
