@@ -98,17 +98,17 @@ namespace CT7x.Shell
         {
             // A tile with a null Tag is the add-user tile; real tiles carry their IEmployee in
             // Tag.
-            var id = sender as EmployeeButton;
-            var val = id.Tag as IEmployee;
+            var button = sender as EmployeeButton;
+            var employee = button.Tag as IEmployee;
 
-            if (val == null)
+            if (employee == null)
             {
                 // Not a real employee, must be the "Add user" icon
                 Presenter.ShowAddUserConfirmation();
             }
             else
             {
-                Presenter.ShowEmployeeDetails(val,false);
+                Presenter.ShowEmployeeDetails(employee,false);
             }
         }
 
