@@ -27,7 +27,7 @@ namespace CT7x.Shell
             Presenter = RootWorkItem.Services.GetOrAdd<SupervisorPresenter>();
 
             // Alert us like anyone else who's showing the online/offline icon
-            notifyPresenter = RootWorkItem.Services.GetOrCreate<NotificationPresenter>(); ;
+            notifyPresenter = RootWorkItem.Services.GetOrCreate<NotificationPresenter>();
             InitializeComponent();
 
             // ReleaseResources must remove this or the shared service keeps the view alive.
