@@ -505,7 +505,7 @@ namespace CT7x.Shell
 
 			//Actual switch to RELAY
 			if (employee.AllowAccess)
-				RunRelayIfNececssary();
+				RunRelayIfNecessary();
 
 			if (info.LastPunchDupe)
 			{
@@ -808,7 +808,7 @@ namespace CT7x.Shell
 
         #endregion
 
-		private void RunRelayIfNececssary()
+		private void RunRelayIfNecessary()
 		{
             // The relay pulses only in OnPunch mode, for the configured signal duration.
             if (DataService.GetSystemInfo().RelayMode == RelayMode.OnPunch)
