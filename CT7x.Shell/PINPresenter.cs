@@ -512,8 +512,8 @@ namespace CT7x.Shell
 				DateTime dateTime = TimeService.CurrentTime;
 				// Elapsed time since the earlier punch. For example, 10:05:30 minus 10:05:00 gives
 				// 00:00:30 on the duplicate screen.
-				TimeSpan timeSpan = (DateTime)dateTime - (DateTime)info.LastPunchTime;
-				string formattedTime = StringService.GetFormattedTime((DateTime)dateTime, !Use24HourClock);
+				TimeSpan timeSpan = dateTime - info.LastPunchTime;
+				string formattedTime = StringService.GetFormattedTime(dateTime, !Use24HourClock);
 				NavigationService.ShowTransactionDuplicate(employee, formattedTime, timeSpan);
 			}
 			else
