@@ -587,8 +587,7 @@ namespace CT7x.Shell
             DateTime currentTime = CurrentTime;
             foreach (IMessageRange messageRangeItem in messageRanges)
             {
-                DateTime yyy = messageRangeItem.StartTime;
-                TimeSpan startTime = yyy.TimeOfDay;
+                TimeSpan startTime = messageRangeItem.StartTime.TimeOfDay;
                 TimeSpan stopTime = messageRangeItem.StopTime.TimeOfDay;
 
                 // Ranges without an audio cue are skipped here, so an earlier text-only range
@@ -637,8 +636,7 @@ namespace CT7x.Shell
 					}
 					else
 					{
-						RealtimeEmployeeInquiry tempInfo = employee.RealtimeEmployeeInfo;
-						if (tempInfo.LastPunchType == PunchStatus.In)
+						if (employee.RealtimeEmployeeInfo.LastPunchType == PunchStatus.In)
 						{
 							audioCueID = environment.InAudioCueID;
 						}
@@ -712,8 +710,7 @@ namespace CT7x.Shell
 					}
 					else
 					{
-						RealtimeEmployeeInquiry tempInfo = employee.RealtimeEmployeeInfo;
-						if (tempInfo.LastPunchType == PunchStatus.In)
+						if (employee.RealtimeEmployeeInfo.LastPunchType == PunchStatus.In)
 						{
 							message = environment.InMessage;
 						}
@@ -730,8 +727,7 @@ namespace CT7x.Shell
 					DateTime currentTime = CurrentTime;
 					foreach (IMessageRange messageRange in messageRanges)
 					{
-                        System.DateTime t0 = messageRange.StartTime;
-                        TimeSpan startTime = t0.TimeOfDay;
+                        TimeSpan startTime = messageRange.StartTime.TimeOfDay;
                         TimeSpan stopTime = messageRange.StopTime.TimeOfDay;
 
 						// Unlike the audio lookup, text ranges are matched only when they carry a
