@@ -195,8 +195,8 @@ namespace CT7x.Shell
 							this.AddEmployeePunchAndShowConfirmation(this.Context.ActiveUser, overrideID);
 							break;
 						case NavigationType.PunchInWithTips:
-							int param = this.DataService.GetDepartmentsForEmployee(this.Context.ActiveUser).Count();
-							if (param > MaxDepartmentsBeforeFiltering)
+							int departmentCount = this.DataService.GetDepartmentsForEmployee(this.Context.ActiveUser).Count();
+							if (departmentCount > MaxDepartmentsBeforeFiltering)
 							{
 								this.ShowNameFilterView();
 							}
@@ -785,7 +785,7 @@ namespace CT7x.Shell
 					 select e).FirstOrDefault();
 			}
 
-			int customMessageEcho = 0;
+			int remaining = 0;
 			if (customMessage != null)
 			{
 				// Only counted messages are used up. Each punch lowers Remaining by one, for
@@ -794,8 +794,8 @@ namespace CT7x.Shell
 				if (customMessage.Remaining.HasValue)
 				{
 					customMessage.Remaining = customMessage.Remaining.Value - 1;
-					customMessageEcho = customMessage.Remaining.Value;
-					DataService.UpdateOrDeleteCustomMessage(customMessage, customMessageEcho);
+					remaining = customMessage.Remaining.Value;
+					DataService.UpdateOrDeleteCustomMessage(customMessage, remaining);
 				}
 			}
 
