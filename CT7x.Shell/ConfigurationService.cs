@@ -31,7 +31,7 @@ namespace CT7x.Shell
         public TerminalConfiguration GetCurrentConfiguration()
         {
             TerminalConfiguration config = new TerminalConfiguration();
-            config.ProgramMemoryThreshhold = GetInt("ProgramMemoryThreshhold", 90);
+            config.ProgramMemoryThreshold = GetInt("ProgramMemoryThreshhold", 90);
             config.AmountDecimals = GetInt("AmountDecimals", 2);
             return config;
         }
@@ -207,7 +207,7 @@ namespace CT7x.Shell
         /// <summary>
         /// The memory check's limit for the program's memory use.
         /// </summary>
-        public int ProgramMemoryThreshhold { get; set; }
+        public int ProgramMemoryThreshold { get; set; }
 
         /// <summary>
         /// Decimal places of an amount typed at the terminal.

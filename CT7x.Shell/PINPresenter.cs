@@ -51,7 +51,7 @@ namespace CT7x.Shell
 			var deviceService = RootWorkItem.Services.Get<IDeviceService>();
 			// Memory checking starts as soon as the presenter is built, using the configured
 			// threshold.
-			deviceService.StartMemoryCheck(this.ConfigurationService.GetCurrentConfiguration().ProgramMemoryThreshhold);
+			deviceService.StartMemoryCheck(this.ConfigurationService.GetCurrentConfiguration().ProgramMemoryThreshold);
 		}
 
 		protected override void OnBadgePresented(string badgeNumber)
