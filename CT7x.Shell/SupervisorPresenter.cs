@@ -231,18 +231,18 @@ namespace CT7x.Shell
 			employee.BadgeNumber = string.Empty;
 			employee.SupportedUserValidationTypes = (UserValidationTypes)systemInfo.SupportedUserValidationTypes;
 
-			string errorMessage = string.Empty;
-			string errorOutput = string.Empty;
+			string badgeNumber = string.Empty;
+			string pin = string.Empty;
 
 			var se = EntityService.CreateSupervisedEmployee();
 			se.EmployeeId = employee.GUID;
 			se.SupervisorId = Context.ActiveUser.GUID;
-			EmployeeErrorType errorCode = DataService.AddEmployee(employee, se, out errorMessage, out errorOutput);
+			EmployeeErrorType errorCode = DataService.AddEmployee(employee, se, out badgeNumber, out pin);
 
 			// Returning null here makes AddNewEmployee stop before it navigates or refreshes the
 			// list; the supervisor is told why.
 			if (errorCode == EmployeeErrorType.MaxEmployeesExceeded) {
-				ShowMaxEmployeesExceeded(errorOutput);
+				ShowMaxEmployeesExceeded(pin);
 				return null;
 			}
 			if (errorCode != EmployeeErrorType.Success) {
@@ -252,8 +252,8 @@ namespace CT7x.Shell
 
 			// After AddEmployee returns, its two out strings are stored as the new employee's
 			// badge number and PIN.
-			employee.BadgeNumber = errorMessage;
-			employee.EmployeePIN = errorOutput;
+			employee.BadgeNumber = badgeNumber;
+			employee.EmployeePIN = pin;
 
 			return employee;
 		}
