@@ -407,7 +407,7 @@ namespace CT7x.Shell
 
 			// This is true when the employee had no badge before this change, so badge validation
 			// is enabled only for an employee getting a first badge.
-			bool hadBadgeAlready = SupervisedEmployee.BadgeNumber.IsNullOrEmpty();
+			bool hadNoBadge = SupervisedEmployee.BadgeNumber.IsNullOrEmpty();
 
 			SupervisedEmployee.BadgeNumber = m_newBadgeNumber;
 			// The wait state is cleared before the employee is saved, so a later badge read cannot
@@ -416,7 +416,7 @@ namespace CT7x.Shell
 
 			DataService.UpdateEmployee(SupervisedEmployee);
 
-			if (hadBadgeAlready) {
+			if (hadNoBadge) {
 				// we need to add it as an authentication type for the employee
 				UpdateAdministeredEmployeeRegistrationMethods(UserValidationTypes.BadgeOnly, true);
 			}
@@ -547,13 +547,13 @@ namespace CT7x.Shell
 
 			// This is true when the employee had no PIN before this change, so PIN validation is
 			// enabled only for an employee getting a first PIN.
-			bool hadPINAlready = SupervisedEmployee.EmployeePIN.IsNullOrEmpty();
+			bool hadNoPIN = SupervisedEmployee.EmployeePIN.IsNullOrEmpty();
 
 			SupervisedEmployee.EmployeePIN = m_newPIN;
 
 			DataService.UpdateEmployee(SupervisedEmployee);
 			
-			if (hadPINAlready) {
+			if (hadNoPIN) {
 				// we need to add it as an authentication type for the employee
 				UpdateAdministeredEmployeeRegistrationMethods(UserValidationTypes.PINOnly, true);
 			}
