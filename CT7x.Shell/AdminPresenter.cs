@@ -266,8 +266,7 @@ namespace CT7x.Shell
         {
             // Events are returned ordered by start time, so the schedule list reads
             // chronologically.
-            RecurringEvent[] vals = ScheduleService.GetAllEvents<RecurringEvent>().OrderBy(e => e.StartTime).ToArray();
-            return vals;
+            return ScheduleService.GetAllEvents<RecurringEvent>().OrderBy(e => e.StartTime).ToArray();
         }
 
         public void DeleteRelayEvent(RecurringEvent re)
@@ -285,8 +284,7 @@ namespace CT7x.Shell
 
         public int GetRelayEventCount()
         {
-            var val = ScheduleService.GetAllEvents<RecurringEvent>().Count();
-            return val;
+            return ScheduleService.GetAllEvents<RecurringEvent>().Count();
         }
 
         public bool SchedulerEnabled

@@ -118,8 +118,7 @@ namespace CT7x.Shell
 				}
 				// Punches are sorted by RecordedOn so they are listed in the order they were
 				// recorded.
-				var punches = DataService.GetPunchesByIDAndDate(SupervisedEmployee.GetID(), PunchFilterDate).OrderBy(e => e.RecordedOn).ToArray();
-				return punches;
+				return DataService.GetPunchesByIDAndDate(SupervisedEmployee.GetID(), PunchFilterDate).OrderBy(e => e.RecordedOn).ToArray();
 			}
 		}
 
