@@ -592,7 +592,7 @@ namespace CT7x.Shell
                     ISystemInfo info = DataService.GetSystemInfo(true);
                     info.CommunicationMode = (int) ConnectionMode.CDMA;
                     info.IsAvailableTimeout = 5000;
-                    info.TimeSyncMode = 1;
+                    info.TimeSyncMode = (int) TimeSource.ntp;
                     info.IsHostedMode = false;
 
                     // set this flag so the client can reconnect
