@@ -15,7 +15,7 @@ namespace CT7x.Shell
         FingerprintStorageService m_store;
 
         public IEmployee EmployeeBeingManaged { get; set; }
-        public bool m_IsPrimarySlot { get; set; }
+        public bool IsPrimarySlot { get; set; }
         public Constants.FingerID enrollFinger { get; set; }
         int m_enrollFinger;
 
@@ -117,7 +117,7 @@ namespace CT7x.Shell
                 if (ReenrollTemplate != null)
                 {
                     // Re-enrolment passes the existing template so the store can replace that
-                    // print; the slot and employee are taken from it, not from m_IsPrimarySlot or
+                    // print; the slot and employee are taken from it, not from IsPrimarySlot or
                     // EmployeeBeingManaged. Cleared afterwards so the next save for this presenter
                     // writes a new print instead.
                     m_store.StoreFingerprintFMD(ReenrollTemplate, (int)enrollFinger, m_FmdToVerify);
@@ -126,7 +126,7 @@ namespace CT7x.Shell
                 else
                 {
                     // Slot index is 0 for the primary slot and 1 otherwise.
-                    m_store.StoreFingerprintFMD(EmployeeBeingManaged.GetID(), m_IsPrimarySlot ? 0 : 1, (int)enrollFinger, m_FmdToVerify);
+                    m_store.StoreFingerprintFMD(EmployeeBeingManaged.GetID(), IsPrimarySlot ? 0 : 1, (int)enrollFinger, m_FmdToVerify);
                 }
                 // The verified sample is dropped once saved, so a repeated call cannot store the
                 // same FMD twice.
@@ -347,7 +347,7 @@ namespace CT7x.Shell
         public void SelectFingerSlot(bool bPrimary, IFingerprintFMD reenroll)
         {
             ReenrollTemplate = reenroll;
-            m_IsPrimarySlot = bPrimary;
+            IsPrimarySlot = bPrimary;
 
             NavigationService.NavigateForward<FingerprintSelectionView>(false);
         }
