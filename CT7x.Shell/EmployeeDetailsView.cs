@@ -136,7 +136,7 @@ namespace CT7x.Shell
 
         void lockout_Click(object sender, EventArgs e)
         {
-            Presenter.ConfirmaAndSetOverrideForEmployeesNextPunch();
+            Presenter.ConfirmAndSetOverrideForEmployeesNextPunch();
         }
 
         void messaging_Click(object sender, EventArgs e)

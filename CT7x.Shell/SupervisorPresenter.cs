@@ -344,7 +344,7 @@ namespace CT7x.Shell
 			NavigateForward<PINSettingsView>();
 		}
 
-		public void ConfirmaAndSetOverrideForEmployeesNextPunch()
+		public void ConfirmAndSetOverrideForEmployeesNextPunch()
 		{
 			// The override is recorded only when the supervisor confirms it.
 			if (NavigationService.ConfirmOverrideRequest(SupervisedEmployee, NavigationType.SupervisorBadgeOverride)) {
