@@ -360,7 +360,7 @@ namespace CT7x.Shell
             }
         }
 
-        public int FreeRAMPercent
+        public int MemoryLoadPercent
         {
             get { return MemoryManagement.MemoryLoad; }
         }

@@ -44,7 +44,7 @@ namespace CT7x.Shell
             this.serial.Text = this.Presenter.DeviceID;
 
             // A value of 37 shows as "37%".
-            memLoad.Text = string.Format("{0}%", Presenter.FreeRAMPercent);
+            memLoad.Text = string.Format("{0}%", Presenter.MemoryLoadPercent);
             usedMem.Text = Presenter.UsedStorageSpace.ToString();
             version.Text = Presenter.AppVersion;
 
