@@ -223,13 +223,13 @@ namespace CT7x.Shell
             {
                 if (EmployeeBeingManaged == null)
                 {
-                    return 3;
+                    return FingerprintService.FINGERPRINT_SECURITY_LEVEL_DEFAULT;
                 }
 
                 if ((EmployeeBeingManaged.FingerprintValidationThreshold <= 0) ||
-                    (EmployeeBeingManaged.FingerprintValidationThreshold > 5))
+                    (EmployeeBeingManaged.FingerprintValidationThreshold > FingerprintService.FINGERPRINT_SECURITY_LEVELS))
                 {
-                    return 3;
+                    return FingerprintService.FINGERPRINT_SECURITY_LEVEL_DEFAULT;
                 }
 
                 return EmployeeBeingManaged.FingerprintValidationThreshold;
@@ -241,7 +241,7 @@ namespace CT7x.Shell
                     return;
                 }
 
-                if ((value <= 0) || (value > 5))
+                if ((value <= 0) || (value > FingerprintService.FINGERPRINT_SECURITY_LEVELS))
                 {
                     return;
                 }
