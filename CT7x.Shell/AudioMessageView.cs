@@ -36,9 +36,9 @@ namespace CT7x.Shell
         {
             get
             {
-                // Twelve per page: more exist while PageNumber*12 plus the shown count is below
+                // More exist while PageNumber*PageSize plus the shown count is below
                 // the total.
-                return (PageNumber * 12 + VisibleItems) < Presenter.TotalAudioCues;
+                return (PageNumber * PageSize + VisibleItems) < Presenter.TotalAudioCues;
             }
         }
 

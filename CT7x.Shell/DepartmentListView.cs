@@ -75,9 +75,9 @@ namespace CT7x.Shell
         {
             get
             {
-                // Same paging rule as the time zone list: twelve per page, more exist while
-                // PageNumber*12 plus the shown count is below the total.
-                return (PageNumber * 12 + VisibleItems) < Presenter.TotalDepartments;
+                // Same paging rule as the time zone list: more exist while
+                // PageNumber*PageSize plus the shown count is below the total.
+                return (PageNumber * PageSize + VisibleItems) < Presenter.TotalDepartments;
             }
         }
 

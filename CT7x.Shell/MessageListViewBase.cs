@@ -15,7 +15,7 @@ namespace CT7x.Shell
     /// </summary>
     public abstract class MessageListViewBase : BaseView
     {
-        const int PageSize = 12;
+        protected const int PageSize = 12;
 
         private MetroButton[] m_buttons = new MetroButton[PageSize];
         private MetroTile previous;
